@@ -1,0 +1,672 @@
+using Aspose.Email.Mapi;
+using System;
+using System.IO;
+using System.Text;
+using System.Windows.Forms;
+
+namespace CaldeBex
+{
+    public partial class Form1 : Form
+    {
+        private void ShowMessagePreview(ExMailHeaderClass header)
+        {
+            string number = "";
+            if (header != null)
+            {
+                number = header.szNo.ToString();
+                try
+                {
+                    int index = int.Parse(number);
+                    MapiMessage mapiMessage = null;
+                    if (currentStore.MessageList == null)
+                    {
+                        mapiMessage = loadedMessages[index];
+                    }
+                    else
+                    {
+                        mapiMessage = currentStore.MessageList[index];
+                    }
+                    if (mapiMessage != null)
+                    {
+                        string toList = "";
+                        string ccList = "";
+                        string bccList = "";
+                        try
+                        {
+                            foreach (MapiRecipient recipient in mapiMessage.Recipients)
+                            {
+                                if (recipient.RecipientType == MapiRecipientType.MAPI_TO)
+                                {
+                                    toList = string.Concat(toList, recipient.DisplayName, "<", recipient.EmailAddress, ">;");
+                                }
+
+                                if (recipient.RecipientType == MapiRecipientType.MAPI_CC)
+                                {
+                                    ccList = string.Concat(ccList, recipient.DisplayName, "<", recipient.EmailAddress, ">;");
+                                }
+
+                                if (recipient.RecipientType == MapiRecipientType.MAPI_BCC)
+                                {
+                                    bccList = string.Concat(bccList, recipient.DisplayName, "<", recipient.EmailAddress, ">;");
+                                }
+                            }
+                        }
+                        catch
+                        {
+                        }
+
+                        txtFrom.Text = header.szFrom;
+                        txtSubject.Text = header.szSubject;
+                        txtDate.Text = header.szDate;
+                        txtTo.Text = toList;
+                        txtCC.Text = ccList;
+                        lstAttachments.Items.Clear();
+                        if (mapiMessage.Attachments.Count > 0)
+                        {
+                            foreach (MapiAttachment attachment in mapiMessage.Attachments)
+                            {
+                                try
+                                {
+                                    string attachmentPath = Path.GetTempPath() + attachment.FileName;
+                                    SaveBytesToFile(attachmentPath, attachment.BinaryData);
+                                    lstAttachments.Items.Add(attachment.FileName, fileIcons.AddFileIcon(attachmentPath));
+                                }
+                                catch
+                                {
+                                }
+                            }
+                        }
+
+                        string bodyPath = Path.GetTempPath();
+                        if (mapiMessage.BodyType == BodyContentType.Html)
+                        {
+                            bodyPath += "tempBody.htm";
+                            File.WriteAllText(bodyPath, mapiMessage.BodyHtml);
+                        }
+                        else if (mapiMessage.BodyType == BodyContentType.PlainText)
+                        {
+                            bodyPath += "tempBody.txt";
+                            File.WriteAllText(bodyPath, mapiMessage.Body);
+                        }
+                        else
+                        {
+                            bodyPath += "tempBody.htm";
+                            File.WriteAllText(bodyPath, RtfToHtml(mapiMessage.BodyRtf));
+                        }
+
+                        if (mapiMessage.MessageClass.ToLower().Contains("contact"))
+                        {
+                            string contactInfo = "";
+                            new MapiContact();
+                            MapiContact mapiContact = (MapiContact)mapiMessage.ToMapiMessageItem();
+                            string displayName = mapiContact.NameInfo.DisplayName;
+                            if (!string.IsNullOrEmpty(displayName))
+                            {
+                                contactInfo = contactInfo + "<strong>Display Name: </strong>" + displayName + "<br/>";
+                            }
+
+                            string companyName = mapiContact.ProfessionalInfo.CompanyName;
+                            if (!string.IsNullOrEmpty(companyName))
+                            {
+                                contactInfo = contactInfo + "<strong>Company: </strong>" + companyName + "<br/>";
+                            }
+
+                            string departmentName = mapiContact.ProfessionalInfo.DepartmentName;
+                            if (!string.IsNullOrEmpty(departmentName))
+                            {
+                                contactInfo = contactInfo + "<strong>Department: </strong>" + departmentName + "<br/>";
+                            }
+
+                            string managerName = mapiContact.ProfessionalInfo.ManagerName;
+                            if (!string.IsNullOrEmpty(managerName))
+                            {
+                                contactInfo = contactInfo + "<strong>Manager's Name: </strong>" + managerName + "<br/>";
+                            }
+
+                            string officeLocation = mapiContact.ProfessionalInfo.OfficeLocation;
+                            if (!string.IsNullOrEmpty(officeLocation))
+                            {
+                                contactInfo = contactInfo + "<strong>Office: </strong>" + officeLocation + "<br/>";
+                            }
+
+                            string profession = mapiContact.ProfessionalInfo.Profession;
+                            if (!string.IsNullOrEmpty(profession))
+                            {
+                                contactInfo = contactInfo + "<strong>Profession: </strong>" + profession + "<br/>";
+                            }
+
+                            string title = mapiContact.ProfessionalInfo.Title;
+                            if (!string.IsNullOrEmpty(title))
+                            {
+                                contactInfo = contactInfo + "<strong>Job Title: </strong>" + title + "<br/>";
+                            }
+
+                            string assistant = mapiContact.ProfessionalInfo.Assistant;
+                            if (!string.IsNullOrEmpty(assistant))
+                            {
+                                contactInfo = contactInfo + "<strong>Assistant's Name: </strong>" + assistant + "<br/>";
+                            }
+
+                            string personalHomePage = mapiContact.PersonalInfo.PersonalHomePage;
+                            if (!string.IsNullOrEmpty(personalHomePage))
+                            {
+                                contactInfo = contactInfo + "<strong>Personal HomePage: </strong>" + personalHomePage + "<br/>";
+                            }
+
+                            string businessHomePage = mapiContact.PersonalInfo.BusinessHomePage;
+                            if (!string.IsNullOrEmpty(businessHomePage))
+                            {
+                                contactInfo = contactInfo + "<strong>Business HomePage: </strong>" + businessHomePage + "<br/>";
+                            }
+
+                            string spouseName = mapiContact.PersonalInfo.SpouseName;
+                            if (!string.IsNullOrEmpty(spouseName))
+                            {
+                                contactInfo = contactInfo + "<strong>Spouse's Name: </strong>" + spouseName + "<br/>";
+                            }
+
+                            string address = mapiContact.PhysicalAddresses.HomeAddress.Address;
+                            if (!string.IsNullOrEmpty(address))
+                            {
+                                contactInfo = contactInfo + "<strong>Home Address: </strong>" + address + "<br/>";
+                            }
+
+                            string city = mapiContact.PhysicalAddresses.HomeAddress.City;
+                            if (!string.IsNullOrEmpty(city))
+                            {
+                                contactInfo = contactInfo + "<strong>City - Home: </strong>" + city + "<br/>";
+                            }
+
+                            string country = mapiContact.PhysicalAddresses.HomeAddress.Country;
+                            if (!string.IsNullOrEmpty(country))
+                            {
+                                contactInfo = contactInfo + "<strong>Country - Home: </strong>" + country + "<br/>";
+                            }
+
+                            string countryCode = mapiContact.PhysicalAddresses.HomeAddress.CountryCode;
+                            if (!string.IsNullOrEmpty(countryCode))
+                            {
+                                contactInfo = contactInfo + "<strong>Country Code - Home: </strong>" + countryCode + "<br/>";
+                            }
+
+                            string postalCode = mapiContact.PhysicalAddresses.HomeAddress.PostalCode;
+                            if (!string.IsNullOrEmpty(postalCode))
+                            {
+                                contactInfo = contactInfo + "<strong>Postal Code - Home: </strong>" + postalCode + "<br/>";
+                            }
+
+                            string postOfficeBox = mapiContact.PhysicalAddresses.HomeAddress.PostOfficeBox;
+                            if (!string.IsNullOrEmpty(postOfficeBox))
+                            {
+                                contactInfo = contactInfo + "<strong>Post Office Box - Home: </strong>" + postOfficeBox + "<br/>";
+                            }
+
+                            string stateOrProvince = mapiContact.PhysicalAddresses.HomeAddress.StateOrProvince;
+                            if (!string.IsNullOrEmpty(stateOrProvince))
+                            {
+                                contactInfo = contactInfo + "<strong>State/Province - Home: </strong>" + stateOrProvince + "<br/>";
+                            }
+
+                            string street = mapiContact.PhysicalAddresses.HomeAddress.Street;
+                            if (!string.IsNullOrEmpty(street))
+                            {
+                                contactInfo = contactInfo + "<strong>Street - Home: </strong>" + street + "<br/>";
+                            }
+
+                            string address2 = mapiContact.PhysicalAddresses.WorkAddress.Address;
+                            if (!string.IsNullOrEmpty(address2))
+                            {
+                                contactInfo = contactInfo + "<strong>Work Address: </strong>" + address2 + "<br/>";
+                            }
+
+                            string city2 = mapiContact.PhysicalAddresses.WorkAddress.City;
+                            if (!string.IsNullOrEmpty(city2))
+                            {
+                                contactInfo = contactInfo + "<strong>City - Work: </strong>" + city2 + "<br/>";
+                            }
+
+                            string country2 = mapiContact.PhysicalAddresses.WorkAddress.Country;
+                            if (!string.IsNullOrEmpty(country2))
+                            {
+                                contactInfo = contactInfo + "<strong>Country - Work: </strong>" + country2 + "<br/>";
+                            }
+
+                            string countryCode2 = mapiContact.PhysicalAddresses.WorkAddress.CountryCode;
+                            if (!string.IsNullOrEmpty(countryCode2))
+                            {
+                                contactInfo = contactInfo + "<strong>Country Code - Work: </strong>" + countryCode2 + "<br/>";
+                            }
+
+                            string postalCode2 = mapiContact.PhysicalAddresses.WorkAddress.PostalCode;
+                            if (!string.IsNullOrEmpty(postalCode2))
+                            {
+                                contactInfo = contactInfo + "<strong>Postal Code - Work: </strong>" + postalCode2 + "<br/>";
+                            }
+
+                            string postOfficeBox2 = mapiContact.PhysicalAddresses.WorkAddress.PostOfficeBox;
+                            if (!string.IsNullOrEmpty(postOfficeBox2))
+                            {
+                                contactInfo = contactInfo + "<strong>Post Office Box - Work: </strong>" + postOfficeBox2 + "<br/>";
+                            }
+
+                            string stateOrProvince2 = mapiContact.PhysicalAddresses.WorkAddress.StateOrProvince;
+                            if (!string.IsNullOrEmpty(stateOrProvince2))
+                            {
+                                contactInfo = contactInfo + "<strong>State/Province - Work: </strong>" + stateOrProvince2 + "<br/>";
+                            }
+
+                            string street2 = mapiContact.PhysicalAddresses.WorkAddress.Street;
+                            if (!string.IsNullOrEmpty(street2))
+                            {
+                                contactInfo = contactInfo + "<strong>Street - Work: </strong>" + street2 + "<br/>";
+                            }
+
+                            string address3 = mapiContact.PhysicalAddresses.OtherAddress.Address;
+                            if (!string.IsNullOrEmpty(address3))
+                            {
+                                contactInfo = contactInfo + "<strong>Other Address: </strong>" + address3 + "<br/>";
+                            }
+
+                            string city3 = mapiContact.PhysicalAddresses.OtherAddress.City;
+                            if (!string.IsNullOrEmpty(city3))
+                            {
+                                contactInfo = contactInfo + "<strong>City - Other: </strong>" + city3 + "<br/>";
+                            }
+
+                            string country3 = mapiContact.PhysicalAddresses.OtherAddress.Country;
+                            if (!string.IsNullOrEmpty(country3))
+                            {
+                                contactInfo = contactInfo + "<strong>Country - Other: </strong>" + country3 + "<br/>";
+                            }
+
+                            string countryCode3 = mapiContact.PhysicalAddresses.OtherAddress.CountryCode;
+                            if (!string.IsNullOrEmpty(countryCode3))
+                            {
+                                contactInfo = contactInfo + "<strong>Country Code - Other: </strong>" + countryCode3 + "<br/>";
+                            }
+
+                            string postalCode3 = mapiContact.PhysicalAddresses.OtherAddress.PostalCode;
+                            if (!string.IsNullOrEmpty(postalCode3))
+                            {
+                                contactInfo = contactInfo + "<strong>Postal Code - Other: </strong>" + postalCode3 + "<br/>";
+                            }
+
+                            string postOfficeBox3 = mapiContact.PhysicalAddresses.OtherAddress.PostOfficeBox;
+                            if (!string.IsNullOrEmpty(postOfficeBox3))
+                            {
+                                contactInfo = contactInfo + "<strong>Post Office Box - Other: </strong>" + postOfficeBox3 + "<br/>";
+                            }
+
+                            string stateOrProvince3 = mapiContact.PhysicalAddresses.OtherAddress.StateOrProvince;
+                            if (!string.IsNullOrEmpty(stateOrProvince3))
+                            {
+                                contactInfo = contactInfo + "<strong>State/Province - Other: </strong>" + stateOrProvince3 + "<br/>";
+                            }
+
+                            string street3 = mapiContact.PhysicalAddresses.OtherAddress.Street;
+                            if (!string.IsNullOrEmpty(street3))
+                            {
+                                contactInfo = contactInfo + "<strong>Street - Other: </strong>" + street3 + "<br/>";
+                            }
+
+                            string displayName2 = mapiContact.ElectronicAddresses.Email1.DisplayName;
+                            if (!string.IsNullOrEmpty(displayName2))
+                            {
+                                contactInfo = contactInfo + "<strong>Email1 - Display Name: </strong>" + displayName2 + "<br/>";
+                            }
+
+                            string emailAddress = mapiContact.ElectronicAddresses.Email1.EmailAddress;
+                            if (!string.IsNullOrEmpty(emailAddress))
+                            {
+                                contactInfo = contactInfo + "<strong>Email1 - Email Address: </strong>" + emailAddress + "<br/>";
+                            }
+
+                            string displayName3 = mapiContact.ElectronicAddresses.Email2.DisplayName;
+                            if (!string.IsNullOrEmpty(displayName3))
+                            {
+                                contactInfo = contactInfo + "<strong>Email2 - Display Name: </strong>" + displayName3 + "<br/>";
+                            }
+
+                            string emailAddress2 = mapiContact.ElectronicAddresses.Email2.EmailAddress;
+                            if (!string.IsNullOrEmpty(emailAddress2))
+                            {
+                                contactInfo = contactInfo + "<strong>Email2 - Email Address: </strong>" + emailAddress2 + "<br/>";
+                            }
+
+                            string displayName4 = mapiContact.ElectronicAddresses.Email3.DisplayName;
+                            if (!string.IsNullOrEmpty(displayName4))
+                            {
+                                contactInfo = contactInfo + "<strong>Email3 - Display Name: </strong>" + displayName4 + "<br/>";
+                            }
+
+                            string emailAddress3 = mapiContact.ElectronicAddresses.Email3.EmailAddress;
+                            if (!string.IsNullOrEmpty(emailAddress3))
+                            {
+                                contactInfo = contactInfo + "<strong>Email3 - Email Address: </strong>" + emailAddress3 + "<br/>";
+                            }
+
+                            string assistantTelephoneNumber = mapiContact.Telephones.AssistantTelephoneNumber;
+                            if (!string.IsNullOrEmpty(assistantTelephoneNumber))
+                            {
+                                contactInfo = contactInfo + "<strong>Assistant Telephone Number: </strong>" + assistantTelephoneNumber + "<br/>";
+                            }
+
+                            string business2TelephoneNumber = mapiContact.Telephones.Business2TelephoneNumber;
+                            if (!string.IsNullOrEmpty(business2TelephoneNumber))
+                            {
+                                contactInfo = contactInfo + "<strong>Business2 Telephone Number: </strong>" + business2TelephoneNumber + "<br/>";
+                            }
+
+                            string businessTelephoneNumber = mapiContact.Telephones.BusinessTelephoneNumber;
+                            if (!string.IsNullOrEmpty(businessTelephoneNumber))
+                            {
+                                contactInfo = contactInfo + "<strong>Business Telephone Number: </strong>" + businessTelephoneNumber + "<br/>";
+                            }
+
+                            string callbackTelephoneNumber = mapiContact.Telephones.CallbackTelephoneNumber;
+                            if (!string.IsNullOrEmpty(callbackTelephoneNumber))
+                            {
+                                contactInfo = contactInfo + "<strong>Call Back Number: </strong>" + callbackTelephoneNumber + "<br/>";
+                            }
+
+                            string faxNumber = mapiContact.ElectronicAddresses.HomeFax.FaxNumber;
+                            if (!string.IsNullOrEmpty(faxNumber))
+                            {
+                                contactInfo = contactInfo + "<strong>Home Fax Number: </strong>" + faxNumber + "<br/>";
+                            }
+
+                            string faxNumber2 = mapiContact.ElectronicAddresses.BusinessFax.FaxNumber;
+                            if (!string.IsNullOrEmpty(faxNumber2))
+                            {
+                                contactInfo = contactInfo + "<strong>Business Fax Number: </strong>" + faxNumber2 + "<br/>";
+                            }
+
+                            string carTelephoneNumber = mapiContact.Telephones.CarTelephoneNumber;
+                            if (!string.IsNullOrEmpty(carTelephoneNumber))
+                            {
+                                contactInfo = contactInfo + "<strong>Home Phone: </strong>" + carTelephoneNumber + "<br/>";
+                            }
+
+                            string companyMainTelephoneNumber = mapiContact.Telephones.CompanyMainTelephoneNumber;
+                            if (!string.IsNullOrEmpty(companyMainTelephoneNumber))
+                            {
+                                contactInfo = contactInfo + "<strong>Company Main Telephone: </strong>" + companyMainTelephoneNumber + "<br/>";
+                            }
+
+                            string home2TelephoneNumber = mapiContact.Telephones.Home2TelephoneNumber;
+                            if (!string.IsNullOrEmpty(home2TelephoneNumber))
+                            {
+                                contactInfo = contactInfo + "<strong>Home2 Telephone Number: </strong>" + home2TelephoneNumber + "<br/>";
+                            }
+
+                            string homeTelephoneNumber = mapiContact.Telephones.HomeTelephoneNumber;
+                            if (!string.IsNullOrEmpty(homeTelephoneNumber))
+                            {
+                                contactInfo = contactInfo + "<strong>Home Telephone Number: </strong>" + homeTelephoneNumber + "<br/>";
+                            }
+
+                            string isdnNumber = mapiContact.Telephones.IsdnNumber;
+                            if (!string.IsNullOrEmpty(isdnNumber))
+                            {
+                                contactInfo = contactInfo + "<strong>ISDN Number: </strong>" + isdnNumber + "<br/>";
+                            }
+
+                            string mobileTelephoneNumber = mapiContact.Telephones.MobileTelephoneNumber;
+                            if (!string.IsNullOrEmpty(mobileTelephoneNumber))
+                            {
+                                contactInfo = contactInfo + "<strong>Mobile Telephone Number: </strong>" + mobileTelephoneNumber + "<br/>";
+                            }
+
+                            string otherTelephoneNumber = mapiContact.Telephones.OtherTelephoneNumber;
+                            if (!string.IsNullOrEmpty(otherTelephoneNumber))
+                            {
+                                contactInfo = contactInfo + "<strong>Other Telephone Number: </strong>" + otherTelephoneNumber + "<br/>";
+                            }
+
+                            string pagerTelephoneNumber = mapiContact.Telephones.PagerTelephoneNumber;
+                            if (!string.IsNullOrEmpty(pagerTelephoneNumber))
+                            {
+                                contactInfo = contactInfo + "<strong>Pager Telephone Number: </strong>" + pagerTelephoneNumber + "<br/>";
+                            }
+
+                            string primaryTelephoneNumber = mapiContact.Telephones.PrimaryTelephoneNumber;
+                            if (!string.IsNullOrEmpty(primaryTelephoneNumber))
+                            {
+                                contactInfo = contactInfo + "<strong>Primary Telephone Number: </strong>" + primaryTelephoneNumber + "<br/>";
+                            }
+
+                            string radioTelephoneNumber = mapiContact.Telephones.RadioTelephoneNumber;
+                            if (!string.IsNullOrEmpty(radioTelephoneNumber))
+                            {
+                                contactInfo = contactInfo + "<strong>Radio Telephone Number: </strong>" + radioTelephoneNumber + "<br/>";
+                            }
+
+                            string telexNumber = mapiContact.Telephones.TelexNumber;
+                            if (!string.IsNullOrEmpty(telexNumber))
+                            {
+                                contactInfo = contactInfo + "<strong>Telex Number: </strong>" + telexNumber + "<br/>";
+                            }
+
+                            string ttyTddPhoneNumber = mapiContact.Telephones.TtyTddPhoneNumber;
+                            if (!string.IsNullOrEmpty(ttyTddPhoneNumber))
+                            {
+                                contactInfo = contactInfo + "<strong>TTY/TDD Phone: </strong>" + ttyTddPhoneNumber + "<br/>";
+                            }
+
+                            string initials = mapiContact.NameInfo.Initials;
+                            if (!string.IsNullOrEmpty(initials))
+                            {
+                                contactInfo = contactInfo + "<strong>Initials: </strong>" + initials + "<br/>";
+                            }
+
+                            string nickname = mapiContact.NameInfo.Nickname;
+                            if (!string.IsNullOrEmpty(nickname))
+                            {
+                                contactInfo = contactInfo + "<strong>Nick Name: </strong>" + nickname + "<br/>";
+                            }
+
+                            string contactInfoPath = tempFolder + "temp.txt";
+                            if (File.Exists(contactInfoPath))
+                            {
+                                File.Delete(contactInfoPath);
+                            }
+
+                            using (StreamWriter streamWriter = new StreamWriter(contactInfoPath, append: false, Encoding.UTF8))
+                            {
+                                streamWriter.Write(contactInfo);
+                                streamWriter.Close();
+                            }
+
+                            string contactFramePath = "";
+                            string contactFrameHtml = "<html><frameset rows='20,*,20'>";
+                            contactFrameHtml = contactFrameHtml + "<frame src='" + contactInfoPath + "'></frame>";
+                            contactFrameHtml = contactFrameHtml + "<frame src='" + bodyPath + "'></frame>";
+                            contactFrameHtml += "<frame src=''></frame></frameset></html>";
+                            try
+                            {
+                                contactFramePath = tempFolder + "temp.htm";
+                                if (File.Exists(contactFramePath))
+                                {
+                                    File.Delete(contactFramePath);
+                                }
+
+                                using (StreamWriter streamWriter2 = new StreamWriter(contactFramePath, append: false, Encoding.UTF8))
+                                {
+                                    streamWriter2.Write(contactFrameHtml);
+                                    streamWriter2.Close();
+                                }
+                            }
+                            catch
+                            {
+                            }
+
+                            if (contactFramePath != "" && File.Exists(contactFramePath))
+                            {
+                                webBrowser1.Url = new Uri(contactFramePath);
+                            }
+                        }
+                        else
+                        {
+                            string calendarInfo;
+                            if (mapiMessage.MessageClass.ToLower().Contains("appointment"))
+                            {
+                                calendarInfo = "";
+                                new MapiCalendar();
+                                MapiCalendar mapiCalendar = (MapiCalendar)mapiMessage.ToMapiMessageItem();
+                                _ = mapiCalendar.StartDate;
+                                DateTime dateTime = mapiCalendar.StartDate;
+                                string startTime = dateTime.ToString();
+                                if (!string.IsNullOrEmpty(startTime))
+                                {
+                                    calendarInfo = calendarInfo + "<strong>Start Time: </strong>" + startTime + "<br/>";
+                                }
+
+                                _ = mapiCalendar.EndDate;
+                                dateTime = mapiCalendar.EndDate;
+                                string endTime = dateTime.ToString();
+                                if (!string.IsNullOrEmpty(endTime))
+                                {
+                                    calendarInfo = calendarInfo + "<strong>End Time: </strong>" + endTime + "<br/>";
+                                }
+
+                                if (mapiCalendar.Location != null)
+                                {
+                                    string location = mapiCalendar.Location;
+                                    if (!string.IsNullOrEmpty(location))
+                                    {
+                                        calendarInfo = calendarInfo + "<strong>Location: </strong>" + location + "<br/>";
+                                    }
+                                }
+
+                                if (mapiCalendar.Subject != null)
+                                {
+                                    string subject = mapiCalendar.Subject;
+                                    if (!string.IsNullOrEmpty(subject))
+                                    {
+                                        calendarInfo = calendarInfo + "<strong>Subject: </strong>" + subject + "<br/>";
+                                    }
+                                }
+
+                                string calendarInfoPath = tempFolder + "temp.txt";
+                                if (File.Exists(calendarInfoPath))
+                                {
+                                    File.Delete(calendarInfoPath);
+                                }
+
+                                using (StreamWriter streamWriter3 = new StreamWriter(calendarInfoPath, append: false, Encoding.UTF8))
+                                {
+                                    streamWriter3.Write(calendarInfo);
+                                    streamWriter3.Close();
+                                }
+
+                                string calendarFramePath = "";
+                                string calendarFrameHtml = "<html><frameset rows='20,*,20'>";
+                                calendarFrameHtml = calendarFrameHtml + "<frame src='" + calendarInfoPath + "'></frame>";
+                                calendarFrameHtml = calendarFrameHtml + "<frame src='" + bodyPath + "'></frame>";
+                                calendarFrameHtml += "<frame src=''></frame></frameset></html>";
+                                try
+                                {
+                                    calendarFramePath = tempFolder + "temp.htm";
+                                    if (File.Exists(calendarFramePath))
+                                    {
+                                        File.Delete(calendarFramePath);
+                                    }
+
+                                    using (StreamWriter streamWriter4 = new StreamWriter(calendarFramePath, append: false, Encoding.UTF8))
+                                    {
+                                        streamWriter4.Write(calendarFrameHtml);
+                                        streamWriter4.Close();
+                                    }
+                                }
+                                catch
+                                {
+                                }
+
+                                if (calendarFramePath != "" && File.Exists(calendarFramePath))
+                                {
+                                    webBrowser1.Url = new Uri(calendarFramePath);
+                                }
+                            }
+                            else if (mapiMessage.MessageClass.ToLower().Contains("task"))
+                            {
+                                string taskInfo = "";
+                                MapiTask mapiTask = (MapiTask)mapiMessage.ToMapiMessageItem();
+                                _ = mapiTask.StartDate;
+                                DateTime dateTime = mapiTask.StartDate;
+                                string startTime = dateTime.ToString();
+                                if (!string.IsNullOrEmpty(startTime))
+                                {
+                                    taskInfo = taskInfo + "<strong>Start Time: </strong>" + startTime + "<br/>";
+                                }
+
+                                _ = mapiTask.DueDate;
+                                dateTime = mapiTask.DueDate;
+                                string dueDate = dateTime.ToString();
+                                if (!string.IsNullOrEmpty(dueDate))
+                                {
+                                    taskInfo = taskInfo + "<strong>Due Date: </strong>" + dueDate + "<br/>";
+                                }
+
+                                if (mapiTask.Subject != null)
+                                {
+                                    string subject2 = mapiTask.Subject;
+                                    if (!string.IsNullOrEmpty(subject2))
+                                    {
+                                        taskInfo = taskInfo + "<strong>Subject: </strong>" + subject2 + "<br/>";
+                                    }
+                                }
+
+                                string taskInfoPath = tempFolder + "temp.txt";
+                                if (File.Exists(taskInfoPath))
+                                {
+                                    File.Delete(taskInfoPath);
+                                }
+
+                                using (StreamWriter streamWriter5 = new StreamWriter(taskInfoPath, append: false, Encoding.UTF8))
+                                {
+                                    streamWriter5.Write(taskInfo);
+                                    streamWriter5.Close();
+                                }
+
+                                string taskFramePath = "";
+                                string taskFrameHtml = "<html><frameset rows='20,*,20'>";
+                                taskFrameHtml = taskFrameHtml + "<frame src='" + taskInfoPath + "'></frame>";
+                                taskFrameHtml = taskFrameHtml + "<frame src='" + bodyPath + "'></frame>";
+                                taskFrameHtml += "<frame src=''></frame></frameset></html>";
+                                try
+                                {
+                                    taskFramePath = tempFolder + "temp.htm";
+                                    if (File.Exists(taskFramePath))
+                                    {
+                                        File.Delete(taskFramePath);
+                                    }
+
+                                    using (StreamWriter streamWriter6 = new StreamWriter(taskFramePath, append: false, Encoding.UTF8))
+                                    {
+                                        streamWriter6.Write(taskFrameHtml);
+                                        streamWriter6.Close();
+                                    }
+                                }
+                                catch
+                                {
+                                }
+
+                                if (taskFramePath != "" && File.Exists(taskFramePath))
+                                {
+                                    webBrowser1.Url = new Uri(taskFramePath);
+                                }
+                            }
+                            else if (bodyPath != "" && File.Exists(bodyPath))
+                            {
+                                webBrowser1.Url = new Uri(bodyPath);
+                            }
+                        }
+                    }
+                }
+                catch
+                {
+                }
+            }
+        }
+    }
+}
