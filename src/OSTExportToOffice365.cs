@@ -457,7 +457,7 @@ namespace CaldeBex
             System.UInt32 A = System.BitConverter.ToUInt32(Id, 0) ^ System.BitConverter.ToUInt32(Id, 4) ^ System.BitConverter.ToUInt32(Id, 8) ^ System.BitConverter.ToUInt32(Id, 12);
             return A.ToString("D");
         }
-        private void CreateContactMessage(Microsoft.Exchange.WebServices.Data.FolderId importFolderId, Aspose.Email.Mapi.MapiMessage itm)
+        internal void CreateContactMessage(Microsoft.Exchange.WebServices.Data.FolderId importFolderId, Aspose.Email.Mapi.MapiMessage itm)
         {
             try
             {
@@ -821,7 +821,7 @@ namespace CaldeBex
                 System.Windows.Forms.MessageBox.Show(exc.Message);
             }
         }
-        private void CreateNoteMessage(Microsoft.Exchange.WebServices.Data.FolderId importFolderId, Aspose.Email.Mapi.MapiMessage itm)
+        internal void CreateNoteMessage(Microsoft.Exchange.WebServices.Data.FolderId importFolderId, Aspose.Email.Mapi.MapiMessage itm)
         {
             try
             {
@@ -864,7 +864,7 @@ namespace CaldeBex
             {
             }
         }
-        private void CreateCalendarMessage(Microsoft.Exchange.WebServices.Data.FolderId importFolderId, Aspose.Email.Mapi.MapiMessage itm)
+        internal void CreateCalendarMessage(Microsoft.Exchange.WebServices.Data.FolderId importFolderId, Aspose.Email.Mapi.MapiMessage itm)
         {
             try
             {
@@ -890,7 +890,7 @@ namespace CaldeBex
             {
             }
         }
-        private static void CreateTask(Microsoft.Exchange.WebServices.Data.ExchangeService service, Microsoft.Exchange.WebServices.Data.FolderId importFolderId, Aspose.Email.Mapi.MapiMessage itm)
+        internal static void CreateTask(Microsoft.Exchange.WebServices.Data.ExchangeService service, Microsoft.Exchange.WebServices.Data.FolderId importFolderId, Aspose.Email.Mapi.MapiMessage itm)
         {
             try
             {

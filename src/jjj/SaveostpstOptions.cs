@@ -149,6 +149,16 @@ namespace CaldeBex
             set { _ispubdb = value; }
         }
 
+        internal string SelectedPath
+        {
+            set { selectedPath = value; }
+        }
+
+        internal FolderInfo TargetFolder
+        {
+            get { return targetFolder; }
+        }
+
         public SaveostpstOptions()
         {
             mailHeaderlist = new List<ExMailHeaderClass>();
@@ -189,7 +199,7 @@ namespace CaldeBex
             }
         }
 
-        private void Create(string pstFilePath, string destinationStoreName)
+        internal void Create(string pstFilePath, string destinationStoreName)
         {
             if (chkSplit.Checked)
             {
@@ -236,7 +246,7 @@ namespace CaldeBex
             }
         }
 
-        private void CloseCreate()
+        internal void CloseCreate()
         {
             try
             {
@@ -268,7 +278,7 @@ namespace CaldeBex
             return retVal;
         }
 
-        private string CreateFoldersInPST(string path)
+        internal string CreateFoldersInPST(string path)
         {
 
             try
@@ -312,7 +322,7 @@ namespace CaldeBex
             return targetFolder.RetrieveFullPath();
         }
 
-        private string CreateSubFoldersInPST(string path, string type)
+        internal string CreateSubFoldersInPST(string path, string type)
         {
             string[] directories = path.Split(System.IO.Path.DirectorySeparatorChar);
             if (type == Program.RM.GetString("ExCalendarContainerClass") || type.ToLower().Contains(Program.RM.GetString("ExCalendarKeyword")) || type.ToLower().Contains(Program.RM.GetString("ExAppointmentKeyword")))
@@ -1749,7 +1759,6 @@ namespace CaldeBex
                                 {
                                     FolderInfo folderInfo2 = pstFromOST.GetFolderById(clist.folderInfo.EntryId);
                                     String detpath = String.Concat(selectedPath, "\\", getDir(folderInfo2.RetrieveFullPath().ToString()));
-                                    detpath = detpath.Replace("\\", "");
                                     currentProgress = new savingLogProgress();
                                     currentProgress.mailbox_name = DestinationStoreName;
                                     currentProgress.folder_path = folderInfo2.RetrieveFullPath().ToString();
@@ -2326,7 +2335,7 @@ namespace CaldeBex
             return false;
         }
 
-        private string getDir(string path)
+        internal string getDir(string path)
         {
 
             path = path.Replace("\\", "");

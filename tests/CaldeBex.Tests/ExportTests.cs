@@ -1,0 +1,198 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Aspose.Email.Storage.Pst;
+using Xunit;
+
+namespace CaldeBex.Tests
+{
+    public class ExportTests
+    {
+        // Chooses a mode and a destination in the Export Option dialog.
+        private static void ChooseExport(Ui ui, string mode, string destination)
+        {
+            ui.When<ExportOption>(option =>
+            {
+                Ui.Get<ComboBox>(option, "combo_export_type").SelectedItem = mode;
+                option.destinationPath = destination;
+                Ui.Click(option, "convert_Click");
+            });
+        }
+
+        private static void SignIn(Ui ui, string user, string url)
+        {
+            ui.When<EWS_Office365Login>(login =>
+            {
+                Ui.Type(login, "txtEmail", user);
+                Ui.Type(login, "txtPassword", "secret");
+                if (url != null) Ui.Type(login, "txtServerUrl", url);
+                Ui.Click(login, "btnLogin_Click");
+            });
+        }
+
+        private static string Mailbox(string user)
+        {
+            return Path.Combine(Environment.GetEnvironmentVariable("TORVINIA_EWS_ROOT") ?? Path.Combine(Path.GetTempPath(), "torvinia-ews"), user);
+        }
+
+        [Fact]
+        public void ExportPst_WritesCheckedFoldersWithTrialLimit()
+        {
+            string destination = Sample.NewFolder();
+            Ui.Run(ui =>
+            {
+                Form1 form = App.Open(ui, Sample.Store());
+                App.Check(form, "Inbox", "Bulk");
+                ChooseExport(ui, "PST", destination);
+                Ui.Click(form, "btnExport_Click");
+                Assert.True(Ui.Get<TreeView>(form, "treeView1").Enabled);
+            });
+            using (PersonalStorage pst = PersonalStorage.FromFile(Path.Combine(destination, "sample.pst")))
+            {
+                Assert.Equal(2, pst.RootFolder.EnumerateFolders().Single(f => f.DisplayName == "Inbox").ContentCount);
+                Assert.Equal(30, pst.RootFolder.EnumerateFolders().Single(f => f.DisplayName == "Bulk").ContentCount);
+            }
+        }
+
+        [Fact]
+        public void ExportOption_WithoutDestinationAsks()
+        {
+            Ui.Run(ui =>
+            {
+                ExportOption option = new ExportOption();
+                option.pd = Program.LoadProduct();
+                option.Show();
+                Ui.Click(option, "convert_Click");
+                ui.WaitFor(() => ui.SawMessage("Select valid path"));
+                Assert.True(option.Visible);
+            });
+        }
+
+        [Fact]
+        public void ExportToOffice365_UploadsItemsAndMapsMailbox()
+        {
+            string user = "o365-" + Guid.NewGuid().ToString("N").Substring(0, 8) + "@example.com";
+            Ui.Run(ui =>
+            {
+                Form1 form = App.Open(ui, Sample.Store());
+                App.Check(form, "Inbox", "Contacts");
+                SignIn(ui, user, null);
+                ui.When<OSTExportToOffice365>(export => Ui.Click(export, "btnExport_Click"));
+                ui.CloseWhen<OSTExportToOffice365>(() => Application.OpenForms.OfType<OSTExportToOffice365>().Any(f => Ui.Get<Button>(f, "btnExport").Text == "Export"));
+                Ui.Click(form, "btnExportToOffice365_Click");
+
+                OSTExportToOffice365 mapping = new OSTExportToOffice365();
+                mapping.SourceOSTPath = "sample.ost";
+                mapping.MailBoxList = new System.Collections.Generic.List<string> { user, "shared-" + user };
+                mapping.exservices = Ui.Get<Microsoft.Exchange.WebServices.Data.ExchangeService>(form, "exservices");
+                ui.When<EWS_Mapping>(map =>
+                {
+                    Ui.Get<ComboBox>(map, "cmbMailbox").SelectedItem = "shared-" + user;
+                    Ui.Click(map, "btnDone_Click");
+                });
+                mapping.ColumnMapping();
+                Assert.Equal("shared-" + user, Ui.Get<string>(mapping, "OutlookDefaultAddressFldText"));
+            });
+            string[] inbox = Directory.GetFiles(Path.Combine(Mailbox(user), "Inbox"), "*.eml");
+            Assert.Equal(2, inbox.Length);
+            Assert.Contains("Subject: Lunch", string.Join("\n", inbox.Select(File.ReadAllText)));
+            Assert.Single(Directory.GetFiles(Mailbox(user), "*.eml", SearchOption.AllDirectories), f => File.ReadAllText(f).Contains("Subject: Dana Fox"));
+        }
+
+        [Fact]
+        public void ExportToExchange_UploadsCheckedFolders()
+        {
+            string user = "exch-" + Guid.NewGuid().ToString("N").Substring(0, 8) + "@example.com";
+            Ui.Run(ui =>
+            {
+                Form1 form = App.Open(ui, Sample.Store());
+                App.Check(form, "Inbox", "Inbox/Projects", "Tasks");
+                ChooseExport(ui, "Exchange Server", Sample.NewFolder());
+                SignIn(ui, user, "https://mail.example.com/EWS/Exchange.asmx");
+                Ui.Click(form, "btnExport_Click");
+            });
+            Assert.Equal(2, Directory.GetFiles(Path.Combine(Mailbox(user), "Inbox"), "*.eml").Length);
+            Assert.Single(Directory.GetFiles(Path.Combine(Mailbox(user), "Inbox", "Projects"), "*.eml"));
+            string task = File.ReadAllText(Directory.GetFiles(Path.Combine(Mailbox(user), "Tasks"), "*.item").Single());
+            Assert.Contains("ItemClass=IPM.Task", task);
+            Assert.Contains("Subject=File taxes", task);
+        }
+
+        [Fact]
+        public void SignIn_RequiresEmailPasswordAndUrl()
+        {
+            Ui.Run(ui =>
+            {
+                EWS_Office365Login login = new EWS_Office365Login();
+                login.Show();
+                Ui.Click(login, "btnLogin_Click");
+                Ui.Type(login, "txtEmail", "someone@example.com");
+                Ui.Click(login, "btnLogin_Click");
+                Ui.Type(login, "txtPassword", "secret");
+                Ui.Click(login, "btnLogin_Click");
+                ui.WaitFor(() => ui.Messages.Count == 3);
+                Assert.Equal(new[] { "Please enter the e-mail address.", "Please enter the password." }, ui.Messages.Take(2));
+                Assert.StartsWith("Please enter the EWS server URL", ui.Messages[2]);
+                Assert.Null(login.exservices);
+            });
+        }
+
+        [Fact]
+        public void ExportToImap_AppendsMailsIntoSameFolders()
+        {
+            string folder = "Inbox/Run" + Guid.NewGuid().ToString("N").Substring(0, 6);
+            string store = Sample.Store();
+            File.WriteAllText(store, File.ReadAllText(store).Replace("Inbox/Projects", folder));
+            Ui.Run(ui =>
+            {
+                Form1 form = App.Open(ui, store);
+                App.Check(form, folder);
+                ChooseExport(ui, "IMAP", Sample.NewFolder());
+                ui.When<IMAPLogin>(login =>
+                {
+                    Ui.Click(login, "pnlCustom_Click");
+                    Ui.Type(login, "SetServers", "127.0.0.1");
+                    Ui.Type(login, "SetPORT", "1143");
+                    Ui.Get<ComboBox>(login, "SetImapserver_TextBox").SelectedItem = "None";
+                    Ui.Type(login, "UserID_TextBox", "tester@example.com");
+                    Ui.Type(login, "Pwd_TextBox", "secret");
+                    Ui.Click(login, "Connect_Click");
+                });
+                ui.CloseWhen<ExportToIMAPSERVER>(() => Application.OpenForms.OfType<ExportToIMAPSERVER>().Any(f => Ui.Get<Button>(f, "btnexport").Text == "Export And Close"));
+                Ui.Click(form, "btnExport_Click");
+            });
+            using (MailKit.Net.Imap.ImapClient client = new MailKit.Net.Imap.ImapClient())
+            {
+                client.Connect("127.0.0.1", 1143, MailKit.Security.SecureSocketOptions.None);
+                client.Authenticate("tester@example.com", "secret");
+                MailKit.IMailFolder exported = client.GetFolder(folder);
+                exported.Open(MailKit.FolderAccess.ReadOnly);
+                Assert.Equal("Kick-off", exported.GetMessage(0).Subject);
+                Assert.Equal(1, exported.Count);
+            }
+        }
+
+        [Fact]
+        public void ImapLogin_ChecksFieldsBeforeConnecting()
+        {
+            Ui.Run(ui =>
+            {
+                IMAPLogin login = new IMAPLogin();
+                login.Show();
+                Ui.Type(login, "UserID_TextBox", "");
+                Ui.Type(login, "Pwd_TextBox", "");
+                Ui.Click(login, "Connect_Click");
+                Ui.Type(login, "UserID_TextBox", "not-an-address");
+                Ui.Click(login, "Connect_Click");
+                Ui.Type(login, "Pwd_TextBox", "secret");
+                Ui.Click(login, "Connect_Click");
+                Ui.Type(login, "SetServers", "");
+                Ui.Click(login, "Connect_Click");
+                ui.WaitFor(() => ui.Messages.Count == 4);
+                Assert.Equal(new[] { "Please provide the e-mail address.", "Please provide the password.", "Please provide a valid e-mail address.", "Please provide the IMAP server address." }, ui.Messages);
+                Assert.Null(login.imap_client);
+            });
+        }
+    }
+}
