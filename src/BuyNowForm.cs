@@ -49,9 +49,17 @@ namespace L2VfvLUabHX4vnwiUm
             {
                 Process.Start(product.pd_buyurl);
             }
-            catch (Exception ex)
+            catch
             {
-                MessageBox.Show("Please open " + product.pd_buyurl + " in your browser. (" + ex.Message + ")", product.pd_title);
+                // Mono's shell execute does not open web addresses; the desktop's opener does.
+                try
+                {
+                    Process.Start("xdg-open", "\"" + product.pd_buyurl + "\"");
+                }
+                catch (Exception ex)
+                {
+                    MessageBox.Show("Please open " + product.pd_buyurl + " in your browser. (" + ex.Message + ")", product.pd_title);
+                }
             }
         }
 

@@ -124,7 +124,7 @@ namespace CaldeBex
                                             int totalMailNum = 0;
                                             foreach (Aspose.Email.Storage.Pst.MessageInfo minfo in messageinfo)
                                             {
-                                                if (this.SoftwareAs == "Free" && totalMailNum > 30)
+                                                if (this.SoftwareAs == "Free" && totalMailNum >= 30)
                                                 {
                                                     break;
                                                 }

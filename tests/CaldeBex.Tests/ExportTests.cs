@@ -76,7 +76,7 @@ namespace CaldeBex.Tests
             Ui.Run(ui =>
             {
                 Form1 form = App.Open(ui, Sample.Store());
-                App.Check(form, "Inbox", "Contacts");
+                App.Check(form, "Inbox", "Contacts", "Bulk");
                 SignIn(ui, user, null);
                 ui.When<OSTExportToOffice365>(export => Ui.Click(export, "btnExport_Click"));
                 ui.CloseWhen<OSTExportToOffice365>(() => Application.OpenForms.OfType<OSTExportToOffice365>().Any(f => Ui.Get<Button>(f, "btnExport").Text == "Export"));
@@ -98,6 +98,7 @@ namespace CaldeBex.Tests
             Assert.Equal(2, inbox.Length);
             Assert.Contains("Subject: Lunch", string.Join("\n", inbox.Select(File.ReadAllText)));
             Assert.Single(Directory.GetFiles(Mailbox(user), "*.eml", SearchOption.AllDirectories), f => File.ReadAllText(f).Contains("Subject: Dana Fox"));
+            Assert.Equal(30, Directory.GetFiles(Path.Combine(Mailbox(user), "Bulk"), "*.eml").Length);
         }
 
         [Fact]

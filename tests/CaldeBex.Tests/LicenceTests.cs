@@ -45,10 +45,9 @@ namespace CaldeBex.Tests
                     buy.Close();
                 });
                 Ui.Click(form, "btnBuyNow_Click");
-                // Mono 6.8 cannot always shell-execute a URL; the program then names the URL in a message.
-                ui.WaitFor(() => File.Exists(opened) || ui.SawMessage(Program.LoadProduct().pd_buyurl));
+                ui.WaitFor(() => File.Exists(opened) && File.ReadAllText(opened).Length > 0);
             });
-            if (File.Exists(opened)) Assert.Equal(Program.LoadProduct().pd_buyurl, File.ReadAllText(opened).Trim());
+            Assert.Equal(Program.LoadProduct().pd_buyurl, File.ReadAllText(opened).Trim());
         }
     }
 }
