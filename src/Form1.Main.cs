@@ -239,6 +239,7 @@ namespace CaldeBex
                     ewsUploader.exservices = exservices;
                     pgsForm = new AlertForm();
                     RunWithProgress(backgroundWorker1_DoWork);
+                    ewsUploader.Dispose();
                 }
             }
             else if (option.export_mode == "IMAP" || option.export_mode == "GMAIL" || option.export_mode == "UMAP")
@@ -269,6 +270,7 @@ namespace CaldeBex
                 pstWriter.DestinationStoreName = s98GENHKVq;
                 pgsForm = new AlertForm();
                 RunWithProgress(bw_DoWork);
+                pstWriter.Dispose();
             }
         }
 

@@ -93,6 +93,7 @@ namespace CaldeBex.Tests
                 });
                 mapping.ColumnMapping();
                 Assert.Equal("shared-" + user, Ui.Get<string>(mapping, "OutlookDefaultAddressFldText"));
+                mapping.Dispose();
             });
             string[] inbox = Directory.GetFiles(Path.Combine(Mailbox(user), "Inbox"), "*.eml");
             Assert.Equal(2, inbox.Length);

@@ -18,10 +18,12 @@ namespace CaldeBex.Tests
     {
         private const BindingFlags All = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
         private readonly List<Func<Form, bool>> handlers = new List<Func<Form, bool>>();
+        private readonly HashSet<Form> seen = new HashSet<Form>();
         public readonly List<string> Messages = new List<string>();
 
         private static readonly BlockingCollection<Action> work = new BlockingCollection<Action>();
         private static Ui current;
+        private static bool stuck;
 
         // One UI thread for all tests (Mono's WinForms keeps its timers and queues per thread).
         static Ui()
@@ -49,11 +51,16 @@ namespace CaldeBex.Tests
                 current = new Ui();
                 try { body(current); }
                 catch (Exception ex) { error = ex; }
-                foreach (Form open in Application.OpenForms.Cast<Form>().ToList()) open.Dispose();
+                // Dispose every form here: Mono's form finalizers fail when the test domain unloads.
+                foreach (Form open in Application.OpenForms.Cast<Form>().Concat(current.seen).ToList()) open.Dispose();
                 current = null;
                 done.Set();
             });
-            if (!done.Wait(TimeSpan.FromMinutes(4))) throw new TimeoutException("The UI did not finish.");
+            if (stuck || !done.Wait(TimeSpan.FromMinutes(2)))
+            {
+                stuck = true;
+                throw new TimeoutException("The UI thread is stuck in an earlier test.");
+            }
             if (error != null) ExceptionDispatchInfo.Capture(error).Throw();
         }
 
@@ -85,6 +92,7 @@ namespace CaldeBex.Tests
         {
             foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
             {
+                seen.Add(form);
                 if (form.GetType().Name == "MessageBoxForm")
                 {
                     if (form.Tag as string == "answered" || !form.IsHandleCreated || !form.Visible) continue;
