@@ -6,9 +6,12 @@ dotnet build CaldeBex.slnx -c Release -nologo -v q
 scripts/imap-server.sh start
 trap 'scripts/imap-server.sh stop' EXIT
 export MONO_IOMAP=all TORVINIA_EWS_ROOT=$(mktemp -d)
+# The runner is copied beside the tests and runs them in its own domain (-noappdomain): unloading a separate
+# test domain makes Mono finalize GDI+ fonts, which can crash libgdiplus.
+bin=tests/CaldeBex.Tests/bin/Release/net48
+cp "$HOME"/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.{console.exe,console.exe.config,runner.utility.net452.dll,runner.reporters.net452.dll} $bin/
 status=0
-xvfb-run -a mono "$HOME/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" \
-  tests/CaldeBex.Tests/bin/Release/net48/CaldeBex.Tests.dll -noshadow -xml tests/results.xml || status=$?
+xvfb-run -a mono $bin/xunit.console.exe $bin/CaldeBex.Tests.dll -noappdomain -xml tests/results.xml || status=$?
 python3 - <<'PY'
 import xml.etree.ElementTree as ET
 a = ET.parse('tests/results.xml').getroot().find('assembly')
