@@ -169,7 +169,6 @@ namespace CaldeBex
                 currentStore.MessageList = messages;
                 currentStore.MessageHeaderList = headers;
             }
-            loadedMessages = currentStore.MessageList;
             foreach (ExMailHeaderClass header in currentStore.MessageHeaderList)
             {
                 ListViewItem row = new ListViewItem(new string[] { (header.szNo + 1).ToString(), header.szFrom, header.szSubject, header.szDate, header.szATTSTAT });
