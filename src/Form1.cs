@@ -140,7 +140,7 @@ namespace CaldeBex
                 }
                 else
                 {
-                    Type = "IPM.Note";
+                    Type = "IPF.Note";
                 }
 
 
@@ -171,7 +171,7 @@ namespace CaldeBex
                                 {
                                     if (folderName == "Inbox")
                                     {
-                                        Type = "IPM.Note";
+                                        Type = "IPF.Note";
                                     }
                                     else if (folderName == "Calendar")
                                     {
@@ -195,7 +195,7 @@ namespace CaldeBex
                                     }
                                     else
                                     {
-                                        Type = "IPM.Note";
+                                        Type = "IPF.Note";
                                     }
                                 }
                                 Microsoft.Exchange.WebServices.Data.Folder Childfolder = new Microsoft.Exchange.WebServices.Data.Folder(exservices);
@@ -249,11 +249,11 @@ namespace CaldeBex
                         {
                             MoveAsEmailPSTToExchange(zDyGbHVNpC.Id, mapiMessage);
                         }
-                        else if (Type == "IPF.Appointment" || Type == "IPF.Appointment.Occurrence")
+                        else if (Type == "IPM.Appointment" || Type == "IPM.Appointment.Occurrence")
                         {
                             MoveAsApplicationPSTToExchange(zDyGbHVNpC.Id, mapiMessage);
                         }
-                        else if (Type == "IPF.Contact" || Type == "IPF.Contact.MOC.QuickContacts")
+                        else if (Type == "IPM.Contact" || Type == "IPM.Contact.MOC.QuickContacts")
                         {
                             MoveAsContactPSTToExchange(zDyGbHVNpC.Id, mapiMessage);
                         }
@@ -270,8 +270,9 @@ namespace CaldeBex
                             MoveAsEmailPSTToExchange(zDyGbHVNpC.Id, mapiMessage);
                         }
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     {
+                        MessageBox.Show(ex.Message);
                     }
                 }
             }
@@ -509,6 +510,7 @@ namespace CaldeBex
                 }
                 catch (System.Exception)
                 {
+                    throw;
                 }
                 ewsMessage = null;
 

@@ -109,13 +109,16 @@ namespace CaldeBex.Tests
             Ui.Run(ui =>
             {
                 Form1 form = App.Open(ui, Sample.Store());
-                App.Check(form, "Inbox", "Inbox/Projects", "Tasks");
+                App.Check(form, "Inbox", "Inbox/Projects", "Tasks", "Contacts", "Calendar");
                 ChooseExport(ui, "Exchange Server", Sample.NewFolder());
                 SignIn(ui, user, "https://mail.example.com/EWS/Exchange.asmx");
                 Ui.Click(form, "btnExport_Click");
             });
             Assert.Equal(2, Directory.GetFiles(Path.Combine(Mailbox(user), "Inbox"), "*.eml").Length);
             Assert.Single(Directory.GetFiles(Path.Combine(Mailbox(user), "Inbox", "Projects"), "*.eml"));
+            Assert.Equal("IPF.Note", File.ReadAllText(Path.Combine(Mailbox(user), "Inbox", "Projects", ".folderclass")));
+            Assert.Contains("ItemClass=IPM.Contact", File.ReadAllText(Directory.GetFiles(Path.Combine(Mailbox(user), "Contacts"), "*.item").Single()));
+            Assert.Contains("ItemClass=IPM.Appointment", File.ReadAllText(Directory.GetFiles(Path.Combine(Mailbox(user), "Calendar"), "*.item").Single()));
             string task = File.ReadAllText(Directory.GetFiles(Path.Combine(Mailbox(user), "Tasks"), "*.item").Single());
             Assert.Contains("ItemClass=IPM.Task", task);
             Assert.Contains("Subject=File taxes", task);
