@@ -67,7 +67,7 @@ namespace CaldeBex
                             {
                                 try
                                 {
-                                    string attachmentPath = Path.GetTempPath() + attachment.FileName;
+                                    string attachmentPath = Path.GetTempPath() + Path.GetFileName(attachment.FileName);
                                     SaveBytesToFile(attachmentPath, attachment.BinaryData);
                                     lstAttachments.Items.Add(attachment.FileName, fileIcons.AddFileIcon(attachmentPath));
                                 }

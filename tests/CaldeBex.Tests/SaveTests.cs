@@ -142,6 +142,7 @@ namespace CaldeBex.Tests
             string text = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("pdftotext", "\"" + pdfs[0] + "\" -") { UseShellExecute = false, RedirectStandardOutput = true }).StandardOutput.ReadToEnd();
             Assert.Contains("Lunch", text);
             Assert.Contains("alice@example.com", text);
+            Assert.Contains("scans/page1.txt; notes.txt;", text);
         }
 
         [Fact]

@@ -72,6 +72,8 @@ namespace CaldeBex.Tests
                 Assert.Equal("Carol Reed<carol@example.com>;", Ui.Get<TextBox>(form, "txtCC").Text);
                 Assert.Equal("report.txt", Ui.Get<ListView>(form, "lstAttachments").Items.Cast<ListViewItem>().Single().Text);
                 Assert.Equal("Numbers inside.", File.ReadAllText(Path.GetTempPath() + "tempBody.txt"));
+                items.Items[1].Selected = true;
+                Assert.Equal(new[] { "scans/page1.txt", "notes.txt" }, Ui.Get<ListView>(form, "lstAttachments").Items.Cast<ListViewItem>().Select(i => i.Text));
 
                 Ui.Get<TreeView>(form, "treeView1").SelectedNode = App.Node(form, "Contacts");
                 items.Items[0].Selected = true;

@@ -100,7 +100,7 @@ namespace PDFCreatorTool
                             foreach (Attachment at in message.Attachments)
                             {
                                 contents = contents + at.Name + "; ";
-                                string attFile = System.IO.Path.Combine(tempPath, at.Name);
+                                string attFile = System.IO.Path.Combine(tempPath, System.IO.Path.GetFileName(at.Name));
                                 at.Save(attFile);
                             }
                             contents = contents + "<br />" + Environment.NewLine;
@@ -202,7 +202,7 @@ namespace PDFCreatorTool
                             foreach (MapiAttachment at in message.Attachments)
                             {
                                 contents = contents + at.FileName + "; ";
-                                string attFile = System.IO.Path.Combine(tempPath, at.FileName);
+                                string attFile = System.IO.Path.Combine(tempPath, System.IO.Path.GetFileName(at.FileName));
                                 at.Save(attFile);
                             }
                             contents = contents + "<br />" + Environment.NewLine;
