@@ -1493,6 +1493,7 @@ namespace CaldeBex
                                                     CleanMsg = CleanMsg.Replace("'", "");
                                                     CleanMsg = CleanMsg.Replace(":", "");
                                                     CleanMsg = CleanMsg.Replace("?", "");
+                                                    CleanMsg = System.Text.RegularExpressions.Regex.Replace(CleanMsg, "[\\x00-\\x1f\"*|]", "");
                                                     CleanMsg += iCount.ToString();
                                                     if (rlength(detpath + "\\" + CleanMsg) > 250)
                                                     {
@@ -1690,6 +1691,7 @@ namespace CaldeBex
                                                         CleanMsg = CleanMsg.Replace("'", "");
                                                         CleanMsg = CleanMsg.Replace(":", "");
                                                         CleanMsg = CleanMsg.Replace("?", "");
+                                                        CleanMsg = System.Text.RegularExpressions.Regex.Replace(CleanMsg, "[\\x00-\\x1f\"*|]", "");
                                                         CleanMsg += iCount.ToString();
                                                         if (rlength(detpath + "\\" + CleanMsg) > 250)
                                                         {
@@ -1853,6 +1855,7 @@ namespace CaldeBex
                                                             CleanMsg = CleanMsg.Replace("'", "");
                                                             CleanMsg = CleanMsg.Replace(":", "");
                                                             CleanMsg = CleanMsg.Replace("?", "");
+                                                            CleanMsg = System.Text.RegularExpressions.Regex.Replace(CleanMsg, "[\\x00-\\x1f\"*|]", "");
                                                             CleanMsg += iCount.ToString();
                                                             if (rlength(detpath + "\\" + CleanMsg) > 250)
                                                             {
@@ -2035,6 +2038,7 @@ namespace CaldeBex
                                                         CleanMsg = CleanMsg.Replace("'", "");
                                                         CleanMsg = CleanMsg.Replace(":", "");
                                                         CleanMsg = CleanMsg.Replace("?", "");
+                                                        CleanMsg = System.Text.RegularExpressions.Regex.Replace(CleanMsg, "[\\x00-\\x1f\"*|]", "");
                                                         CleanMsg += iCount.ToString();
                                                         if (rlength(detpath + "\\" + CleanMsg) > 250)
                                                         {
@@ -2192,6 +2196,7 @@ namespace CaldeBex
                                                         CleanMsg = CleanMsg.Replace("'", "");
                                                         CleanMsg = CleanMsg.Replace(":", "");
                                                         CleanMsg = CleanMsg.Replace("?", "");
+                                                        CleanMsg = System.Text.RegularExpressions.Regex.Replace(CleanMsg, "[\\x00-\\x1f\"*|]", "");
                                                         CleanMsg += iCount.ToString();
                                                         if (rlength(detpath + "\\" + CleanMsg) > 250)
                                                         {

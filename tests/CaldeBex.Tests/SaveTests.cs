@@ -10,6 +10,8 @@ namespace CaldeBex.Tests
 {
     public class SaveTests
     {
+        private static readonly char[] WindowsForbids = "<>:\"/\\|?*\r\n\t".ToCharArray();
+
         // Opens the sample, checks the folders, saves them from the Save dialog in one format, returns the destination folder.
         private static string Save(string radio, params string[] folders)
         {
@@ -44,7 +46,7 @@ namespace CaldeBex.Tests
             using (PersonalStorage pst = PersonalStorage.FromFile(pstPath))
             {
                 FolderInfo inbox = pst.RootFolder.EnumerateFolders().Single(f => f.DisplayName == "Inbox");
-                Assert.Equal(new[] { "Quarterly report", "Lunch" }, inbox.GetContents().Select(m => pst.ExtractMessage(m).Subject));
+                Assert.Equal(new[] { "Quarterly report", "Lunch \"Friday\" *2pm* | Room 4" }, inbox.GetContents().Select(m => pst.ExtractMessage(m).Subject));
                 Assert.Equal("Kick-off", pst.ExtractMessage(inbox.EnumerateFolders().Single().GetContents().Single()).Subject);
                 FolderInfo contacts = pst.RootFolder.EnumerateFolders().Single(f => f.DisplayName == "Contacts");
                 Assert.Equal("IPF.Contact", contacts.ContainerClass);
@@ -68,6 +70,7 @@ namespace CaldeBex.Tests
         {
             string[] files = Files(Save("radioEML", "Inbox", "Contacts"), "*.eml");
             Assert.Equal(2, files.Length);
+            Assert.DoesNotContain(files, f => Path.GetFileName(f).IndexOfAny(WindowsForbids) >= 0);
             MimeKit.MimeMessage report = MimeKit.MimeMessage.Load(files.Single(f => f.Contains("Quarterly report")));
             Assert.Equal("Quarterly report", report.Subject);
             Assert.Equal("alice@example.com", report.From.Mailboxes.Single().Address);
@@ -109,7 +112,9 @@ namespace CaldeBex.Tests
         [Fact]
         public void Html_WritesHeadersAndBody()
         {
-            string html = File.ReadAllText(Files(Save("radioHTML", "Inbox"), "*.html").Single(f => f.Contains("Lunch")));
+            string[] files = Files(Save("radioHTML", "Inbox"), "*.html");
+            Assert.DoesNotContain(files, f => Path.GetFileName(f).IndexOfAny(WindowsForbids) >= 0);
+            string html = File.ReadAllText(files.Single(f => f.Contains("Lunch")));
             Assert.Contains("Alice Green", html);
             Assert.Contains("<p>At noon?</p>", html);
         }
@@ -139,6 +144,7 @@ namespace CaldeBex.Tests
         {
             string[] pdfs = Files(Save("radioPDF", "Inbox"), "*.pdf");
             Assert.Equal(2, pdfs.Length);
+            Assert.DoesNotContain(pdfs, f => Path.GetFileName(f).IndexOfAny(WindowsForbids) >= 0);
             string text = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("pdftotext", "\"" + pdfs[0] + "\" -") { UseShellExecute = false, RedirectStandardOutput = true }).StandardOutput.ReadToEnd();
             Assert.Contains("Lunch", text);
             Assert.Contains("alice@example.com", text);

@@ -176,13 +176,13 @@ namespace CaldeBex.Tests
             return path;
         }
 
-        // A store with mails (with attachments, one named with its folder), a sub-folder, a contact, an appointment, a task and a folder of 35 mails.
+        // A store with mails (with attachments, one named with its folder; a subject with characters Windows forbids in file names), a sub-folder, a contact, an appointment, a task and a folder of 35 mails.
         public static string Store()
         {
             StringBuilder text = new StringBuilder("TORVINIA-STORE 1\n[store]\nDisplayName=Sample\n");
             Folder(text, "Inbox", "IPF.Note");
             Item(text, "Inbox", "IPM.Note", "Quarterly report", "Recipient=TO|Bob Stone|bob@example.com\nRecipient=CC|Carol Reed|carol@example.com\nBody=Numbers inside.\nAttachment=report.txt|" + Convert.ToBase64String(Encoding.UTF8.GetBytes("Q3: 42")));
-            Item(text, "Inbox", "IPM.Note", "Lunch", "Recipient=TO|Bob Stone|bob@example.com\nBodyHtml=<p>At noon?</p>\nAttachment=scans/page1.txt|cGFnZSAx\nAttachment=notes.txt|bm90ZXM=");
+            Item(text, "Inbox", "IPM.Note", "Lunch \"Friday\" *2pm* | Room 4", "Recipient=TO|Bob Stone|bob@example.com\nBodyHtml=<p>At noon?</p>\nAttachment=scans/page1.txt|cGFnZSAx\nAttachment=notes.txt|bm90ZXM=");
             Folder(text, "Inbox/Projects", "IPF.Note");
             Item(text, "Inbox/Projects", "IPM.Note", "Kick-off", "Body=Monday.");
             Folder(text, "Contacts", "IPF.Contact");
