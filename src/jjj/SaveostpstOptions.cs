@@ -1518,8 +1518,9 @@ namespace CaldeBex
                                                         {
                                                             pdfc.CreatePDFFromHTMLFile(message2, detpath + "\\" + CleanMsg + Program.RM.GetString("ExPDFFileExt"));
                                                         }
-                                                        catch
+                                                        catch (Exception ex)
                                                         {
+                                                            MessageBox.Show(ex.Message, _pd.pd_title);
                                                         }
                                                     }
                                                     else if (formatmbox == 1)

@@ -10,15 +10,18 @@ namespace CaldeBex.Tests
 {
     public class SaveTests
     {
+        private static List<string> shown;
         private static readonly char[] WindowsForbids = "<>:\"/\\|?*\r\n\t".ToCharArray();
 
-        // Opens the sample, checks the folders, saves them from the Save dialog in one format, returns the destination folder.
+        // Opens the sample, checks the folders, saves them from the Save dialog in one format, returns the destination folder (messages in shown).
         private static string Save(string radio, params string[] folders)
         {
             string destination = Sample.NewFolder();
             Ui.Run(ui =>
             {
+                shown = ui.Messages;
                 Form1 form = App.Open(ui, Sample.Store());
+                Directory.SetCurrentDirectory(Path.GetTempPath()); // as when the program is started from another folder
                 App.Check(form, folders);
                 ui.When<SaveostpstOptions>(dialog =>
                 {
@@ -149,6 +152,22 @@ namespace CaldeBex.Tests
             Assert.Contains("Lunch", text);
             Assert.Contains("alice@example.com", text);
             Assert.Contains("scans/page1.txt; notes.txt;", text);
+        }
+
+        [Fact]
+        public void Pdf_ConverterFailureIsShown()
+        {
+            string converter = Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "PDFCreatorTool_HTML2PDF.exe");
+            File.Move(converter, converter + ".off");
+            try
+            {
+                Assert.Empty(Files(Save("radioPDF", "Inbox/Projects"), "*.pdf"));
+                Assert.Contains(shown, m => m.StartsWith("Could not create ") && m.Contains("Kick-off1.pdf"));
+            }
+            finally
+            {
+                File.Move(converter + ".off", converter);
+            }
         }
 
         [Fact]

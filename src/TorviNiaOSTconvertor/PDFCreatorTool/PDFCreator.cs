@@ -125,7 +125,7 @@ namespace PDFCreatorTool
                         }
                     }
                     catch { }
-                    string file = Path.Combine(Directory.GetCurrentDirectory(), "PDFCreatorTool_HTML2PDF.exe");
+                    string file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PDFCreatorTool_HTML2PDF.exe");
                     ProcessStartInfo info;
                     info = new ProcessStartInfo();
                     info.FileName = file;
@@ -136,14 +136,17 @@ namespace PDFCreatorTool
                     using (Process proc = Process.Start(info))
                     {
                         proc.WaitForExit();
+                        if (proc.ExitCode != 0)
+                            throw new IOException("The PDF converter stopped with exit code " + proc.ExitCode + ".");
                     }
                     File.Delete(htmlFile);
                 }
                 catch (Exception)
                 {
+                    throw;
                 }
             }
-            catch (Exception) { }
+            catch (Exception ex) { throw new IOException("Could not create " + FileName + ": " + ex.Message, ex); }
         }
 
         public static byte[] Combine(byte[] first, byte[] second)
@@ -227,7 +230,7 @@ namespace PDFCreatorTool
                         }
                     }
                     catch { }
-                    string file = Path.Combine(Directory.GetCurrentDirectory(), "PDFCreatorTool_HTML2PDF.exe");
+                    string file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PDFCreatorTool_HTML2PDF.exe");
                     ProcessStartInfo info;
                     info = new ProcessStartInfo();
                     info.FileName = file;
@@ -238,14 +241,17 @@ namespace PDFCreatorTool
                     using (Process proc = Process.Start(info))
                     {
                         proc.WaitForExit();
+                        if (proc.ExitCode != 0)
+                            throw new IOException("The PDF converter stopped with exit code " + proc.ExitCode + ".");
                     }
                     File.Delete(htmlFile);
                 }
                 catch (Exception)
                 {
+                    throw;
                 }
             }
-            catch (Exception) { }
+            catch (Exception ex) { throw new IOException("Could not create " + FileName + ": " + ex.Message, ex); }
         }
 
     }
