@@ -1266,6 +1266,7 @@ namespace CaldeBex
                                         max_size_temp = (long)ch_mailbox * 1024 * 1024 * 1024;
                                         if (max_size_temp > 0 && new FileInfo(local_targetFolder).Length >= max_size_temp)
                                         {
+                                            CloseCreate();
                                             Create(getPSTPath(selectedPath), DestinationStoreName);
                                         }
                                     }
