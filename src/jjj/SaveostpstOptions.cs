@@ -1266,6 +1266,7 @@ namespace CaldeBex
                                         max_size_temp = (long)ch_mailbox * 1024 * 1024 * 1024;
                                         if (max_size_temp > 0 && new FileInfo(local_targetFolder).Length >= max_size_temp)
                                         {
+                                            CloseCreate();
                                             Create(getPSTPath(selectedPath), DestinationStoreName);
                                         }
                                     }
@@ -1493,6 +1494,7 @@ namespace CaldeBex
                                                     CleanMsg = CleanMsg.Replace("'", "");
                                                     CleanMsg = CleanMsg.Replace(":", "");
                                                     CleanMsg = CleanMsg.Replace("?", "");
+                                                    CleanMsg = System.Text.RegularExpressions.Regex.Replace(CleanMsg, "[\\x00-\\x1f\"*|]", "");
                                                     CleanMsg += iCount.ToString();
                                                     if (rlength(detpath + "\\" + CleanMsg) > 250)
                                                     {
@@ -1517,8 +1519,9 @@ namespace CaldeBex
                                                         {
                                                             pdfc.CreatePDFFromHTMLFile(message2, detpath + "\\" + CleanMsg + Program.RM.GetString("ExPDFFileExt"));
                                                         }
-                                                        catch
+                                                        catch (Exception ex)
                                                         {
+                                                            MessageBox.Show(ex.Message, _pd.pd_title);
                                                         }
                                                     }
                                                     else if (formatmbox == 1)
@@ -1690,6 +1693,7 @@ namespace CaldeBex
                                                         CleanMsg = CleanMsg.Replace("'", "");
                                                         CleanMsg = CleanMsg.Replace(":", "");
                                                         CleanMsg = CleanMsg.Replace("?", "");
+                                                        CleanMsg = System.Text.RegularExpressions.Regex.Replace(CleanMsg, "[\\x00-\\x1f\"*|]", "");
                                                         CleanMsg += iCount.ToString();
                                                         if (rlength(detpath + "\\" + CleanMsg) > 250)
                                                         {
@@ -1853,6 +1857,7 @@ namespace CaldeBex
                                                             CleanMsg = CleanMsg.Replace("'", "");
                                                             CleanMsg = CleanMsg.Replace(":", "");
                                                             CleanMsg = CleanMsg.Replace("?", "");
+                                                            CleanMsg = System.Text.RegularExpressions.Regex.Replace(CleanMsg, "[\\x00-\\x1f\"*|]", "");
                                                             CleanMsg += iCount.ToString();
                                                             if (rlength(detpath + "\\" + CleanMsg) > 250)
                                                             {
@@ -2035,6 +2040,7 @@ namespace CaldeBex
                                                         CleanMsg = CleanMsg.Replace("'", "");
                                                         CleanMsg = CleanMsg.Replace(":", "");
                                                         CleanMsg = CleanMsg.Replace("?", "");
+                                                        CleanMsg = System.Text.RegularExpressions.Regex.Replace(CleanMsg, "[\\x00-\\x1f\"*|]", "");
                                                         CleanMsg += iCount.ToString();
                                                         if (rlength(detpath + "\\" + CleanMsg) > 250)
                                                         {
@@ -2192,6 +2198,7 @@ namespace CaldeBex
                                                         CleanMsg = CleanMsg.Replace("'", "");
                                                         CleanMsg = CleanMsg.Replace(":", "");
                                                         CleanMsg = CleanMsg.Replace("?", "");
+                                                        CleanMsg = System.Text.RegularExpressions.Regex.Replace(CleanMsg, "[\\x00-\\x1f\"*|]", "");
                                                         CleanMsg += iCount.ToString();
                                                         if (rlength(detpath + "\\" + CleanMsg) > 250)
                                                         {
