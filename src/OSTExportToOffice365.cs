@@ -188,7 +188,7 @@ namespace CaldeBex
             {
                 bool blnContact = false;
                 bool blnCalendar = false;
-                string[] Wf_Arr1 = fPath.Split(new System.String[] { "\x0005\x0006", "\x0006" }, System.StringSplitOptions.None);
+                string[] Wf_Arr1 = fPath.Split(new System.String[] { "\\", System.IO.Path.DirectorySeparatorChar.ToString() }, System.StringSplitOptions.None);
                 if (ContainerClass.ToLower().Contains("contact") || ContainerClass.ToLower().Contains("ipf.contact"))
                 {
                     ContainerClass = "IPF.Contact";
@@ -197,7 +197,7 @@ namespace CaldeBex
                 {
                     ContainerClass = "IPF.Appointment";
                 }
-                else if (ContainerClass.ToLower().Contains("note") || ContainerClass.ToLower().Contains("ipm.tasks"))
+                else if (ContainerClass.ToLower().Contains("tasks") || ContainerClass.ToLower().Contains("ipm.tasks"))
                 {
                     ContainerClass = "IPF.Task";
                 }
@@ -232,6 +232,17 @@ namespace CaldeBex
                 {
                     if (!string.IsNullOrEmpty(this.OutlookDefaultAddressFldText))
                     {
+                        RootTreeID1 = new Microsoft.Exchange.WebServices.Data.FolderId(Microsoft.Exchange.WebServices.Data.WellKnownFolderName.Notes, this.OutlookDefaultAddressFldText);
+                        oTree1 = Microsoft.Exchange.WebServices.Data.Folder.Bind(exservices, RootTreeID1);
+                        return oTree1;
+                    }
+                    oTree1 = Microsoft.Exchange.WebServices.Data.Folder.Bind(exservices, Microsoft.Exchange.WebServices.Data.WellKnownFolderName.Notes);
+                    return oTree1;
+                }
+                if (fPath.ToLower().Contains("contact"))
+                {
+                    if (!string.IsNullOrEmpty(this.OutlookDefaultAddressFldText))
+                    {
                         RootTreeID1 = new Microsoft.Exchange.WebServices.Data.FolderId(Microsoft.Exchange.WebServices.Data.WellKnownFolderName.Contacts, this.OutlookDefaultAddressFldText);
                         oTree1 = Microsoft.Exchange.WebServices.Data.Folder.Bind(exservices, RootTreeID1);
                         return oTree1;
@@ -239,7 +250,7 @@ namespace CaldeBex
                     oTree1 = Microsoft.Exchange.WebServices.Data.Folder.Bind(exservices, Microsoft.Exchange.WebServices.Data.WellKnownFolderName.Contacts);
                     return oTree1;
                 }
-                if (fPath.ToLower().Contains("contact"))
+                if (fPath.ToLower().Contains("calendar"))
                 {
                     if (!string.IsNullOrEmpty(this.OutlookDefaultAddressFldText))
                     {
@@ -248,17 +259,6 @@ namespace CaldeBex
                         return oTree1;
                     }
                     oTree1 = Microsoft.Exchange.WebServices.Data.Folder.Bind(exservices, Microsoft.Exchange.WebServices.Data.WellKnownFolderName.Calendar);
-                    return oTree1;
-                }
-                if (fPath.ToLower().Contains("calendar"))
-                {
-                    if (!string.IsNullOrEmpty(this.OutlookDefaultAddressFldText))
-                    {
-                        RootTreeID1 = new Microsoft.Exchange.WebServices.Data.FolderId(Microsoft.Exchange.WebServices.Data.WellKnownFolderName.Tasks, this.OutlookDefaultAddressFldText);
-                        oTree1 = Microsoft.Exchange.WebServices.Data.Folder.Bind(exservices, RootTreeID1);
-                        return oTree1;
-                    }
-                    oTree1 = Microsoft.Exchange.WebServices.Data.Folder.Bind(exservices, Microsoft.Exchange.WebServices.Data.WellKnownFolderName.Tasks);
                     return oTree1;
                 }
                 foreach (System.String sfolderpath in Wf_Arr1)
@@ -299,7 +299,7 @@ namespace CaldeBex
                                     }
                                     else if (sfolderpath == "Sent Items")
                                     {
-                                        ContainerClass = "IPF.StickyNote";
+                                        ContainerClass = "IPF.Note";
                                     }
                                     else if (sfolderpath == "Drafts")
                                     {
@@ -307,7 +307,7 @@ namespace CaldeBex
                                     }
                                     else if (sfolderpath == "Conversation History")
                                     {
-                                        ContainerClass = "IPF.StickyNote";
+                                        ContainerClass = "IPF.Note";
                                     }
                                     else if (sfolderpath == "Tasks")
                                     {
@@ -360,23 +360,23 @@ namespace CaldeBex
                 {
                     try
                     {
-                        if (typem == "IPF.Contact" || typem == "IPF.Contact.MOC")
+                        if (typem == "IPM.Note" || typem.StartsWith("IPM.Note."))
                         {
                             ExportDataMail(this.objSelectedFolder.Id, msg);
                         }
-                        else if (typem == "IPF.StickyNote" || typem == "IPF.StickyNote.MOC")
+                        else if (typem == "IPM.Contact" || typem.StartsWith("IPM.Contact."))
                         {
                             CreateContactMessage(this.objSelectedFolder.Id, msg);
                         }
-                        else if (typem == "IPF.Note" || typem == "IPF.Note.MOC")
+                        else if (typem == "IPM.Appointment" || typem.StartsWith("IPM.Appointment."))
                         {
                             CreateNoteMessage(this.objSelectedFolder.Id, msg);
                         }
-                        else if (typem == "IPF.Task" || typem == "IPF.Task.MOC")
+                        else if (typem == "IPM.Task" || typem.StartsWith("IPM.Task."))
                         {
                             createtask(this.objSelectedFolder.Id, msg);
                         }
-                        else if (typem == "IPF.Appointment" || typem == "IPF.Appointment.MOC")
+                        else if (typem == "IPM.StickyNote" || typem.StartsWith("IPM.StickyNote."))
                         {
                             CreateCalendarMessage(this.objSelectedFolder.Id, msg);
                         }
@@ -521,7 +521,7 @@ namespace CaldeBex
                     System.String Title = mapicontact.ProfessionalInfo.Title;
                     if (!string.IsNullOrEmpty(Title))
                     {
-                        contact.Surname = Title;
+                        contact.JobTitle = Title;
                     }
                     System.String AssistantName = mapicontact.ProfessionalInfo.Assistant;
                     if (!string.IsNullOrEmpty(AssistantName))
@@ -556,7 +556,7 @@ namespace CaldeBex
                     System.String HomeCountrCode = mapicontact.PhysicalAddresses.HomeAddress.CountryCode;
                     if (!string.IsNullOrEmpty(HomeCountrCode))
                     {
-                        Home_Address.CountryOrRegion += HomeCountrCode;
+                        Home_Address.CountryOrRegion = Home_Address.CountryOrRegion ?? HomeCountrCode;
                     }
                     System.String HomeZip = mapicontact.PhysicalAddresses.HomeAddress.PostalCode;
                     if (!string.IsNullOrEmpty(HomeZip))

@@ -10,7 +10,7 @@ using System.Text;
 
 namespace Microsoft.Exchange.WebServices.Data
 {
-    public enum WellKnownFolderName { MsgFolderRoot, Inbox, Contacts, Calendar, Tasks }
+    public enum WellKnownFolderName { MsgFolderRoot, Inbox, Contacts, Calendar, Tasks, Notes }
 
     public enum ConnectingIdType { SmtpAddress }
 
@@ -140,7 +140,8 @@ namespace Microsoft.Exchange.WebServices.Data
                 Directory.CreateDirectory(dir);
                 string cls = name == WellKnownFolderName.Contacts ? "IPF.Contact"
                     : name == WellKnownFolderName.Calendar ? "IPF.Appointment"
-                    : name == WellKnownFolderName.Tasks ? "IPF.Task" : "IPF.Note";
+                    : name == WellKnownFolderName.Tasks ? "IPF.Task"
+                    : name == WellKnownFolderName.Notes ? "IPF.StickyNote" : "IPF.Note";
                 File.WriteAllText(Path.Combine(dir, ClassFile), cls);
             }
             return dir;

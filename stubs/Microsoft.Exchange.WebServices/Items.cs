@@ -182,6 +182,7 @@ namespace Microsoft.Exchange.WebServices.Data
         public string Manager { get; set; }
         public string OfficeLocation { get; set; }
         public string Profession { get; set; }
+        public string JobTitle { get; set; }
         public string AssistantName { get; set; }
         public string BusinessHomePage { get; set; }
         public string SpouseName { get; set; }
@@ -207,6 +208,7 @@ namespace Microsoft.Exchange.WebServices.Data
             Put(lines, "Manager", Manager);
             Put(lines, "OfficeLocation", OfficeLocation);
             Put(lines, "Profession", Profession);
+            Put(lines, "JobTitle", JobTitle);
             Put(lines, "AssistantName", AssistantName);
             Put(lines, "BusinessHomePage", BusinessHomePage);
             Put(lines, "SpouseName", SpouseName);

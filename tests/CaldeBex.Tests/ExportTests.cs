@@ -69,18 +69,27 @@ namespace CaldeBex.Tests
             });
         }
 
+        // Signs in, starts the Office 365 export (start clicks Start Export) and closes its window when it is done.
+        private static void ExportToOffice365(Ui ui, Form1 form, string user, Action<OSTExportToOffice365> start = null)
+        {
+            SignIn(ui, user, null);
+            ui.When<OSTExportToOffice365>(start ?? (export => Ui.Click(export, "btnExport_Click")));
+            ui.CloseWhen<OSTExportToOffice365>(() => Application.OpenForms.OfType<OSTExportToOffice365>().Any(f => Ui.Get<Button>(f, "btnExport").Text == "Export"));
+            Ui.Click(form, "btnExportToOffice365_Click");
+        }
+
         [Fact]
         public void ExportToOffice365_UploadsItemsAndMapsMailbox()
         {
             string user = "o365-" + Guid.NewGuid().ToString("N").Substring(0, 8) + "@example.com";
+            string store = Sample.Store();
+            File.AppendAllText(store, "[folder]\nPath=Notes\nContainerClass=IPF.StickyNote\n[item]\nFolder=Notes\nMessageClass=IPM.StickyNote\nSubject=Buy milk\n"
+                + "[item]\nFolder=Sent Items\nMessageClass=IPM.Note\nSubject=Sent\n");
             Ui.Run(ui =>
             {
-                Form1 form = App.Open(ui, Sample.Store());
-                App.Check(form, "Inbox", "Contacts", "Bulk");
-                SignIn(ui, user, null);
-                ui.When<OSTExportToOffice365>(export => Ui.Click(export, "btnExport_Click"));
-                ui.CloseWhen<OSTExportToOffice365>(() => Application.OpenForms.OfType<OSTExportToOffice365>().Any(f => Ui.Get<Button>(f, "btnExport").Text == "Export"));
-                Ui.Click(form, "btnExportToOffice365_Click");
+                Form1 form = App.Open(ui, store);
+                App.Check(form, "Inbox", "Inbox/Projects", "Contacts", "Calendar", "Notes", "Sent Items", "Bulk");
+                ExportToOffice365(ui, form, user);
 
                 OSTExportToOffice365 mapping = new OSTExportToOffice365();
                 mapping.SourceOSTPath = "sample.ost";
@@ -98,7 +107,18 @@ namespace CaldeBex.Tests
             string[] inbox = Directory.GetFiles(Path.Combine(Mailbox(user), "Inbox"), "*.eml");
             Assert.Equal(2, inbox.Length);
             Assert.Contains("Subject: Lunch", string.Join("\n", inbox.Select(File.ReadAllText)));
-            Assert.Single(Directory.GetFiles(Mailbox(user), "*.eml", SearchOption.AllDirectories), f => File.ReadAllText(f).Contains("Subject: Dana Fox"));
+            Assert.Single(Directory.GetFiles(Path.Combine(Mailbox(user), "Inbox", "Projects"), "*.eml"));
+            // Each item goes by its message class into the matching folder, and a new folder keeps its class.
+            string contact = File.ReadAllText(Directory.GetFiles(Path.Combine(Mailbox(user), "Contacts"), "*.item").Single());
+            Assert.Contains("ItemClass=IPM.Contact", contact);
+            Assert.Contains("Surname=Fox", contact);
+            Assert.Contains("JobTitle=Director", contact);
+            Assert.Contains("PhysicalAddress.Home.CountryOrRegion=United Kingdom\n", contact);
+            Assert.Contains("ItemClass=IPM.Appointment", File.ReadAllText(Directory.GetFiles(Path.Combine(Mailbox(user), "Calendar"), "*.item").Single()));
+            Assert.Contains("ItemClass=IPM.StickyNote", File.ReadAllText(Directory.GetFiles(Path.Combine(Mailbox(user), "Notes"), "*.item").Single()));
+            Assert.Equal("IPF.StickyNote", File.ReadAllText(Path.Combine(Mailbox(user), "Notes", ".folderclass")));
+            Assert.Equal("IPF.Note", File.ReadAllText(Path.Combine(Mailbox(user), "Bulk", ".folderclass")));
+            Assert.Equal("IPF.Note", File.ReadAllText(Path.Combine(Mailbox(user), "Sent Items", ".folderclass")));
             Assert.Equal(30, Directory.GetFiles(Path.Combine(Mailbox(user), "Bulk"), "*.eml").Length);
         }
 

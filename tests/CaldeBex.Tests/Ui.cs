@@ -186,7 +186,7 @@ namespace CaldeBex.Tests
             Folder(text, "Inbox/Projects", "IPF.Note");
             Item(text, "Inbox/Projects", "IPM.Note", "Kick-off", "Body=Monday.");
             Folder(text, "Contacts", "IPF.Contact");
-            Item(text, "Contacts", "IPM.Contact", "Dana Fox", "NameInfo.DisplayName=Dana Fox\nNameInfo.GivenName=Dana\nNameInfo.Surname=Fox\nProfessionalInfo.CompanyName=Fox Ltd\nElectronicAddresses.Email1.EmailAddress=dana@example.com\nTelephones.MobileTelephoneNumber=+44 7700 900123\nPhysicalAddresses.HomeAddress.City=Leeds");
+            Item(text, "Contacts", "IPM.Contact", "Dana Fox", "NameInfo.DisplayName=Dana Fox\nNameInfo.GivenName=Dana\nNameInfo.Surname=Fox\nProfessionalInfo.CompanyName=Fox Ltd\nProfessionalInfo.Title=Director\nElectronicAddresses.Email1.EmailAddress=dana@example.com\nTelephones.MobileTelephoneNumber=+44 7700 900123\nPhysicalAddresses.HomeAddress.City=Leeds\nPhysicalAddresses.HomeAddress.Country=United Kingdom\nPhysicalAddresses.HomeAddress.CountryCode=GB");
             Folder(text, "Calendar", "IPF.Appointment");
             Item(text, "Calendar", "IPM.Appointment", "Review meeting", "StartDate=2024-03-04T10:00:00\nEndDate=2024-03-04T11:00:00\nLocation=Room 4");
             Folder(text, "Tasks", "IPF.Task");
