@@ -152,8 +152,12 @@ namespace CaldeBex
                                                         this.lblFolderName.Text = "Export Mail : " + totalMailNum.ToString() + " of " + totalmailCount.ToString() + " Total mail message." + msg.Subject.ToString() + "";
                                                     }
                                                 }
-                                                catch
+                                                catch (System.Exception exc)
                                                 {
+                                                    if (this.Visible)
+                                                    {
+                                                        System.Windows.Forms.MessageBox.Show(exc.Message);
+                                                    }
                                                 }
                                             }
                                         }
@@ -177,8 +181,13 @@ namespace CaldeBex
                         this.lblFolderName.Text = "";
                     }
                 }
-                catch
+                catch (System.Exception exc)
                 {
+                    if (this.Visible)
+                    {
+                        System.Windows.Forms.MessageBox.Show(exc.Message);
+                        this.btnExport.Invoke(new System.Windows.Forms.MethodInvoker(this.ResetExportControls));
+                    }
                 }
             }
         }
@@ -329,6 +338,7 @@ namespace CaldeBex
                         catch (System.Exception exc)
                         {
                             System.Console.WriteLine(exc.Message);
+                            throw;
                         }
                     }
                 }
@@ -337,7 +347,7 @@ namespace CaldeBex
             catch (System.Exception e)
             {
                 System.Console.WriteLine(e.Message);
-                return null;
+                throw;
             }
         }
         private Microsoft.Exchange.WebServices.Data.Folder GetFolder(string WellKnownName, string ContainerClass)
@@ -444,11 +454,14 @@ namespace CaldeBex
                 }
                 catch (System.Exception ex)
                 {
+                    System.IO.File.Delete(filepath);
+                    throw;
                 }
                 message = null;
             }
             catch (System.Exception Exc)
             {
+                System.Windows.Forms.MessageBox.Show(Exc.Message);
             }
         }
         public string GetFormNumber()
@@ -814,6 +827,7 @@ namespace CaldeBex
                 }
                 catch (System.Exception ex)
                 {
+                    System.Windows.Forms.MessageBox.Show(ex.Message);
                 }
             }
             catch (System.Exception exc)
@@ -858,6 +872,7 @@ namespace CaldeBex
                 }
                 catch (System.Exception ex)
                 {
+                    System.Windows.Forms.MessageBox.Show(ex.Message);
                 }
             }
             catch (System.Exception ex)
@@ -884,6 +899,7 @@ namespace CaldeBex
                 }
                 catch (System.Exception ex)
                 {
+                    System.Windows.Forms.MessageBox.Show(ex.Message);
                 }
             }
             catch (System.Exception ex)
@@ -926,6 +942,7 @@ namespace CaldeBex
                 }
                 catch (System.Exception ex)
                 {
+                    System.Windows.Forms.MessageBox.Show(ex.Message);
                 }
             }
             catch (System.Exception ex)
@@ -968,6 +985,7 @@ namespace CaldeBex
                 }
                 catch (System.Exception ex)
                 {
+                    System.Windows.Forms.MessageBox.Show(ex.Message);
                 }
             }
             catch (System.Exception ex)

@@ -123,6 +123,64 @@ namespace CaldeBex.Tests
         }
 
         [Fact]
+        public void ExportToOffice365_ReportsWhatFails()
+        {
+            // The target folder cannot be made: the user is told and the mails go to the Inbox.
+            string user = "fail-" + Guid.NewGuid().ToString("N").Substring(0, 8) + "@example.com";
+            Directory.CreateDirectory(Mailbox(user));
+            File.WriteAllText(Path.Combine(Mailbox(user), "Bulk"), "");
+            Ui.Run(ui =>
+            {
+                Form1 form = App.Open(ui, Sample.Store());
+                App.Check(form, "Bulk");
+                ExportToOffice365(ui, form, user);
+                Assert.True(ui.SawMessage("already exists"));
+            });
+            Assert.Equal(30, Directory.GetFiles(Path.Combine(Mailbox(user), "Inbox"), "*.eml").Length);
+            // A mail cannot be copied out for upload: each failure is shown.
+            string temp = Sample.NewFolder();
+            Ui.Run(ui =>
+            {
+                Form1 form = App.Open(ui, Sample.Store(), temp);
+                App.Check(form, "Inbox");
+                Directory.Delete(Path.Combine(temp, "temproot"), true);
+                ExportToOffice365(ui, form, user);
+                Assert.Equal(2, ui.Messages.Count(m => m.Contains("datafile_eml")));
+            });
+            // The server refuses the saves (the folder is gone once made): each failure is shown, no temporary file stays.
+            user = "gone-" + user;
+            temp = Sample.NewFolder();
+            int saved = 0;
+            Ui.Run(ui =>
+            {
+                Form1 form = App.Open(ui, Sample.Store(), temp);
+                App.Check(form, "Bulk");
+                ExportToOffice365(ui, form, user, export =>
+                {
+                    Ui.Click(export, "btnExport_Click");
+                    ui.WaitFor(() => !Ui.Get<Button>(export, "btnExport").Enabled);
+                    // No pumping now: once the export has made the folder it waits at its next Invoke (it may have saved a mail or two).
+                    string made = Path.Combine(Mailbox(user), "Bulk");
+                    while (!File.Exists(Path.Combine(made, ".folderclass"))) System.Threading.Thread.Sleep(10);
+                    saved = Directory.GetFiles(made, "*.eml").Length;
+                    Directory.Delete(made, true);
+                });
+                Assert.Equal(30 - saved, ui.Messages.Count(m => m.Contains("could not be found")));
+            });
+            Assert.Empty(Directory.GetFiles(Path.Combine(temp, "temproot", "datafile_eml")));
+            // The store file can no longer be read: the user is told, and the window can be closed.
+            Ui.Run(ui =>
+            {
+                string store = Sample.Store();
+                Form1 form = App.Open(ui, store);
+                App.Check(form, "Inbox");
+                File.WriteAllText(store, "damaged");
+                ExportToOffice365(ui, form, user);
+                Assert.True(ui.SawMessage("Not a Torvinia store file"));
+            });
+        }
+
+        [Fact]
         public void ExportToExchange_UploadsCheckedFolders()
         {
             string user = "exch-" + Guid.NewGuid().ToString("N").Substring(0, 8) + "@example.com";
