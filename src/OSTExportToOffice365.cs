@@ -152,8 +152,12 @@ namespace CaldeBex
                                                         this.lblFolderName.Text = "Export Mail : " + totalMailNum.ToString() + " of " + totalmailCount.ToString() + " Total mail message." + msg.Subject.ToString() + "";
                                                     }
                                                 }
-                                                catch
+                                                catch (System.Exception exc)
                                                 {
+                                                    if (this.Visible)
+                                                    {
+                                                        System.Windows.Forms.MessageBox.Show(exc.Message);
+                                                    }
                                                 }
                                             }
                                         }
@@ -177,8 +181,13 @@ namespace CaldeBex
                         this.lblFolderName.Text = "";
                     }
                 }
-                catch
+                catch (System.Exception exc)
                 {
+                    if (this.Visible)
+                    {
+                        System.Windows.Forms.MessageBox.Show(exc.Message);
+                        this.btnExport.Invoke(new System.Windows.Forms.MethodInvoker(this.ResetExportControls));
+                    }
                 }
             }
         }
@@ -188,7 +197,7 @@ namespace CaldeBex
             {
                 bool blnContact = false;
                 bool blnCalendar = false;
-                string[] Wf_Arr1 = fPath.Split(new System.String[] { "\x0005\x0006", "\x0006" }, System.StringSplitOptions.None);
+                string[] Wf_Arr1 = fPath.Split(new System.String[] { "\\", System.IO.Path.DirectorySeparatorChar.ToString() }, System.StringSplitOptions.None);
                 if (ContainerClass.ToLower().Contains("contact") || ContainerClass.ToLower().Contains("ipf.contact"))
                 {
                     ContainerClass = "IPF.Contact";
@@ -197,7 +206,7 @@ namespace CaldeBex
                 {
                     ContainerClass = "IPF.Appointment";
                 }
-                else if (ContainerClass.ToLower().Contains("note") || ContainerClass.ToLower().Contains("ipm.tasks"))
+                else if (ContainerClass.ToLower().Contains("tasks") || ContainerClass.ToLower().Contains("ipm.tasks"))
                 {
                     ContainerClass = "IPF.Task";
                 }
@@ -232,6 +241,17 @@ namespace CaldeBex
                 {
                     if (!string.IsNullOrEmpty(this.OutlookDefaultAddressFldText))
                     {
+                        RootTreeID1 = new Microsoft.Exchange.WebServices.Data.FolderId(Microsoft.Exchange.WebServices.Data.WellKnownFolderName.Notes, this.OutlookDefaultAddressFldText);
+                        oTree1 = Microsoft.Exchange.WebServices.Data.Folder.Bind(exservices, RootTreeID1);
+                        return oTree1;
+                    }
+                    oTree1 = Microsoft.Exchange.WebServices.Data.Folder.Bind(exservices, Microsoft.Exchange.WebServices.Data.WellKnownFolderName.Notes);
+                    return oTree1;
+                }
+                if (fPath.ToLower().Contains("contact"))
+                {
+                    if (!string.IsNullOrEmpty(this.OutlookDefaultAddressFldText))
+                    {
                         RootTreeID1 = new Microsoft.Exchange.WebServices.Data.FolderId(Microsoft.Exchange.WebServices.Data.WellKnownFolderName.Contacts, this.OutlookDefaultAddressFldText);
                         oTree1 = Microsoft.Exchange.WebServices.Data.Folder.Bind(exservices, RootTreeID1);
                         return oTree1;
@@ -239,7 +259,7 @@ namespace CaldeBex
                     oTree1 = Microsoft.Exchange.WebServices.Data.Folder.Bind(exservices, Microsoft.Exchange.WebServices.Data.WellKnownFolderName.Contacts);
                     return oTree1;
                 }
-                if (fPath.ToLower().Contains("contact"))
+                if (fPath.ToLower().Contains("calendar"))
                 {
                     if (!string.IsNullOrEmpty(this.OutlookDefaultAddressFldText))
                     {
@@ -248,17 +268,6 @@ namespace CaldeBex
                         return oTree1;
                     }
                     oTree1 = Microsoft.Exchange.WebServices.Data.Folder.Bind(exservices, Microsoft.Exchange.WebServices.Data.WellKnownFolderName.Calendar);
-                    return oTree1;
-                }
-                if (fPath.ToLower().Contains("calendar"))
-                {
-                    if (!string.IsNullOrEmpty(this.OutlookDefaultAddressFldText))
-                    {
-                        RootTreeID1 = new Microsoft.Exchange.WebServices.Data.FolderId(Microsoft.Exchange.WebServices.Data.WellKnownFolderName.Tasks, this.OutlookDefaultAddressFldText);
-                        oTree1 = Microsoft.Exchange.WebServices.Data.Folder.Bind(exservices, RootTreeID1);
-                        return oTree1;
-                    }
-                    oTree1 = Microsoft.Exchange.WebServices.Data.Folder.Bind(exservices, Microsoft.Exchange.WebServices.Data.WellKnownFolderName.Tasks);
                     return oTree1;
                 }
                 foreach (System.String sfolderpath in Wf_Arr1)
@@ -299,7 +308,7 @@ namespace CaldeBex
                                     }
                                     else if (sfolderpath == "Sent Items")
                                     {
-                                        ContainerClass = "IPF.StickyNote";
+                                        ContainerClass = "IPF.Note";
                                     }
                                     else if (sfolderpath == "Drafts")
                                     {
@@ -307,7 +316,7 @@ namespace CaldeBex
                                     }
                                     else if (sfolderpath == "Conversation History")
                                     {
-                                        ContainerClass = "IPF.StickyNote";
+                                        ContainerClass = "IPF.Note";
                                     }
                                     else if (sfolderpath == "Tasks")
                                     {
@@ -329,6 +338,7 @@ namespace CaldeBex
                         catch (System.Exception exc)
                         {
                             System.Console.WriteLine(exc.Message);
+                            throw;
                         }
                     }
                 }
@@ -337,7 +347,7 @@ namespace CaldeBex
             catch (System.Exception e)
             {
                 System.Console.WriteLine(e.Message);
-                return null;
+                throw;
             }
         }
         private Microsoft.Exchange.WebServices.Data.Folder GetFolder(string WellKnownName, string ContainerClass)
@@ -360,23 +370,23 @@ namespace CaldeBex
                 {
                     try
                     {
-                        if (typem == "IPF.Contact" || typem == "IPF.Contact.MOC")
+                        if (typem == "IPM.Note" || typem.StartsWith("IPM.Note."))
                         {
                             ExportDataMail(this.objSelectedFolder.Id, msg);
                         }
-                        else if (typem == "IPF.StickyNote" || typem == "IPF.StickyNote.MOC")
+                        else if (typem == "IPM.Contact" || typem.StartsWith("IPM.Contact."))
                         {
                             CreateContactMessage(this.objSelectedFolder.Id, msg);
                         }
-                        else if (typem == "IPF.Note" || typem == "IPF.Note.MOC")
+                        else if (typem == "IPM.Appointment" || typem.StartsWith("IPM.Appointment."))
                         {
                             CreateNoteMessage(this.objSelectedFolder.Id, msg);
                         }
-                        else if (typem == "IPF.Task" || typem == "IPF.Task.MOC")
+                        else if (typem == "IPM.Task" || typem.StartsWith("IPM.Task."))
                         {
                             createtask(this.objSelectedFolder.Id, msg);
                         }
-                        else if (typem == "IPF.Appointment" || typem == "IPF.Appointment.MOC")
+                        else if (typem == "IPM.StickyNote" || typem.StartsWith("IPM.StickyNote."))
                         {
                             CreateCalendarMessage(this.objSelectedFolder.Id, msg);
                         }
@@ -444,11 +454,14 @@ namespace CaldeBex
                 }
                 catch (System.Exception ex)
                 {
+                    System.IO.File.Delete(filepath);
+                    throw;
                 }
                 message = null;
             }
             catch (System.Exception Exc)
             {
+                System.Windows.Forms.MessageBox.Show(Exc.Message);
             }
         }
         public string GetFormNumber()
@@ -521,7 +534,7 @@ namespace CaldeBex
                     System.String Title = mapicontact.ProfessionalInfo.Title;
                     if (!string.IsNullOrEmpty(Title))
                     {
-                        contact.Surname = Title;
+                        contact.JobTitle = Title;
                     }
                     System.String AssistantName = mapicontact.ProfessionalInfo.Assistant;
                     if (!string.IsNullOrEmpty(AssistantName))
@@ -556,7 +569,7 @@ namespace CaldeBex
                     System.String HomeCountrCode = mapicontact.PhysicalAddresses.HomeAddress.CountryCode;
                     if (!string.IsNullOrEmpty(HomeCountrCode))
                     {
-                        Home_Address.CountryOrRegion += HomeCountrCode;
+                        Home_Address.CountryOrRegion = Home_Address.CountryOrRegion ?? HomeCountrCode;
                     }
                     System.String HomeZip = mapicontact.PhysicalAddresses.HomeAddress.PostalCode;
                     if (!string.IsNullOrEmpty(HomeZip))
@@ -814,6 +827,7 @@ namespace CaldeBex
                 }
                 catch (System.Exception ex)
                 {
+                    System.Windows.Forms.MessageBox.Show(ex.Message);
                 }
             }
             catch (System.Exception exc)
@@ -858,6 +872,7 @@ namespace CaldeBex
                 }
                 catch (System.Exception ex)
                 {
+                    System.Windows.Forms.MessageBox.Show(ex.Message);
                 }
             }
             catch (System.Exception ex)
@@ -884,6 +899,7 @@ namespace CaldeBex
                 }
                 catch (System.Exception ex)
                 {
+                    System.Windows.Forms.MessageBox.Show(ex.Message);
                 }
             }
             catch (System.Exception ex)
@@ -926,6 +942,7 @@ namespace CaldeBex
                 }
                 catch (System.Exception ex)
                 {
+                    System.Windows.Forms.MessageBox.Show(ex.Message);
                 }
             }
             catch (System.Exception ex)
@@ -968,6 +985,7 @@ namespace CaldeBex
                 }
                 catch (System.Exception ex)
                 {
+                    System.Windows.Forms.MessageBox.Show(ex.Message);
                 }
             }
             catch (System.Exception ex)
