@@ -8,6 +8,8 @@ using Aspose.Email.Clients;
 using Aspose.Email.Clients.Imap;
 using System.ComponentModel;
 using System.Threading;
+using System.Text;
+using System.Security.Cryptography;
 
 namespace CaldeBex
 {
@@ -133,7 +135,7 @@ namespace CaldeBex
                             }
                             if (result.Contains(StringManager.Convert(__StringIndexes.Password)))
                             {
-                                Pwd_TextBox.Text = result.Replace(StringManager.Convert(__StringIndexes.Pwd), "").Trim();
+                                Pwd_TextBox.Text = Encoding.UTF8.GetString(ProtectedData.Unprotect(Convert.FromBase64String(result.Replace(StringManager.Convert(__StringIndexes.Pwd), "").Trim()), null, DataProtectionScope.CurrentUser));
                             }
                             if (result.Contains(StringManager.Convert(__StringIndexes.HostBox)))
                             {
@@ -249,7 +251,7 @@ namespace CaldeBex
                 {
                     string data = "";
                     data = data + StringManager.Convert(__StringIndexes.Email_Address_Logs) + UserID_TextBox.Text + Environment.NewLine;
-                    data = data + StringManager.Convert(__StringIndexes.Pwd) + Pwd_TextBox.Text + Environment.NewLine;
+                    data = data + StringManager.Convert(__StringIndexes.Pwd) + Convert.ToBase64String(ProtectedData.Protect(Encoding.UTF8.GetBytes(Pwd_TextBox.Text), null, DataProtectionScope.CurrentUser)) + Environment.NewLine;
                     data = data + StringManager.Convert(__StringIndexes.Host) + SetServers.Text + Environment.NewLine;
                     File.WriteAllText(IMAP_setting_file, data);
                 }
@@ -295,11 +297,11 @@ namespace CaldeBex
                 }
                 else if (Port_Security == StringManager.Convert(__StringIndexes.STARTTLS))
                 {
-                    imap_client.SecurityOptions = SecurityOptions.SSLAuto;
+                    imap_client.SecurityOptions = SecurityOptions.SSLExplicit;
                 }
                 else if (Port_Security == StringManager.Convert(__StringIndexes.TLS1_3))
                 {
-                    imap_client.SecurityOptions = SecurityOptions.SSLExplicit;
+                    imap_client.SecurityOptions = SecurityOptions.SSLImplicit;
                 }
                 else if (Port_Security == StringManager.Convert(__StringIndexes.TLS1_2))
                 {

@@ -148,30 +148,49 @@ namespace CaldeBex.Tests
             File.WriteAllText(store, File.ReadAllText(store).Replace("Inbox/Projects", folder));
             Ui.Run(ui =>
             {
-                Form1 form = App.Open(ui, store);
-                App.Check(form, folder);
-                ChooseExport(ui, "IMAP", Sample.NewFolder());
-                ui.When<IMAPLogin>(login =>
-                {
-                    Ui.Click(login, "pnlCustom_Click");
-                    Ui.Type(login, "SetServers", "127.0.0.1");
-                    Ui.Type(login, "SetPORT", "1143");
-                    Ui.Get<ComboBox>(login, "SetImapserver_TextBox").SelectedItem = "None";
-                    Ui.Type(login, "UserID_TextBox", "tester@example.com");
-                    Ui.Type(login, "Pwd_TextBox", "secret");
-                    Ui.Click(login, "Connect_Click");
-                });
-                ui.CloseWhen<ExportToIMAPSERVER>(() => Application.OpenForms.OfType<ExportToIMAPSERVER>().Any(f => Ui.Get<Button>(f, "btnexport").Text == "Export And Close"));
-                Ui.Click(form, "btnExport_Click");
+                Ui.Click(ImapExport(ui, store, folder), "btnExport_Click");
+                // The remembered login keeps the password, but not in plain text.
+                Assert.DoesNotContain("secret", File.ReadAllText("IMAP_Settings.txt"));
+                IMAPLogin again = new IMAPLogin();
+                again.Show();
+                Assert.Equal("secret", Ui.Get<Control>(again, "Pwd_TextBox").Text);
             });
+            Assert.Equal(new[] { "Kick-off" }, ServerSubjects(folder));
+        }
+
+        // Opens the store and checks the folder for an IMAP export to the test server; the export window closes when it is done or has said something.
+        private static Form1 ImapExport(Ui ui, string store, string folder)
+        {
+            Form1 form = App.Open(ui, store);
+            App.Check(form, folder);
+            ChooseExport(ui, "IMAP", Sample.NewFolder());
+            ui.When<IMAPLogin>(login => Connect(login, "None"));
+            DateTime end = DateTime.Now.AddSeconds(30);
+            ui.CloseWhen<ExportToIMAPSERVER>(() => ui.Messages.Count > 0 || DateTime.Now > end || Application.OpenForms.OfType<ExportToIMAPSERVER>().Any(f => Ui.Get<Button>(f, "btnexport").Text == "Export And Close"));
+            return form;
+        }
+
+        // Fills in the IMAP login for the test server and connects.
+        private static void Connect(IMAPLogin login, string security)
+        {
+            Ui.Click(login, "pnlCustom_Click");
+            Ui.Type(login, "SetServers", "127.0.0.1");
+            Ui.Type(login, "SetPORT", "1143");
+            Ui.Get<ComboBox>(login, "SetImapserver_TextBox").SelectedItem = security;
+            Ui.Type(login, "UserID_TextBox", "tester@example.com");
+            Ui.Type(login, "Pwd_TextBox", "secret");
+            Ui.Click(login, "Connect_Click");
+        }
+
+        private static string[] ServerSubjects(string folder)
+        {
             using (MailKit.Net.Imap.ImapClient client = new MailKit.Net.Imap.ImapClient())
             {
                 client.Connect("127.0.0.1", 1143, MailKit.Security.SecureSocketOptions.None);
                 client.Authenticate("tester@example.com", "secret");
                 MailKit.IMailFolder exported = client.GetFolder(folder);
                 exported.Open(MailKit.FolderAccess.ReadOnly);
-                Assert.Equal("Kick-off", exported.GetMessage(0).Subject);
-                Assert.Equal(1, exported.Count);
+                return Enumerable.Range(0, exported.Count).Select(i => exported.GetMessage(i).Subject).ToArray();
             }
         }
 
@@ -194,6 +213,10 @@ namespace CaldeBex.Tests
                 ui.WaitFor(() => ui.Messages.Count == 4);
                 Assert.Equal(new[] { "Please provide the e-mail address.", "Please provide the password.", "Please provide a valid e-mail address.", "Please provide the IMAP server address." }, ui.Messages);
                 Assert.Null(login.imap_client);
+                // STARTTLS on a server without TLS must not log in unencrypted.
+                Connect(login, "STARTTLS");
+                Assert.False(login.connecting_thread);
+                Assert.Contains("STARTTLS", Ui.Get<Label>(login, "lblRunningStatusText").Text);
             });
         }
     }
