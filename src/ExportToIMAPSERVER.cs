@@ -50,6 +50,8 @@ namespace CaldeBex
         ImapFolderInfoCollection _exists;
         bool _connectingthread;
         string _easyimap;
+        volatile bool _cancelled;
+        int _failed;
 
         private System.ComponentModel.IContainer components = null;
         private GroupBox groupBox1;
@@ -189,6 +191,11 @@ namespace CaldeBex
         private void btncnl_Click(object sender, EventArgs e)
         {
             Close();
+        }
+
+        private void ExportToIMAPSERVER_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            _cancelled = true;
         }
 
         private bool IsValidEmail(string email)
@@ -358,11 +365,13 @@ namespace CaldeBex
                     {
                         btnexport.Enabled = false;
                     }
+                    _failed = 0;
                     PersonalStorage pst = this.pst = PersonalStorage.FromFile(SourceOSTPath);
                     try
                     {
                         foreach (clsFolderList finf in FolderList)
                         {
+                            if (_cancelled) return;
                             if (finf.TreeNode.Checked)
                             {
                                 FolderInfo fi = this.pst.GetFolderById(finf.folderInfo.EntryId);
@@ -413,6 +422,7 @@ namespace CaldeBex
                                             int icount = 0;
                                             foreach (MessageInfo message in messages)
                                             {
+                                                if (_cancelled) return;
                                                 if ((SoftwareAs == "Aweber")&&(icount > 29))
                                                 {
                                                     break;
@@ -457,7 +467,7 @@ namespace CaldeBex
                                                         lblcount.Text = "Exproting : " + icount.ToString() + "/" + count.ToString() + ". Subject : " + msg.Subject.ToString() + ".";
                                                     }
                                                 }
-                                                catch { }
+                                                catch { _failed++; }
                                             }
                                         }
                                         catch
@@ -476,6 +486,7 @@ namespace CaldeBex
                     {
                         btnexport.Invoke((System.Windows.Forms.MethodInvoker)delegate ()
                         {
+                            if (_failed > 0) MessageBox.Show(_failed + " message(s) could not be exported to the IMAP server.");
                             btnexport.Enabled = true;
                             progressBar1.Value = 0;
                             btnexport.Text = "Export And Close";
@@ -484,14 +495,20 @@ namespace CaldeBex
                     }
                     else
                     {
+                        if (_failed > 0) MessageBox.Show(_failed + " message(s) could not be exported to the IMAP server.");
                         btnexport.Enabled = true;
                         progressBar1.Value = 0;
                         btnexport.Text = "Export And Close";
                         lblcount.Text = "Export PST: ";
                     }
                 }
-                catch
+                catch (Exception ex)
                 {
+                    btnexport.Invoke((System.Windows.Forms.MethodInvoker)delegate ()
+                    {
+                        btnexport.Enabled = true;
+                        MessageBox.Show(ex.Message);
+                    });
                 }
             }
         }
@@ -532,6 +549,10 @@ namespace CaldeBex
                     catch (Exception) { }
 
                 }
+                else
+                {
+                    _failed++;
+                }
             }
             catch
             {
@@ -546,12 +567,12 @@ namespace CaldeBex
                 msg.Save(fname, SaveOptions.DefaultEml);
                 try
                 {
-                    imapclientservices.AppendMessage(imapclientservices.CurrentFolder.Name, fname);
+                    imapclientservices.AppendMessage(fii.Name, fname);
                     File.Delete(fname);
                 }
-                catch (Exception) { }
+                catch (Exception) { _failed++; }
             }
-            catch (Exception) { }
+            catch (Exception) { _failed++; }
         }
 
         public string GetFormNumber()
@@ -708,6 +729,7 @@ namespace CaldeBex
             this.Name = "ExportToIMAPSERVER";
             this.Text = "Export To IMAP Server";
             this.Load += new System.EventHandler(this.ExportToIMAPSERVER_Load);
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.ExportToIMAPSERVER_FormClosed);
             this.groupBox1.ResumeLayout(false);
             this.groupBox1.PerformLayout();
             this.ResumeLayout(false);

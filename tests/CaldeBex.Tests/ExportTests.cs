@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using Aspose.Email.Storage.Pst;
 using Xunit;
@@ -156,6 +157,43 @@ namespace CaldeBex.Tests
                 Assert.Equal("secret", Ui.Get<Control>(again, "Pwd_TextBox").Text);
             });
             Assert.Equal(new[] { "Kick-off" }, ServerSubjects(folder));
+        }
+
+        [Fact]
+        public void ExportToImap_StopsOnCancelAndReportsWhatFails()
+        {
+            string folder = "Many" + Guid.NewGuid().ToString("N").Substring(0, 6);
+            string store = Sample.Store();
+            File.WriteAllText(store, File.ReadAllText(store).Replace("Inbox/Projects", "Inbox/Mr. Smith") + "[folder]\nPath=" + folder + "\n"
+                + string.Concat(Enumerable.Range(1, 200).Select(i => "[item]\nFolder=" + folder + "\nSubject=Mail " + i + "\n")));
+            int sent = 0;
+            Ui.Run(ui =>
+            {
+                Form1 form = ImapExport(ui, store, folder);
+                ui.When<ExportToIMAPSERVER>(export =>
+                {
+                    sent = Ui.Get<ProgressBar>(export, "progressBar1").Value;
+                    Ui.Click(export, "btncnl_Click");
+                });
+                Ui.Click(form, "btnExport_Click");
+            });
+            // Cancel stops the upload: at most the mail under way when it was pressed follows.
+            Thread.Sleep(3000);
+            Assert.InRange(ServerSubjects(folder).Length, sent, sent + 1);
+            // Dovecot refuses a '.' in a folder name: the mail that has nowhere to go is reported.
+            Ui.Run(ui =>
+            {
+                Ui.Click(ImapExport(ui, store, "Inbox/Mr. Smith"), "btnExport_Click");
+                Assert.Equal(new[] { "1 message(s) could not be exported to the IMAP server." }, ui.Messages);
+            });
+            // A store that can no longer be read is reported.
+            Ui.Run(ui =>
+            {
+                Form1 form = ImapExport(ui, store, "Inbox");
+                File.WriteAllText(store, "damaged");
+                Ui.Click(form, "btnExport_Click");
+                Assert.StartsWith("Not a Torvinia store file", Assert.Single(ui.Messages));
+            });
         }
 
         // Opens the store and checks the folder for an IMAP export to the test server; the export window closes when it is done or has said something.
