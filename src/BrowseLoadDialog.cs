@@ -58,7 +58,7 @@ namespace CaldeBex
             }
         }
 
-        private void BrowsLoadForm_Load(object sender, EventArgs e)
+        private void BrowseLoadDialog_Load(object sender, EventArgs e)
         {
             CancelProcess = true;
 
@@ -243,12 +243,12 @@ namespace CaldeBex
             this.Margin = new System.Windows.Forms.Padding(2, 3, 2, 3);
             this.MaximizeBox = false;
             this.MinimizeBox = false;
-            this.Name = "BrowsLoadForm";
+            this.Name = "BrowseLoadDialog";
             this.ShowInTaskbar = false;
             this.SizeGripStyle = System.Windows.Forms.SizeGripStyle.Show;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "Browse OST File";
-            this.Load += new System.EventHandler(this.BrowsLoadForm_Load);
+            this.Load += new System.EventHandler(this.BrowseLoadDialog_Load);
             this.ResumeLayout(false);
             this.PerformLayout();
 
