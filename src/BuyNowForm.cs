@@ -1,10 +1,9 @@
 using System;
 using System.Diagnostics;
 using System.Windows.Forms;
-using CaldeBex;
 using Torvinia.Licensing;
 
-namespace L2VfvLUabHX4vnwiUm
+namespace CaldeBex
 {
     // Purchase and activation: shows product, version and edition, opens the buy page, sends a key to the licence server.
     public class BuyNowForm : Form

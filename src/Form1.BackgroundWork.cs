@@ -16,49 +16,49 @@ namespace CaldeBex
         #region "BackgroundWork"
         private void bw_DoWork(object sender, DoWorkEventArgs e)
         {
-            U2NGP51Ryn = sender as BackgroundWorker;
+            exportWorker = sender as BackgroundWorker;
             System.Threading.Thread.Sleep(500);
-            if (M7DEH3lyfv.InvokeRequired)
+            if (treeView1.InvokeRequired)
             {
-                M7DEH3lyfv.Invoke(new MethodInvoker(delegate
+                treeView1.Invoke(new MethodInvoker(delegate
                 {
                     if (this.oI9GlYwklM == KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10944))
-                        WVDGMsJyVc.trailMessage1 = "Test Limit - Only 30 item from Each folder";
+                        pgsForm.trailMessage1 = "Test Limit - Only 30 item from Each folder";
                     else
-                        WVDGMsJyVc.trailMessage1 = "";
-                    M7DEH3lyfv.Enabled = false;
+                        pgsForm.trailMessage1 = "";
+                    treeView1.Enabled = false;
                 }));
             }
             else
             {
                 if (this.oI9GlYwklM == KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10944))
-                    WVDGMsJyVc.trailMessage1 = "Test Limit - Only 30 item from Each folder";
+                    pgsForm.trailMessage1 = "Test Limit - Only 30 item from Each folder";
                 else
-                    WVDGMsJyVc.trailMessage1 = "";
-                M7DEH3lyfv.Enabled = false;
+                    pgsForm.trailMessage1 = "";
+                treeView1.Enabled = false;
             }
 
             try
             {
-                using (PersonalStorage personalStorage = OlvGJ7B3Bg = PersonalStorage.FromFile(A5HGGIJDLU))
+                using (PersonalStorage personalStorage = ostStore = PersonalStorage.FromFile(ostFilePath))
                 {
-                    if (er9GmdC40a == KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(9842))
+                    if (exportFormat == KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(9842))
                     {
-                        v6vIrPR3rw(getPSTPath(TGiGCNsoiO), s98GENHKVq);
-                        foreach (clsFolderList fl in OvdGRS9h7o)
+                        CreatePST(getPSTPath(destinationFolder), destinationStoreName);
+                        foreach (clsFolderList fl in folderList)
                         {
-                            if (M7DEH3lyfv.InvokeRequired)
+                            if (treeView1.InvokeRequired)
                             {
-                                M7DEH3lyfv.Invoke(new MethodInvoker(delegate
+                                treeView1.Invoke(new MethodInvoker(delegate
                                 {
-                                    WVDGMsJyVc.prStatus = "";
+                                    pgsForm.prStatus = "";
                                 }));
                             }
                             else
                             {
-                                WVDGMsJyVc.prStatus = "";
+                                pgsForm.prStatus = "";
                             }
-                            if (R9VGkoi7KE)
+                            if (stopRequested)
                             {
                                 break;
                             }
@@ -67,37 +67,37 @@ namespace CaldeBex
 
                                 try
                                 {
-                                    FolderInfo pstFolder = this.OlvGJ7B3Bg.GetFolderById(fl.folderInfo.EntryId);
-                                    Pn5IKlBu3t(pstFolder.RetrieveFullPath().ToString(), pstFolder.ContainerClass);
-                                    HigI5V4rDS(pstFolder.RetrieveFullPath().ToString());
+                                    FolderInfo pstFolder = this.ostStore.GetFolderById(fl.folderInfo.EntryId);
+                                    CreateSubFoldersInPST(pstFolder.RetrieveFullPath().ToString(), pstFolder.ContainerClass);
+                                    CreateFoldersInPST(pstFolder.RetrieveFullPath().ToString());
                                     try
                                     {
-                                        if (M7DEH3lyfv.InvokeRequired)
+                                        if (treeView1.InvokeRequired)
                                         {
-                                            M7DEH3lyfv.Invoke(new MethodInvoker(delegate
+                                            treeView1.Invoke(new MethodInvoker(delegate
                                             {
-                                                WVDGMsJyVc.prStatus = "";
-                                                WVDGMsJyVc.prStatus = "Folder Proccessing :" + pstFolder.RetrieveFullPath().ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
+                                                pgsForm.prStatus = "";
+                                                pgsForm.prStatus = "Folder Proccessing :" + pstFolder.RetrieveFullPath().ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
                                             }));
                                         }
                                         else
                                         {
-                                            WVDGMsJyVc.prStatus = "";
-                                            WVDGMsJyVc.prStatus = "Folder Proccessing :" + pstFolder.RetrieveFullPath().ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
+                                            pgsForm.prStatus = "";
+                                            pgsForm.prStatus = "Folder Proccessing :" + pstFolder.RetrieveFullPath().ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
                                         }
                                         var objOstItems = pstFolder.GetContents();
-                                        if (M7DEH3lyfv.InvokeRequired)
+                                        if (treeView1.InvokeRequired)
                                         {
-                                            M7DEH3lyfv.Invoke(new MethodInvoker(delegate
+                                            treeView1.Invoke(new MethodInvoker(delegate
                                             {
-                                                WVDGMsJyVc.ProgressMaximumValue = objOstItems.Count + 1;
-                                                WVDGMsJyVc.prStatus = "Folder Proccessing :" + pstFolder.RetrieveFullPath().ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
+                                                pgsForm.ProgressMaximumValue = objOstItems.Count + 1;
+                                                pgsForm.prStatus = "Folder Proccessing :" + pstFolder.RetrieveFullPath().ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
                                             }));
                                         }
                                         else
                                         {
-                                            WVDGMsJyVc.ProgressMaximumValue = objOstItems.Count + 1;
-                                            WVDGMsJyVc.prStatus = "Folder Proccessing :" + pstFolder.RetrieveFullPath().ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
+                                            pgsForm.ProgressMaximumValue = objOstItems.Count + 1;
+                                            pgsForm.prStatus = "Folder Proccessing :" + pstFolder.RetrieveFullPath().ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
                                         }
                                         if (objOstItems.Count > 0)
                                         {
@@ -105,7 +105,7 @@ namespace CaldeBex
                                             int grandTotal = objOstItems.Count;
                                             foreach (MessageInfo item in objOstItems)
                                             {
-                                                if (R9VGkoi7KE)
+                                                if (stopRequested)
                                                 {
                                                     break;
                                                 }
@@ -115,25 +115,25 @@ namespace CaldeBex
                                                 try
                                                 {
                                                     var objMailItem = personalStorage.ExtractMessage(item);
-                                                    Ew6G2a12mD.AddMessage(objMailItem);
+                                                    targetPSTFolder.AddMessage(objMailItem);
 
-                                                    if (M7DEH3lyfv.InvokeRequired)
+                                                    if (treeView1.InvokeRequired)
                                                     {
-                                                        M7DEH3lyfv.Invoke(new MethodInvoker(delegate
+                                                        treeView1.Invoke(new MethodInvoker(delegate
                                                         {
-                                                            WVDGMsJyVc.ProgressValue = i;
+                                                            pgsForm.ProgressValue = i;
                                                             if (objMailItem.Subject != null)
                                                             {
-                                                                WVDGMsJyVc.prStatus = "MailItem " + i.ToString() + "/" + grandTotal.ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(11110) + objMailItem.Subject.ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
+                                                                pgsForm.prStatus = "MailItem " + i.ToString() + "/" + grandTotal.ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(11110) + objMailItem.Subject.ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
                                                             }
                                                         }));
                                                     }
                                                     else
                                                     {
-                                                        WVDGMsJyVc.ProgressValue = i;
+                                                        pgsForm.ProgressValue = i;
                                                         if (objMailItem.Subject != null)
                                                         {
-                                                            WVDGMsJyVc.prStatus = "MailItem " + i.ToString() + "/" + grandTotal.ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(11110) + objMailItem.Subject.ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
+                                                            pgsForm.prStatus = "MailItem " + i.ToString() + "/" + grandTotal.ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(11110) + objMailItem.Subject.ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
                                                         }
                                                     }
 
@@ -154,46 +154,46 @@ namespace CaldeBex
                             }
                         }
                     }
-                    else if (er9GmdC40a == KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(9918) || er9GmdC40a == KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10072) || er9GmdC40a == KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(9992))
+                    else if (exportFormat == KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(9918) || exportFormat == KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10072) || exportFormat == KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(9992))
                     {
-                        foreach (clsFolderList fl in OvdGRS9h7o)
+                        foreach (clsFolderList fl in folderList)
                         {
                             if (fl.TreeNode.Checked)
                             {
                                 try
                                 {
-                                    FolderInfo pstFolder = this.OlvGJ7B3Bg.GetFolderById(fl.folderInfo.EntryId);
+                                    FolderInfo pstFolder = this.ostStore.GetFolderById(fl.folderInfo.EntryId);
 
-                                    string foldername = this.TGiGCNsoiO + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10690) + this.hMBItfuMMT(pstFolder.RetrieveFullPath().ToString());
+                                    string foldername = this.destinationFolder + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10690) + this.getDir(pstFolder.RetrieveFullPath().ToString());
                                     Directory.CreateDirectory(foldername);
 
                                     try
                                     {
-                                        if (M7DEH3lyfv.InvokeRequired)
+                                        if (treeView1.InvokeRequired)
                                         {
-                                            M7DEH3lyfv.Invoke(new MethodInvoker(delegate
+                                            treeView1.Invoke(new MethodInvoker(delegate
                                             {
-                                                WVDGMsJyVc.prStatus = "Folder Proccessing :" + pstFolder.RetrieveFullPath().ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
+                                                pgsForm.prStatus = "Folder Proccessing :" + pstFolder.RetrieveFullPath().ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
                                             }));
                                         }
                                         else
                                         {
-                                            WVDGMsJyVc.prStatus = "Folder Proccessing :" + pstFolder.RetrieveFullPath().ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
+                                            pgsForm.prStatus = "Folder Proccessing :" + pstFolder.RetrieveFullPath().ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
                                         }
                                         var objOstItems = pstFolder.GetContents();
-                                        if (M7DEH3lyfv.InvokeRequired)
+                                        if (treeView1.InvokeRequired)
                                         {
-                                            M7DEH3lyfv.Invoke(new MethodInvoker(delegate
+                                            treeView1.Invoke(new MethodInvoker(delegate
                                             {
-                                                WVDGMsJyVc.ProgressMaximumValue = objOstItems.Count + 1;
+                                                pgsForm.ProgressMaximumValue = objOstItems.Count + 1;
 
-                                                WVDGMsJyVc.prStatus = "Folder Proccessing :" + pstFolder.RetrieveFullPath().ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
+                                                pgsForm.prStatus = "Folder Proccessing :" + pstFolder.RetrieveFullPath().ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
                                             }));
                                         }
                                         else
                                         {
-                                            WVDGMsJyVc.ProgressMaximumValue = objOstItems.Count + 1;
-                                            WVDGMsJyVc.prStatus = "Folder Proccessing :" + pstFolder.RetrieveFullPath().ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
+                                            pgsForm.ProgressMaximumValue = objOstItems.Count + 1;
+                                            pgsForm.prStatus = "Folder Proccessing :" + pstFolder.RetrieveFullPath().ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
                                         }
                                         if (objOstItems.Count > 0)
                                         {
@@ -201,7 +201,7 @@ namespace CaldeBex
                                             int grandTotal = objOstItems.Count;
                                             foreach (MessageInfo item in objOstItems)
                                             {
-                                                if (R9VGkoi7KE)
+                                                if (stopRequested)
                                                 {
                                                     break;
                                                 }
@@ -214,7 +214,7 @@ namespace CaldeBex
                                                     string strMailItemName = (objMailItem.Subject ?? "").Replace(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(17624), KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(3350)).Replace(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10690), KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(3350)).Replace(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(24986), KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(3350)).Replace(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10696), KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(3350));
                                                     strMailItemName = System.Text.RegularExpressions.Regex.Replace(strMailItemName, "[\\x00-\\x1f\"*|<>]", "") + i.ToString();
 
-                                                    if (er9GmdC40a == KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10072))
+                                                    if (exportFormat == KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10072))
                                                     {
                                                         try
                                                         {
@@ -227,7 +227,7 @@ namespace CaldeBex
                                                         }
 
                                                     }
-                                                    else if (er9GmdC40a == KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(9992))
+                                                    else if (exportFormat == KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(9992))
                                                     {
                                                         try
                                                         {
@@ -249,23 +249,23 @@ namespace CaldeBex
                                                         {
                                                         }
                                                     }
-                                                    if (M7DEH3lyfv.InvokeRequired)
+                                                    if (treeView1.InvokeRequired)
                                                     {
-                                                        M7DEH3lyfv.Invoke(new MethodInvoker(delegate
+                                                        treeView1.Invoke(new MethodInvoker(delegate
                                                         {
-                                                            WVDGMsJyVc.ProgressValue = i;
+                                                            pgsForm.ProgressValue = i;
                                                             if (objMailItem.Subject != null)
                                                             {
-                                                                WVDGMsJyVc.prStatus = "MailItem " + i.ToString() + "/" + grandTotal.ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(11110) + objMailItem.Subject.ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
+                                                                pgsForm.prStatus = "MailItem " + i.ToString() + "/" + grandTotal.ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(11110) + objMailItem.Subject.ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
                                                             }
                                                         }));
                                                     }
                                                     else
                                                     {
-                                                        WVDGMsJyVc.ProgressValue = i;
+                                                        pgsForm.ProgressValue = i;
                                                         if (objMailItem.Subject != null)
                                                         {
-                                                            WVDGMsJyVc.prStatus = "MailItem " + i.ToString() + "/" + grandTotal.ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(11110) + objMailItem.Subject.ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
+                                                            pgsForm.prStatus = "MailItem " + i.ToString() + "/" + grandTotal.ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(11110) + objMailItem.Subject.ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
                                                         }
                                                     }
                                                 }
@@ -285,45 +285,45 @@ namespace CaldeBex
                             }
                         }
                     }
-                    else if (er9GmdC40a == KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(9954))
+                    else if (exportFormat == KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(9954))
                     {
-                        foreach (clsFolderList fl in OvdGRS9h7o)
+                        foreach (clsFolderList fl in folderList)
                         {
                             if (fl.TreeNode.Checked)
                             {
                                 try
                                 {
-                                    FolderInfo pstFolder = this.OlvGJ7B3Bg.GetFolderById(fl.folderInfo.EntryId);
+                                    FolderInfo pstFolder = this.ostStore.GetFolderById(fl.folderInfo.EntryId);
 
-                                    string foldername = this.TGiGCNsoiO + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10690) + this.hMBItfuMMT(pstFolder.RetrieveFullPath().ToString());
+                                    string foldername = this.destinationFolder + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10690) + this.getDir(pstFolder.RetrieveFullPath().ToString());
                                     Directory.CreateDirectory(foldername);
                                     try
                                     {
-                                        if (M7DEH3lyfv.InvokeRequired)
+                                        if (treeView1.InvokeRequired)
                                         {
-                                            M7DEH3lyfv.Invoke(new MethodInvoker(delegate
+                                            treeView1.Invoke(new MethodInvoker(delegate
                                             {
-                                                WVDGMsJyVc.prStatus = "Folder Proccessing :" + pstFolder.RetrieveFullPath().ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
+                                                pgsForm.prStatus = "Folder Proccessing :" + pstFolder.RetrieveFullPath().ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
                                             }));
                                         }
                                         else
                                         {
-                                            WVDGMsJyVc.prStatus = "Folder Proccessing :" + pstFolder.RetrieveFullPath().ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
+                                            pgsForm.prStatus = "Folder Proccessing :" + pstFolder.RetrieveFullPath().ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
                                         }
                                         var objOstItems = pstFolder.GetContents();
-                                        if (M7DEH3lyfv.InvokeRequired)
+                                        if (treeView1.InvokeRequired)
                                         {
-                                            M7DEH3lyfv.Invoke(new MethodInvoker(delegate
+                                            treeView1.Invoke(new MethodInvoker(delegate
                                             {
-                                                WVDGMsJyVc.ProgressMaximumValue = objOstItems.Count + 1;
+                                                pgsForm.ProgressMaximumValue = objOstItems.Count + 1;
 
-                                                WVDGMsJyVc.prStatus = "Folder Proccessing :" + pstFolder.RetrieveFullPath().ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
+                                                pgsForm.prStatus = "Folder Proccessing :" + pstFolder.RetrieveFullPath().ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
                                             }));
                                         }
                                         else
                                         {
-                                            WVDGMsJyVc.ProgressMaximumValue = objOstItems.Count + 1;
-                                            WVDGMsJyVc.prStatus = "Folder Proccessing :" + pstFolder.RetrieveFullPath().ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
+                                            pgsForm.ProgressMaximumValue = objOstItems.Count + 1;
+                                            pgsForm.prStatus = "Folder Proccessing :" + pstFolder.RetrieveFullPath().ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
                                         }
                                         if (objOstItems.Count > 0)
                                         {
@@ -331,7 +331,7 @@ namespace CaldeBex
                                             int grandTotal = objOstItems.Count;
                                             foreach (MessageInfo item in objOstItems)
                                             {
-                                                if (R9VGkoi7KE)
+                                                if (stopRequested)
                                                 {
                                                     break;
                                                 }
@@ -347,23 +347,23 @@ namespace CaldeBex
                                                         strMailItemName = System.Text.RegularExpressions.Regex.Replace(strMailItemName, "[\\x00-\\x1f\"*|<>]", "") + i.ToString();
                                                         objMailItem.Save(foldername + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10690) + strMailItemName + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(11318), SaveOptions.DefaultEml);
                                                     }
-                                                    if (M7DEH3lyfv.InvokeRequired)
+                                                    if (treeView1.InvokeRequired)
                                                     {
-                                                        M7DEH3lyfv.Invoke(new MethodInvoker(delegate
+                                                        treeView1.Invoke(new MethodInvoker(delegate
                                                         {
-                                                            WVDGMsJyVc.ProgressValue = i;
+                                                            pgsForm.ProgressValue = i;
                                                             if (objMailItem.Subject != null)
                                                             {
-                                                                WVDGMsJyVc.prStatus = "MailItem " + i.ToString() + "/" + grandTotal.ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(11110) + objMailItem.Subject.ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
+                                                                pgsForm.prStatus = "MailItem " + i.ToString() + "/" + grandTotal.ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(11110) + objMailItem.Subject.ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
                                                             }
                                                         }));
                                                     }
                                                     else
                                                     {
-                                                        WVDGMsJyVc.ProgressValue = i;
+                                                        pgsForm.ProgressValue = i;
                                                         if (objMailItem.Subject != null)
                                                         {
-                                                            WVDGMsJyVc.prStatus = "MailItem " + i.ToString() + "/" + grandTotal.ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(11110) + objMailItem.Subject.ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
+                                                            pgsForm.prStatus = "MailItem " + i.ToString() + "/" + grandTotal.ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(11110) + objMailItem.Subject.ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
                                                         }
                                                     }
                                                 }
@@ -383,19 +383,19 @@ namespace CaldeBex
                             }
                         }
                     }
-                    else if (er9GmdC40a == KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(9880))
+                    else if (exportFormat == KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(9880))
                     {
                         System.IO.StreamWriter objWriter = null;
 
-                        foreach (clsFolderList fl in OvdGRS9h7o)
+                        foreach (clsFolderList fl in folderList)
                         {
                             if (fl.TreeNode.Checked)
                             {
                                 try
                                 {
-                                    FolderInfo pstFolder = this.OlvGJ7B3Bg.GetFolderById(fl.folderInfo.EntryId);
+                                    FolderInfo pstFolder = this.ostStore.GetFolderById(fl.folderInfo.EntryId);
 
-                                    string foldername = this.TGiGCNsoiO + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10690) + this.hMBItfuMMT(pstFolder.RetrieveFullPath().ToString());
+                                    string foldername = this.destinationFolder + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10690) + this.getDir(pstFolder.RetrieveFullPath().ToString());
                                     foldername = foldername.Replace(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10696), KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(3350));
 
                                     Directory.CreateDirectory(foldername);
@@ -409,31 +409,31 @@ namespace CaldeBex
 
                                         try
                                         {
-                                            if (M7DEH3lyfv.InvokeRequired)
+                                            if (treeView1.InvokeRequired)
                                             {
-                                                M7DEH3lyfv.Invoke(new MethodInvoker(delegate
+                                                treeView1.Invoke(new MethodInvoker(delegate
                                                 {
-                                                    WVDGMsJyVc.prStatus = "Folder Proccessing :" + pstFolder.RetrieveFullPath().ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
+                                                    pgsForm.prStatus = "Folder Proccessing :" + pstFolder.RetrieveFullPath().ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
                                                 }));
                                             }
                                             else
                                             {
-                                                WVDGMsJyVc.prStatus = "Folder Proccessing :" + pstFolder.RetrieveFullPath().ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
+                                                pgsForm.prStatus = "Folder Proccessing :" + pstFolder.RetrieveFullPath().ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
                                             }
                                             var objOstItems = pstFolder.GetContents();
-                                            if (M7DEH3lyfv.InvokeRequired)
+                                            if (treeView1.InvokeRequired)
                                             {
-                                                M7DEH3lyfv.Invoke(new MethodInvoker(delegate
+                                                treeView1.Invoke(new MethodInvoker(delegate
                                                 {
-                                                    WVDGMsJyVc.ProgressMaximumValue = objOstItems.Count + 1;
+                                                    pgsForm.ProgressMaximumValue = objOstItems.Count + 1;
 
-                                                    WVDGMsJyVc.prStatus = "Folder Proccessing :" + pstFolder.RetrieveFullPath().ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
+                                                    pgsForm.prStatus = "Folder Proccessing :" + pstFolder.RetrieveFullPath().ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
                                                 }));
                                             }
                                             else
                                             {
-                                                WVDGMsJyVc.ProgressMaximumValue = objOstItems.Count + 1;
-                                                WVDGMsJyVc.prStatus = "Folder Proccessing :" + pstFolder.RetrieveFullPath().ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
+                                                pgsForm.ProgressMaximumValue = objOstItems.Count + 1;
+                                                pgsForm.prStatus = "Folder Proccessing :" + pstFolder.RetrieveFullPath().ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
                                             }
                                             if (objOstItems.Count > 0)
                                             {
@@ -441,7 +441,7 @@ namespace CaldeBex
                                                 int grandTotal = objOstItems.Count;
                                                 foreach (MessageInfo item in objOstItems)
                                                 {
-                                                    if (R9VGkoi7KE)
+                                                    if (stopRequested)
                                                     {
                                                         break;
                                                     }
@@ -482,23 +482,23 @@ namespace CaldeBex
 
                                                             }
                                                         }
-                                                        if (M7DEH3lyfv.InvokeRequired)
+                                                        if (treeView1.InvokeRequired)
                                                         {
-                                                            M7DEH3lyfv.Invoke(new MethodInvoker(delegate
+                                                            treeView1.Invoke(new MethodInvoker(delegate
                                                             {
-                                                                WVDGMsJyVc.ProgressValue = i;
+                                                                pgsForm.ProgressValue = i;
                                                                 if (objMailItem.Subject != null)
                                                                 {
-                                                                    WVDGMsJyVc.prStatus = "MailItem " + i.ToString() + "/" + grandTotal.ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(11110) + objMailItem.Subject.ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
+                                                                    pgsForm.prStatus = "MailItem " + i.ToString() + "/" + grandTotal.ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(11110) + objMailItem.Subject.ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
                                                                 }
                                                             }));
                                                         }
                                                         else
                                                         {
-                                                            WVDGMsJyVc.ProgressValue = i;
+                                                            pgsForm.ProgressValue = i;
                                                             if (objMailItem.Subject != null)
                                                             {
-                                                                WVDGMsJyVc.prStatus = "MailItem " + i.ToString() + "/" + grandTotal.ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(11110) + objMailItem.Subject.ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
+                                                                pgsForm.prStatus = "MailItem " + i.ToString() + "/" + grandTotal.ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(11110) + objMailItem.Subject.ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
                                                             }
                                                         }
                                                     }
@@ -521,46 +521,46 @@ namespace CaldeBex
                         }
                     }
 
-                    else if (er9GmdC40a == KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10030))
+                    else if (exportFormat == KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10030))
                     {
 
-                        foreach (clsFolderList fl in this.OvdGRS9h7o)
+                        foreach (clsFolderList fl in this.folderList)
                         {
                             if (fl.TreeNode.Checked)
                             {
                                 try
                                 {
-                                    FolderInfo pstFolder = this.OlvGJ7B3Bg.GetFolderById(fl.folderInfo.EntryId);
+                                    FolderInfo pstFolder = this.ostStore.GetFolderById(fl.folderInfo.EntryId);
 
-                                    string foldername = this.TGiGCNsoiO + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10690) + this.hMBItfuMMT(pstFolder.RetrieveFullPath().ToString());
+                                    string foldername = this.destinationFolder + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10690) + this.getDir(pstFolder.RetrieveFullPath().ToString());
                                     Directory.CreateDirectory(foldername);
                                     try
                                     {
-                                        if (M7DEH3lyfv.InvokeRequired)
+                                        if (treeView1.InvokeRequired)
                                         {
-                                            M7DEH3lyfv.Invoke(new MethodInvoker(delegate
+                                            treeView1.Invoke(new MethodInvoker(delegate
                                             {
-                                                WVDGMsJyVc.prStatus = "Folder Proccessing :" + pstFolder.RetrieveFullPath().ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
+                                                pgsForm.prStatus = "Folder Proccessing :" + pstFolder.RetrieveFullPath().ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
                                             }));
                                         }
                                         else
                                         {
-                                            WVDGMsJyVc.prStatus = "Folder Proccessing :" + pstFolder.RetrieveFullPath().ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
+                                            pgsForm.prStatus = "Folder Proccessing :" + pstFolder.RetrieveFullPath().ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
                                         }
                                         var objOstItems = pstFolder.GetContents();
-                                        if (M7DEH3lyfv.InvokeRequired)
+                                        if (treeView1.InvokeRequired)
                                         {
-                                            M7DEH3lyfv.Invoke(new MethodInvoker(delegate
+                                            treeView1.Invoke(new MethodInvoker(delegate
                                             {
-                                                WVDGMsJyVc.ProgressMaximumValue = objOstItems.Count + 1;
+                                                pgsForm.ProgressMaximumValue = objOstItems.Count + 1;
 
-                                                WVDGMsJyVc.prStatus = "Folder Proccessing :" + pstFolder.RetrieveFullPath().ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
+                                                pgsForm.prStatus = "Folder Proccessing :" + pstFolder.RetrieveFullPath().ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
                                             }));
                                         }
                                         else
                                         {
-                                            WVDGMsJyVc.ProgressMaximumValue = objOstItems.Count + 1;
-                                            WVDGMsJyVc.prStatus = "Folder Proccessing :" + pstFolder.RetrieveFullPath().ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
+                                            pgsForm.ProgressMaximumValue = objOstItems.Count + 1;
+                                            pgsForm.prStatus = "Folder Proccessing :" + pstFolder.RetrieveFullPath().ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
                                         }
                                         if (objOstItems.Count > 0)
                                         {
@@ -568,7 +568,7 @@ namespace CaldeBex
                                             int grandTotal = objOstItems.Count;
                                             foreach (MessageInfo item in objOstItems)
                                             {
-                                                if (R9VGkoi7KE)
+                                                if (stopRequested)
                                                 {
                                                     break;
                                                 }
@@ -584,14 +584,14 @@ namespace CaldeBex
                                                         strMailItemName = System.Text.RegularExpressions.Regex.Replace(strMailItemName, "[\\x00-\\x1f\"*|<>]", "") + i.ToString();
                                                         objMailItem.Save(foldername + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10690) + strMailItemName + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(25486), SaveOptions.CreateSaveOptions(MailMessageSaveType.EmlxFormat));
                                                     }
-                                                    if (M7DEH3lyfv.InvokeRequired)
+                                                    if (treeView1.InvokeRequired)
                                                     {
-                                                        M7DEH3lyfv.Invoke(new MethodInvoker(delegate
+                                                        treeView1.Invoke(new MethodInvoker(delegate
                                                         {
-                                                            WVDGMsJyVc.ProgressValue = i;
+                                                            pgsForm.ProgressValue = i;
                                                             if (objMailItem.Subject != null)
                                                             {
-                                                                WVDGMsJyVc.prStatus = "MailItem " + i.ToString() + "/" + grandTotal.ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(11110) + objMailItem.Subject.ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
+                                                                pgsForm.prStatus = "MailItem " + i.ToString() + "/" + grandTotal.ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(11110) + objMailItem.Subject.ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
                                                             }
                                                         }));
                                                     }
@@ -599,7 +599,7 @@ namespace CaldeBex
                                                     {
                                                         if (objMailItem.Subject != null)
                                                         {
-                                                            WVDGMsJyVc.prStatus = "MailItem " + i.ToString() + "/" + grandTotal.ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(11110) + objMailItem.Subject.ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
+                                                            pgsForm.prStatus = "MailItem " + i.ToString() + "/" + grandTotal.ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(11110) + objMailItem.Subject.ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
                                                         }
                                                     }
                                                 }
@@ -619,45 +619,45 @@ namespace CaldeBex
                             }
                         }
                     }
-                    else if (er9GmdC40a == KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(25500))
+                    else if (exportFormat == KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(25500))
                     {
-                        foreach (clsFolderList fl in this.OvdGRS9h7o)
+                        foreach (clsFolderList fl in this.folderList)
                         {
                             if (fl.TreeNode.Checked)
                             {
                                 try
                                 {
-                                    FolderInfo pstFolder = this.OlvGJ7B3Bg.GetFolderById(fl.folderInfo.EntryId);
+                                    FolderInfo pstFolder = this.ostStore.GetFolderById(fl.folderInfo.EntryId);
 
-                                    string foldername = this.TGiGCNsoiO + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10690) + this.hMBItfuMMT(pstFolder.RetrieveFullPath().ToString());
+                                    string foldername = this.destinationFolder + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10690) + this.getDir(pstFolder.RetrieveFullPath().ToString());
                                     Directory.CreateDirectory(foldername);
 
                                     try
                                     {
-                                        if (M7DEH3lyfv.InvokeRequired)
+                                        if (treeView1.InvokeRequired)
                                         {
-                                            M7DEH3lyfv.Invoke(new MethodInvoker(delegate
+                                            treeView1.Invoke(new MethodInvoker(delegate
                                             {
-                                                WVDGMsJyVc.prStatus = "Folder Proccessing :" + pstFolder.RetrieveFullPath().ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
+                                                pgsForm.prStatus = "Folder Proccessing :" + pstFolder.RetrieveFullPath().ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
                                             }));
                                         }
                                         else
                                         {
-                                            WVDGMsJyVc.prStatus = "Folder Proccessing :" + pstFolder.RetrieveFullPath().ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
+                                            pgsForm.prStatus = "Folder Proccessing :" + pstFolder.RetrieveFullPath().ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
                                         }
                                         var objOstItems = pstFolder.GetContents();
-                                        if (M7DEH3lyfv.InvokeRequired)
+                                        if (treeView1.InvokeRequired)
                                         {
-                                            M7DEH3lyfv.Invoke(new MethodInvoker(delegate
+                                            treeView1.Invoke(new MethodInvoker(delegate
                                             {
-                                                WVDGMsJyVc.ProgressMaximumValue = objOstItems.Count + 1;
-                                                WVDGMsJyVc.prStatus = "Folder Proccessing :" + pstFolder.RetrieveFullPath().ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
+                                                pgsForm.ProgressMaximumValue = objOstItems.Count + 1;
+                                                pgsForm.prStatus = "Folder Proccessing :" + pstFolder.RetrieveFullPath().ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
                                             }));
                                         }
                                         else
                                         {
-                                            WVDGMsJyVc.ProgressMaximumValue = objOstItems.Count + 1;
-                                            WVDGMsJyVc.prStatus = "Folder Proccessing :" + pstFolder.RetrieveFullPath().ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
+                                            pgsForm.ProgressMaximumValue = objOstItems.Count + 1;
+                                            pgsForm.prStatus = "Folder Proccessing :" + pstFolder.RetrieveFullPath().ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
                                         }
                                         if (objOstItems.Count > 0)
                                         {
@@ -665,7 +665,7 @@ namespace CaldeBex
                                             int grandTotal = objOstItems.Count;
                                             foreach (MessageInfo item in objOstItems)
                                             {
-                                                if (R9VGkoi7KE)
+                                                if (stopRequested)
                                                 {
                                                     break;
                                                 }
@@ -681,23 +681,23 @@ namespace CaldeBex
                                                         strMailItemName = System.Text.RegularExpressions.Regex.Replace(strMailItemName, "[\\x00-\\x1f\"*|<>]", "") + i.ToString();
                                                         objMailItem.Save(foldername + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10690) + strMailItemName + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(26), SaveOptions.DefaultHtml);
                                                     }
-                                                    if (M7DEH3lyfv.InvokeRequired)
+                                                    if (treeView1.InvokeRequired)
                                                     {
-                                                        M7DEH3lyfv.Invoke(new MethodInvoker(delegate
+                                                        treeView1.Invoke(new MethodInvoker(delegate
                                                         {
-                                                            WVDGMsJyVc.ProgressValue = i;
+                                                            pgsForm.ProgressValue = i;
                                                             if (objMailItem.Subject != null)
                                                             {
-                                                                WVDGMsJyVc.prStatus = "MailItem " + i.ToString() + "/" + grandTotal.ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(11110) + objMailItem.Subject.ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
+                                                                pgsForm.prStatus = "MailItem " + i.ToString() + "/" + grandTotal.ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(11110) + objMailItem.Subject.ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
                                                             }
                                                         }));
                                                     }
                                                     else
                                                     {
-                                                        WVDGMsJyVc.ProgressValue = i;
+                                                        pgsForm.ProgressValue = i;
                                                         if (objMailItem.Subject != null)
                                                         {
-                                                            WVDGMsJyVc.prStatus = "MailItem " + i.ToString() + "/" + grandTotal.ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(11110) + objMailItem.Subject.ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
+                                                            pgsForm.prStatus = "MailItem " + i.ToString() + "/" + grandTotal.ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(11110) + objMailItem.Subject.ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
                                                         }
                                                     }
                                                 }
@@ -718,16 +718,16 @@ namespace CaldeBex
                         }
                     }
                 }
-                if (er9GmdC40a == KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(9842))
+                if (exportFormat == KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(9842))
                 {
-                    PNgIk8xqMQ();
+                    ClosePST();
                 }
             }
             catch (Exception ers)
             {
                 System.Windows.Forms.MessageBox.Show(ers.Message);
             }
-            string previewPath = jD7GIQycMY + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(25512);
+            string previewPath = tempPath + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(25512);
             if (File.Exists(previewPath))
             {
                 File.Delete(previewPath);
@@ -737,20 +737,20 @@ namespace CaldeBex
                 streamWriterHtml.Write(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(25534));
                 streamWriterHtml.Close();
             }
-            if (M7DEH3lyfv.InvokeRequired)
+            if (treeView1.InvokeRequired)
             {
-                M7DEH3lyfv.Invoke(new MethodInvoker(delegate
+                treeView1.Invoke(new MethodInvoker(delegate
                 {
                     if (previewPath != "" && File.Exists(previewPath))
-                        uexEeHP8mI.Url = new Uri(previewPath);
-                    M7DEH3lyfv.Enabled = true;
+                        webBrowser1.Url = new Uri(previewPath);
+                    treeView1.Enabled = true;
                 }));
             }
             else
             {
                 if (previewPath != "" && File.Exists(previewPath))
-                    uexEeHP8mI.Url = new Uri(previewPath);
-                M7DEH3lyfv.Enabled = true;
+                    webBrowser1.Url = new Uri(previewPath);
+                treeView1.Enabled = true;
             }
 
         }

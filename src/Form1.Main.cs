@@ -16,26 +16,20 @@ namespace CaldeBex
         private static string PdName;
         private string appsActivity;
         private Product currentproduct;
-        private Product Og0Gj39y0K { get { return currentproduct; } }
-        private TreeView M7DEH3lyfv { get { return treeView1; } }
-        private WebBrowser uexEeHP8mI { get { return webBrowser1; } }
         private AlertForm pgsForm;
-        private AlertForm WVDGMsJyVc { get { return pgsForm; } }
-        private PersonalStorage JUlGBgeqF6;
-        private PersonalStorage OlvGJ7B3Bg { get { return JUlGBgeqF6; } set { JUlGBgeqF6 = value; } }
-        private Control kQdEdoT80Y { get { return this; } }
+        private PersonalStorage ostStore;
 
-        private string A5HGGIJDLU;
-        private string jD7GIQycMY;
+        private string ostFilePath;
+        private string tempPath;
         private string oI9GlYwklM;
-        private List<clsFolderList> OvdGRS9h7o = new List<clsFolderList>();
+        private List<clsFolderList> folderList = new List<clsFolderList>();
         private Lisense J46G7rJDAa;
-        private bool R9VGkoi7KE;
-        private string er9GmdC40a;
-        private string TGiGCNsoiO;
-        private string s98GENHKVq;
-        private BackgroundWorker U2NGP51Ryn;
-        private Microsoft.Exchange.WebServices.Data.Folder zDyGbHVNpC;
+        private bool stopRequested;
+        private string exportFormat;
+        private string destinationFolder;
+        private string destinationStoreName;
+        private BackgroundWorker exportWorker;
+        private Microsoft.Exchange.WebServices.Data.Folder currentExchangeFolder;
 
         private ExchangeService exservices;
         private List<string> MailBoxList;
@@ -52,13 +46,13 @@ namespace CaldeBex
         {
             InitializeComponent();
             currentproduct = Program.LoadProduct();
-            jD7GIQycMY = Path.GetTempPath();
+            tempPath = Path.GetTempPath();
             Shown += delegate { Form1_Shown(); };
         }
 
         private string tempFolder
         {
-            get { return jD7GIQycMY.TrimEnd('\\', '/') + Path.DirectorySeparatorChar; }
+            get { return tempPath.TrimEnd('\\', '/') + Path.DirectorySeparatorChar; }
         }
 
         // Asks the licence server whether this machine is activated; sets the edition and the current licence.
@@ -92,19 +86,19 @@ namespace CaldeBex
         private void btnOpen_Click(object sender, EventArgs e)
         {
             BrowseLoadDialog browse = new BrowseLoadDialog();
-            browse.pd = Og0Gj39y0K;
+            browse.pd = currentproduct;
             browse.ShowDialog(this);
             if (browse.CancelProcess)
             {
                 return;
             }
-            A5HGGIJDLU = browse.OSTFilePath;
-            jD7GIQycMY = browse.tempPath;
-            Directory.CreateDirectory(Path.Combine(jD7GIQycMY, "res"));
-            Directory.CreateDirectory(Path.Combine(jD7GIQycMY, "temproot", "datafile_eml"));
+            ostFilePath = browse.OSTFilePath;
+            tempPath = browse.tempPath;
+            Directory.CreateDirectory(Path.Combine(tempPath, "res"));
+            Directory.CreateDirectory(Path.Combine(tempPath, "temproot", "datafile_eml"));
             treeView1.Nodes.Clear();
             lstItems.Items.Clear();
-            OvdGRS9h7o = new List<clsFolderList>();
+            folderList = new List<clsFolderList>();
             currentStore = null;
 
             List<TreeNode> topNodes = new List<TreeNode>();
@@ -113,7 +107,7 @@ namespace CaldeBex
             SetMarueeTime();
             RunWithProgress(delegate
             {
-                using (PersonalStorage store = PersonalStorage.FromFile(A5HGGIJDLU))
+                using (PersonalStorage store = PersonalStorage.FromFile(ostFilePath))
                 {
                     AddFolderNodes(store.RootFolder, topNodes);
                 }
@@ -131,7 +125,7 @@ namespace CaldeBex
                 entry.folderInfo = folder;
                 entry.TreeNode = node;
                 entry.type = folder.ContainerClass;
-                OvdGRS9h7o.Add(entry);
+                folderList.Add(entry);
                 nodes.Add(node);
                 List<TreeNode> children = new List<TreeNode>();
                 AddFolderNodes(folder, children);
@@ -141,7 +135,7 @@ namespace CaldeBex
 
         private void treeView1_AfterSelect(object sender, TreeViewEventArgs e)
         {
-            currentStore = OvdGRS9h7o.Find(entry => entry.TreeNode == e.Node);
+            currentStore = folderList.Find(entry => entry.TreeNode == e.Node);
             lstItems.Items.Clear();
             if (currentStore == null)
             {
@@ -151,7 +145,7 @@ namespace CaldeBex
             {
                 List<MapiMessage> messages = new List<MapiMessage>();
                 List<ExMailHeaderClass> headers = new List<ExMailHeaderClass>();
-                using (PersonalStorage store = PersonalStorage.FromFile(A5HGGIJDLU))
+                using (PersonalStorage store = PersonalStorage.FromFile(ostFilePath))
                 {
                     foreach (MessageInfo info in store.GetFolderById(currentStore.folderInfo.EntryId).GetContents())
                     {
@@ -188,7 +182,7 @@ namespace CaldeBex
         // Shows the new progress window (pgsForm) while the work runs in the background; its Cancel sets the stop flag.
         private void RunWithProgress(DoWorkEventHandler work)
         {
-            pgsForm.Canceled += delegate { R9VGkoi7KE = true; };
+            pgsForm.Canceled += delegate { stopRequested = true; };
             BackgroundWorker worker = new BackgroundWorker();
             worker.DoWork += work;
             worker.RunWorkerCompleted += delegate (object o, RunWorkerCompletedEventArgs done)
@@ -205,20 +199,20 @@ namespace CaldeBex
 
         private void btnExport_Click(object sender, EventArgs e)
         {
-            if (M7DEH3lyfv.Nodes.Count == 0)
+            if (treeView1.Nodes.Count == 0)
             {
                 return;
             }
             ExportOption option = new ExportOption();
-            option.pd = Og0Gj39y0K;
-            option.tempPath = jD7GIQycMY;
+            option.pd = currentproduct;
+            option.tempPath = tempPath;
             option.StartPosition = FormStartPosition.CenterParent;
             option.ShowDialog(this);
             if (option.CancelProcess)
             {
                 return;
             }
-            R9VGkoi7KE = false;
+            stopRequested = false;
             if (option.export_mode == "office365" || option.export_mode == "outlook365")
             {
                 btnExportToOffice365_Click(sender, e);
@@ -251,22 +245,22 @@ namespace CaldeBex
                     imapExport.imapclientservices = imapLogin.imap_client;
                     imapExport.connecting_thread = true;
                     imapExport.MailBoxList = imapLogin.MailBoxList;
-                    imapExport.SourceOSTPath = A5HGGIJDLU;
-                    imapExport.FolderList = OvdGRS9h7o;
-                    imapExport.treeView = M7DEH3lyfv;
-                    imapExport.tempPath = jD7GIQycMY;
-                    imapExport.pd = Og0Gj39y0K;
+                    imapExport.SourceOSTPath = ostFilePath;
+                    imapExport.FolderList = folderList;
+                    imapExport.treeView = treeView1;
+                    imapExport.tempPath = tempPath;
+                    imapExport.pd = currentproduct;
                     imapExport.SoftwareAs = oI9GlYwklM;
                     imapExport.ShowDialog(this);
                 }
             }
             else
             {
-                er9GmdC40a = KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(9842);
-                TGiGCNsoiO = option.destinationPath;
-                s98GENHKVq = Path.GetFileNameWithoutExtension(A5HGGIJDLU);
+                exportFormat = KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(9842);
+                destinationFolder = option.destinationPath;
+                destinationStoreName = Path.GetFileNameWithoutExtension(ostFilePath);
                 pstWriter = new SaveostpstOptions();
-                pstWriter.DestinationStoreName = s98GENHKVq;
+                pstWriter.DestinationStoreName = destinationStoreName;
                 pgsForm = new AlertForm();
                 RunWithProgress(bw_DoWork);
                 pstWriter.Dispose();
@@ -310,32 +304,32 @@ namespace CaldeBex
             return pstWriter.getPSTPath(folder);
         }
 
-        private void v6vIrPR3rw(string pstFilePath, string storeName)
+        private void CreatePST(string pstFilePath, string storeName)
         {
             pstWriter.Create(pstFilePath, storeName);
         }
 
-        private void Pn5IKlBu3t(string path, string containerClass)
+        private void CreateSubFoldersInPST(string path, string containerClass)
         {
             pstWriter.CreateSubFoldersInPST(path, containerClass);
         }
 
-        private void HigI5V4rDS(string path)
+        private void CreateFoldersInPST(string path)
         {
             pstWriter.CreateFoldersInPST(path);
         }
 
-        private FolderInfo Ew6G2a12mD
+        private FolderInfo targetPSTFolder
         {
             get { return pstWriter.TargetFolder; }
         }
 
-        private void PNgIk8xqMQ()
+        private void ClosePST()
         {
             pstWriter.CloseCreate();
         }
 
-        private string hMBItfuMMT(string path)
+        private string getDir(string path)
         {
             return pstWriter.getDir(path);
         }

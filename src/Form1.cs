@@ -6,7 +6,6 @@ using System.Text;
 using Microsoft.Win32;
 using System.Security.Principal;
 using System.Collections.Generic;
-using L2VfvLUabHX4vnwiUm;
 using Aspose.Email.Storage.Pst;
 using Aspose.Email.Mapi;
 using Microsoft.Exchange.WebServices.Data;
@@ -17,21 +16,21 @@ namespace CaldeBex
     {
         private void btnSavePST_Click(object sender, EventArgs e)
         {
-            if (M7DEH3lyfv.Nodes.Count == 0)
+            if (treeView1.Nodes.Count == 0)
             {
                 return;
             }
-            R9VGkoi7KE = false;
+            stopRequested = false;
             SaveostpstOptions ostSaver = new SaveostpstOptions();
             ostSaver.StartPosition = FormStartPosition.CenterParent;
-            ostSaver.tempPath = jD7GIQycMY;
-            ostSaver.treeView = M7DEH3lyfv;
-            ostSaver.pd = Og0Gj39y0K;
-            ostSaver.SourceOSTPath = A5HGGIJDLU;
-            ostSaver.DestinationStoreName = Path.GetFileNameWithoutExtension(A5HGGIJDLU);
+            ostSaver.tempPath = tempPath;
+            ostSaver.treeView = treeView1;
+            ostSaver.pd = currentproduct;
+            ostSaver.SourceOSTPath = ostFilePath;
+            ostSaver.DestinationStoreName = Path.GetFileNameWithoutExtension(ostFilePath);
             ostSaver.SoftwareAs = oI9GlYwklM;
-            ostSaver.treeView = M7DEH3lyfv;
-            ostSaver.FolderList = OvdGRS9h7o;
+            ostSaver.treeView = treeView1;
+            ostSaver.FolderList = folderList;
             ostSaver.FormClosed += (o, os) =>
             {
             };
@@ -42,7 +41,7 @@ namespace CaldeBex
         {
             BuyNowForm buyform = new BuyNowForm();
             buyform.StartPosition = FormStartPosition.CenterParent;
-            buyform.updateConcranteProd(Og0Gj39y0K);
+            buyform.updateConcranteProd(currentproduct);
             buyform.updateCurrLice(J46G7rJDAa);
             buyform.updateVersion(oI9GlYwklM);
             buyform.FormClosed += (o, os) =>
@@ -55,7 +54,7 @@ namespace CaldeBex
         {
             BuyNowForm actForm = new BuyNowForm();
             actForm.StartPosition = FormStartPosition.CenterParent;
-            actForm.updateConcranteProd(Og0Gj39y0K);
+            actForm.updateConcranteProd(currentproduct);
             actForm.updateCurrLice(J46G7rJDAa);
             actForm.updateVersion(oI9GlYwklM);
             actForm.FormClosed += (o, os) =>
@@ -67,7 +66,7 @@ namespace CaldeBex
         private void btnExportToOffice365_Click(object sender, EventArgs e)
         {
 
-            if (M7DEH3lyfv.Nodes.Count == 0)
+            if (treeView1.Nodes.Count == 0)
             {
                 return;
             }
@@ -87,15 +86,15 @@ namespace CaldeBex
 
             if (exservices != null)
             {
-                R9VGkoi7KE = false;
+                stopRequested = false;
                 OSTExportToOffice365 ostSaver = new OSTExportToOffice365();
                 ostSaver.SoftwareAs = oI9GlYwklM;
                 ostSaver.StartPosition = FormStartPosition.CenterParent;
-                ostSaver.tempPath = jD7GIQycMY;
-                ostSaver.treeView = M7DEH3lyfv;
-                ostSaver.pd = Og0Gj39y0K;
-                ostSaver.SourceOSTPath = A5HGGIJDLU;
-                ostSaver.DestinationStoreName = Path.GetFileNameWithoutExtension(A5HGGIJDLU);
+                ostSaver.tempPath = tempPath;
+                ostSaver.treeView = treeView1;
+                ostSaver.pd = currentproduct;
+                ostSaver.SourceOSTPath = ostFilePath;
+                ostSaver.DestinationStoreName = Path.GetFileNameWithoutExtension(ostFilePath);
                 ostSaver.SoftwareAs = oI9GlYwklM;
                 ostSaver.exservices = exservices;
                 ostSaver.MailBoxList = MailBoxList;
@@ -103,7 +102,7 @@ namespace CaldeBex
                 ostSaver.defaultusername = defaultusername;
                 ostSaver.connecting_thread = true;
                 ostSaver.SERVER = "URL_DYNAMICS";
-                ostSaver.FolderList = OvdGRS9h7o;
+                ostSaver.FolderList = folderList;
                 ostSaver.FormClosed += (o, os) =>
                 {
                 };
@@ -241,33 +240,33 @@ namespace CaldeBex
         {
             try
             {
-                if (this.zDyGbHVNpC != null)
+                if (this.currentExchangeFolder != null)
                 {
                     try
                     {
                         if (Type == "IPM.Note" || Type == "IPM.Note.SMIME.MultipartSigned")
                         {
-                            MoveAsEmailPSTToExchange(zDyGbHVNpC.Id, mapiMessage);
+                            MoveAsEmailPSTToExchange(currentExchangeFolder.Id, mapiMessage);
                         }
                         else if (Type == "IPM.Appointment" || Type == "IPM.Appointment.Occurrence")
                         {
-                            MoveAsApplicationPSTToExchange(zDyGbHVNpC.Id, mapiMessage);
+                            MoveAsApplicationPSTToExchange(currentExchangeFolder.Id, mapiMessage);
                         }
                         else if (Type == "IPM.Contact" || Type == "IPM.Contact.MOC.QuickContacts")
                         {
-                            MoveAsContactPSTToExchange(zDyGbHVNpC.Id, mapiMessage);
+                            MoveAsContactPSTToExchange(currentExchangeFolder.Id, mapiMessage);
                         }
                         else if (Type == "IPF.StickyNote" || Type == "IPM.StickyNote")
                         {
-                            MoveAsStickerPSTToExchange(zDyGbHVNpC.Id, mapiMessage);
+                            MoveAsStickerPSTToExchange(currentExchangeFolder.Id, mapiMessage);
                         }
                         else if (Type == "IPF.Task" || Type == "IPM.Task")
                         {
-                            MoveAsTaskPSTToExch(zDyGbHVNpC.Id, mapiMessage);
+                            MoveAsTaskPSTToExch(currentExchangeFolder.Id, mapiMessage);
                         }
                         else
                         {
-                            MoveAsEmailPSTToExchange(zDyGbHVNpC.Id, mapiMessage);
+                            MoveAsEmailPSTToExchange(currentExchangeFolder.Id, mapiMessage);
                         }
                     }
                     catch (Exception ex)
@@ -289,73 +288,73 @@ namespace CaldeBex
                 return;
             }
 
-            if (File.Exists(A5HGGIJDLU))
+            if (File.Exists(ostFilePath))
             {
                 try
                 {
-                    if (this.M7DEH3lyfv.InvokeRequired)
+                    if (this.treeView1.InvokeRequired)
                     {
-                        this.M7DEH3lyfv.Invoke(new MethodInvoker(delegate
+                        this.treeView1.Invoke(new MethodInvoker(delegate
                         {
-                            WVDGMsJyVc.ProgressStyle = ProgressBarStyle.Marquee;
+                            pgsForm.ProgressStyle = ProgressBarStyle.Marquee;
                         }));
                     }
                     else
                     {
-                        WVDGMsJyVc.ProgressStyle = ProgressBarStyle.Marquee;
+                        pgsForm.ProgressStyle = ProgressBarStyle.Marquee;
                     }
-                    JUlGBgeqF6 = PersonalStorage.FromFile(A5HGGIJDLU);
+                    ostStore = PersonalStorage.FromFile(ostFilePath);
                     try
                     {
-                        foreach (clsFolderList details in OvdGRS9h7o)
+                        foreach (clsFolderList details in folderList)
                         {
-                            if (this.M7DEH3lyfv.InvokeRequired)
+                            if (this.treeView1.InvokeRequired)
                             {
-                                this.M7DEH3lyfv.Invoke(new MethodInvoker(delegate
+                                this.treeView1.Invoke(new MethodInvoker(delegate
                                 {
-                                    WVDGMsJyVc.ProgressStyle = ProgressBarStyle.Marquee;
+                                    pgsForm.ProgressStyle = ProgressBarStyle.Marquee;
                                 }));
                             }
                             else
                             {
-                                WVDGMsJyVc.ProgressStyle = ProgressBarStyle.Marquee;
+                                pgsForm.ProgressStyle = ProgressBarStyle.Marquee;
                             }
 
                             if (details.TreeNode.Checked == true)
                             {
-                                FolderInfo folderInfo = JUlGBgeqF6.GetFolderById(details.folderInfo.EntryId);
+                                FolderInfo folderInfo = ostStore.GetFolderById(details.folderInfo.EntryId);
                                 string newfoldername = folderInfo.RetrieveFullPath().ToString();
                                 newfoldername = newfoldername.Replace(@":\", "");
                                 newfoldername = newfoldername.Replace(@":\", "");
-                                this.zDyGbHVNpC = CreateFolderPath(newfoldername, folderInfo.ContainerClass);
+                                this.currentExchangeFolder = CreateFolderPath(newfoldername, folderInfo.ContainerClass);
                                 try
                                 {
-                                    if (kQdEdoT80Y.InvokeRequired)
+                                    if (this.InvokeRequired)
                                     {
-                                        kQdEdoT80Y.Invoke(new MethodInvoker(delegate
+                                        this.Invoke(new MethodInvoker(delegate
                                         {
-                                            WVDGMsJyVc.prStatus = "Processing : " + folderInfo.RetrieveFullPath().ToString() + "  . . .";
+                                            pgsForm.prStatus = "Processing : " + folderInfo.RetrieveFullPath().ToString() + "  . . .";
                                         }));
                                     }
                                     else
                                     {
-                                        WVDGMsJyVc.prStatus = "Processing : " + folderInfo.RetrieveFullPath().ToString() + "  . . .";
+                                        pgsForm.prStatus = "Processing : " + folderInfo.RetrieveFullPath().ToString() + "  . . .";
                                     }
 
                                     List<MessageInfo> messageInfoCollection = folderInfo.GetContents();
 
-                                    if (kQdEdoT80Y.InvokeRequired)
+                                    if (this.InvokeRequired)
                                     {
-                                        kQdEdoT80Y.Invoke(new MethodInvoker(delegate
+                                        this.Invoke(new MethodInvoker(delegate
                                         {
-                                            WVDGMsJyVc.ProgressStyle = ProgressBarStyle.Blocks;
-                                            WVDGMsJyVc.ProgressMaximumValue = messageInfoCollection.Count + 1;
+                                            pgsForm.ProgressStyle = ProgressBarStyle.Blocks;
+                                            pgsForm.ProgressMaximumValue = messageInfoCollection.Count + 1;
                                         }));
                                     }
                                     else
                                     {
-                                        WVDGMsJyVc.ProgressStyle = ProgressBarStyle.Blocks;
-                                        WVDGMsJyVc.ProgressMaximumValue = messageInfoCollection.Count + 1;
+                                        pgsForm.ProgressStyle = ProgressBarStyle.Blocks;
+                                        pgsForm.ProgressMaximumValue = messageInfoCollection.Count + 1;
                                     }
 
                                     if (messageInfoCollection.Count > 0)
@@ -370,30 +369,30 @@ namespace CaldeBex
                                             }
                                             try
                                             {
-                                                MapiMessage msgOST = JUlGBgeqF6.ExtractMessage(messageInfo);
+                                                MapiMessage msgOST = ostStore.ExtractMessage(messageInfo);
                                                 if (!msgOST.MessageClass.ToLower().Contains("calendar"))
                                                 {
                                                     UploadDataExchange(msgOST.MessageClass, msgOST);
                                                 }
                                                 originalItems = originalItems + 1;
-                                                if (kQdEdoT80Y.InvokeRequired)
+                                                if (this.InvokeRequired)
                                                 {
-                                                    kQdEdoT80Y.Invoke(new MethodInvoker(delegate
+                                                    this.Invoke(new MethodInvoker(delegate
                                                     {
-                                                        WVDGMsJyVc.ProgressValue = originalItems;
+                                                        pgsForm.ProgressValue = originalItems;
                                                         if (msgOST.Subject != null)
                                                         {
-                                                            WVDGMsJyVc.prStatus = "Exporting : " + originalItems.ToString() + " of " + itemcount.ToString() + "\n" + msgOST.Subject.ToString() + "  . . .";
+                                                            pgsForm.prStatus = "Exporting : " + originalItems.ToString() + " of " + itemcount.ToString() + "\n" + msgOST.Subject.ToString() + "  . . .";
                                                         }
 
                                                     }));
                                                 }
                                                 else
                                                 {
-                                                    WVDGMsJyVc.ProgressValue = originalItems;
+                                                    pgsForm.ProgressValue = originalItems;
                                                     if (msgOST.Subject != null)
                                                     {
-                                                        WVDGMsJyVc.prStatus = "Exporting : " + originalItems.ToString() + " of " + itemcount.ToString() + "\n" + msgOST.Subject.ToString() + "  . . .";
+                                                        pgsForm.prStatus = "Exporting : " + originalItems.ToString() + " of " + itemcount.ToString() + "\n" + msgOST.Subject.ToString() + "  . . .";
                                                     }
                                                 }
                                             }
@@ -413,12 +412,12 @@ namespace CaldeBex
                     }
                     finally
                     {
-                        if (JUlGBgeqF6 != null)
+                        if (ostStore != null)
                         {
-                            JUlGBgeqF6.Dispose();
+                            ostStore.Dispose();
                         }
                     }
-                    string HTML_Preview = jD7GIQycMY + "\\res\\LicenseArchive1.html";
+                    string HTML_Preview = tempPath + "\\res\\LicenseArchive1.html";
                     if (File.Exists(HTML_Preview))
                     {
                         File.Delete(HTML_Preview);
@@ -428,27 +427,27 @@ namespace CaldeBex
                         w.Write("<html><body> <table border=0 width=388 cellspacing=0 cellpadding=0><tbody><tr><td class=quoted_wrap>User Guide </td><td width=10 class=browser_spacer>&nbsp;</td><td class=buy_now><a href='https://www.vendor.example/support/how-to-export-office-365-mailbox-to-pst-ost-file-format.html'>Upgrade For Exporting Complete<br>Emails, Contacts and Calendar</a></td></tr></tbody></table></body></html>");
                         w.Close();
                     }
-                    if (this.M7DEH3lyfv.InvokeRequired)
+                    if (this.treeView1.InvokeRequired)
                     {
-                        this.M7DEH3lyfv.Invoke(new MethodInvoker(delegate
+                        this.treeView1.Invoke(new MethodInvoker(delegate
                         {
                             if (HTML_Preview != "")
                             {
                                 if (File.Exists(HTML_Preview))
                                 {
-                                    uexEeHP8mI.Url = new Uri(HTML_Preview);
+                                    webBrowser1.Url = new Uri(HTML_Preview);
                                 }
                             }
-                            this.M7DEH3lyfv.Enabled = true;
+                            this.treeView1.Enabled = true;
                         }));
                     }
                     else
                     {
                         if (HTML_Preview != "" && File.Exists(HTML_Preview))
                         {
-                            uexEeHP8mI.Url = new Uri(HTML_Preview);
+                            webBrowser1.Url = new Uri(HTML_Preview);
                         }
-                        this.M7DEH3lyfv.Enabled = true;
+                        this.treeView1.Enabled = true;
                     }
                 }
                 catch
@@ -477,7 +476,7 @@ namespace CaldeBex
 
             try
             {
-                string path = jD7GIQycMY + "\\" + GetFormNumber() + ".eml";
+                string path = tempPath + "\\" + GetFormNumber() + ".eml";
 
                 message.Save(path, Aspose.Email.SaveOptions.DefaultEml);
 

@@ -1,4 +1,4 @@
-// Stand-in for the ObjectListView control (Paravit.ObjectListView / FastObjectListView / OLVColumn),
+// Stand-in for the ObjectListView control (BrightIdeasSoftware.ObjectListView / FastObjectListView / OLVColumn),
 // written for this project from its callers; not the vendor's code.
 using System;
 using System.Collections;
@@ -7,7 +7,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-namespace Paravit
+namespace BrightIdeasSoftware
 {
     public class OLVColumn : ColumnHeader
     {

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using L2VfvLUabHX4vnwiUm;
 using Xunit;
 
 namespace CaldeBex.Tests

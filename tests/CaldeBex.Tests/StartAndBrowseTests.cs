@@ -31,7 +31,7 @@ namespace CaldeBex.Tests
                 Assert.True(tree.CheckBoxes);
                 Assert.Equal(new[] { "Inbox", "Contacts", "Calendar", "Tasks", "Bulk" }, tree.Nodes.Cast<TreeNode>().Select(n => n.Text));
                 Assert.Equal("Projects", App.Node(form, "Inbox/Projects").Text);
-                Assert.Equal(6, Ui.Get<System.Collections.Generic.List<clsFolderList>>(form, "OvdGRS9h7o").Count);
+                Assert.Equal(6, Ui.Get<System.Collections.Generic.List<clsFolderList>>(form, "folderList").Count);
             });
         }
 
