@@ -50,7 +50,7 @@ namespace CaldeBex
         // Forcefully checking if valid mailid is typed incase of ews mapping.
         private bool IsValidMailbox(string Mailboxname)
         {
-            bool flag = false;
+            bool isValid = false;
             string msg = "";
             
             if (this.destination_exchange_client_ews != null)
@@ -61,28 +61,28 @@ namespace CaldeBex
                     {
                         this.destination_exchange_client_ews.ImpersonatedUserId = new ImpersonatedUserId(ConnectingIdType.SmtpAddress, Mailboxname);
                     }
-                    catch (Exception Exception)
+                    catch (Exception ex)
                     {
-                        msg = Exception.Message;
+                        msg = ex.Message;
                     }
                     FolderId folderid = new FolderId(WellKnownFolderName.MsgFolderRoot, new Mailbox(Mailboxname));
                     FindFoldersResults results = this.destination_exchange_client_ews.FindFolders(folderid, new FolderView(Int32.MaxValue));
                     if (results != null && results.Count() > 0)
                     {
-                        flag = true;
+                        isValid = true;
                     }
                 }
-                catch (Exception Exception)
+                catch (Exception ex)
                 {
-                    flag = false;
+                    isValid = false;
                     if (!string.IsNullOrEmpty(msg))
                     {
                         msg = msg + Environment.NewLine;
-                        msg = msg + Exception.Message;
+                        msg = msg + ex.Message;
                     }
                     else
                     {
-                        msg = msg + Exception.Message;
+                        msg = msg + ex.Message;
                     }
                     MessageBox.Show(msg, "S", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 }
@@ -91,7 +91,7 @@ namespace CaldeBex
             {
                 try
                 {
-                    Aspose.Email.Clients.Exchange.ExchangeFolderInfo exchangeMessageBox = null;
+                    Aspose.Email.Clients.Exchange.ExchangeFolderInfo rootFolderInfo = null;
                     Aspose.Email.Clients.Exchange.ExchangeFolderInfoCollection folders;
                     try
                     {
@@ -103,22 +103,22 @@ namespace CaldeBex
                                     Aspose.Email.Clients.Exchange.WebService.ItemChoice.ExchangeImpersonation,
                                     Mailboxname);
                             }
-                            catch (Exception Exception)
+                            catch (Exception ex)
                             {
-                                msg = Exception.Message;
+                                msg = ex.Message;
                             }
 
-                            Aspose.Email.Clients.Exchange.ExchangeMailboxInfo sourceMailbox =
+                            Aspose.Email.Clients.Exchange.ExchangeMailboxInfo mailboxInfo =
                                 destination_exchange_client.GetMailboxInfo(Mailboxname);
-                            exchangeMessageBox =
-                                destination_exchange_client.GetFolderInfo(sourceMailbox.RootUri);
+                            rootFolderInfo =
+                                destination_exchange_client.GetFolderInfo(mailboxInfo.RootUri);
                         }
                         else
                         {
-                            Aspose.Email.Clients.Exchange.ExchangeMailboxInfo sourceMailbox =
+                            Aspose.Email.Clients.Exchange.ExchangeMailboxInfo mailboxInfo =
                                 destination_exchange_client.MailboxInfo;
-                            exchangeMessageBox =
-                                destination_exchange_client.GetFolderInfo(sourceMailbox.RootUri);
+                            rootFolderInfo =
+                                destination_exchange_client.GetFolderInfo(mailboxInfo.RootUri);
                         }
                     }
                     catch
@@ -127,7 +127,7 @@ namespace CaldeBex
                         System.Diagnostics.Process.Start("https://www.vendor.example/ost-converter/how-to/check-ews-url.html");
                         return false;
                     }
-                    folders = destination_exchange_client.ListSubFolders(exchangeMessageBox);
+                    folders = destination_exchange_client.ListSubFolders(rootFolderInfo);
                     if (folders != null && folders.Count() > 0)
                     {
                         return true;
@@ -137,16 +137,16 @@ namespace CaldeBex
                 {
                 }
             }
-            return flag;
+            return isValid;
         }
 
         private void btnDone_Click(object sender, EventArgs e)
         {
-            string TEXT = cmbMailbox.Text;
+            string selectedMailbox = cmbMailbox.Text;
             if (this.chkMapDiff.Checked)
                 OutlookMappingText = TxtUserName.Text;
             else
-                OutlookMappingText = TEXT;
+                OutlookMappingText = selectedMailbox;
             
             if (!String.IsNullOrEmpty(OutlookMappingText))
             {

@@ -284,12 +284,12 @@ namespace CaldeBex
 
         private void MoveAsApplicationPSTToExchange(FolderId folder, MapiMessage message)
         {
-            ewsUploader.CreateNoteMessage(folder, message);
+            ewsUploader.CreateAppointmentMessage(folder, message);
         }
 
         private void MoveAsStickerPSTToExchange(FolderId folder, MapiMessage message)
         {
-            ewsUploader.CreateCalendarMessage(folder, message);
+            ewsUploader.CreateStickyNoteMessage(folder, message);
         }
 
         private void MoveAsTaskPSTToExch(FolderId folder, MapiMessage message)

@@ -6,16 +6,16 @@ namespace CaldeBex
         private string destinationText;
         private string folderText;
         private string statusText;
-        private Aspose.Email.Storage.Pst.PersonalStorage per1;
-        private Aspose.Email.Storage.Pst.PersonalStorage per2;
-        private Microsoft.Exchange.WebServices.Data.Folder objSelectedFolder;
+        private Aspose.Email.Storage.Pst.PersonalStorage sourceStore;
+        private Aspose.Email.Storage.Pst.PersonalStorage spareStore;
+        private Microsoft.Exchange.WebServices.Data.Folder targetFolder;
         private Aspose.Email.Storage.Pst.FolderInfo selectedFolderInfo;
-        private Microsoft.Exchange.WebServices.Data.Folder PublicInboxFolder;
-        private Microsoft.Exchange.WebServices.Data.Folder PublicSentFolder;
+        private Microsoft.Exchange.WebServices.Data.Folder foundStickyNoteFolder;
+        private Microsoft.Exchange.WebServices.Data.Folder foundMailFolder;
         private Microsoft.Exchange.WebServices.Data.Folder spareFolder1;
         private Microsoft.Exchange.WebServices.Data.Folder spareFolder2;
-        private string ServerUrl;
-        private EWS_Mapping Frm2;
+        private string productTitle;
+        private EWS_Mapping mappingForm;
         private string OutlookDefaultAddressFldText;
         private System.ComponentModel.IContainer components;
         private System.Windows.Forms.Label lblStatus;
@@ -62,7 +62,7 @@ namespace CaldeBex
         {
             return (dtStartDateTime < dtPublishedDateTime && dtPublishedDateTime < dtEndDateTime);
         }
-        private void backgroundWorker1_DoWork(object o, System.ComponentModel.DoWorkEventArgs e)
+        private void exportWorker_DoWork(object o, System.ComponentModel.DoWorkEventArgs e)
         {
             if (System.IO.File.Exists(this.SourceOSTPath))
             {
@@ -76,40 +76,40 @@ namespace CaldeBex
                     {
                         this.btnExport.Enabled = false;
                     }
-                    using (Aspose.Email.Storage.Pst.PersonalStorage personalstorage1 = this.per1 = Aspose.Email.Storage.Pst.PersonalStorage.FromFile(this.SourceOSTPath))
+                    using (Aspose.Email.Storage.Pst.PersonalStorage openedStore = this.sourceStore = Aspose.Email.Storage.Pst.PersonalStorage.FromFile(this.SourceOSTPath))
                     {
                         foreach (clsFolderList fl in this.FolderList)
                         {
                             if (fl.TreeNode.Checked)
                             {
-                                Aspose.Email.Storage.Pst.FolderInfo fi = this.per1.GetFolderById(fl.folderInfo.EntryId);
+                                Aspose.Email.Storage.Pst.FolderInfo fi = this.sourceStore.GetFolderById(fl.folderInfo.EntryId);
                                 if (fi != null)
                                 {
                                     int totalmailCount = fi.ContentCount;
                                     if (totalmailCount > 0)
                                     {
-                                        string str = fi.RetrieveFullPath().ToString();
-                                        str = str.Replace("N.\\ipm_subtree\\", "");
-                                        str = str.Replace("N.\\IPF.Note.OutlookHomepage\\", "");
-                                        this.objSelectedFolder = this.GetFolder(str, fi.ContainerClass);
+                                        string folderPath = fi.RetrieveFullPath();
+                                        folderPath = folderPath.Replace("N.\\ipm_subtree\\", "");
+                                        folderPath = folderPath.Replace("N.\\IPF.Note.OutlookHomepage\\", "");
+                                        this.targetFolder = this.GetFolder(folderPath, fi.ContainerClass);
                                         try
                                         {
                                             if (this.lblFolderName.InvokeRequired)
                                             {
                                                 this.lblFolderName.Invoke(new System.Windows.Forms.MethodInvoker(delegate
                                                 {
-                                                    this.lblFilename.Text = "Folder : " + fi.RetrieveFullPath().ToString();
+                                                    this.lblFilename.Text = "Folder : " + fi.RetrieveFullPath();
                                                     this.lblFilename.Refresh();
-                                                    this.lblFolderName.Text = "Folder : " + fi.RetrieveFullPath().ToString() + "";
+                                                    this.lblFolderName.Text = "Folder : " + fi.RetrieveFullPath() + "";
                                                 }));
                                             }
                                             else
                                             {
-                                                this.lblFilename.Text = "Folder : " + fi.RetrieveFullPath().ToString();
+                                                this.lblFilename.Text = "Folder : " + fi.RetrieveFullPath();
                                                 this.lblFilename.Refresh();
-                                                this.lblFolderName.Text = "Folder : " + fi.RetrieveFullPath().ToString() + "";
+                                                this.lblFolderName.Text = "Folder : " + fi.RetrieveFullPath() + "";
                                             }
-                                            System.Collections.Generic.IEnumerable<Aspose.Email.Storage.Pst.MessageInfo> messageinfo = fi.EnumerateMessages();
+                                            System.Collections.Generic.IEnumerable<Aspose.Email.Storage.Pst.MessageInfo> messages = fi.EnumerateMessages();
                                             if (this.lblFolderName.InvokeRequired)
                                             {
                                                 this.lblFolderName.Invoke(new System.Windows.Forms.MethodInvoker(delegate
@@ -122,7 +122,7 @@ namespace CaldeBex
                                                 this.progressBar1.Maximum = totalmailCount + 1;
                                             }
                                             int totalMailNum = 0;
-                                            foreach (Aspose.Email.Storage.Pst.MessageInfo minfo in messageinfo)
+                                            foreach (Aspose.Email.Storage.Pst.MessageInfo minfo in messages)
                                             {
                                                 if (this.SoftwareAs == "Free" && totalMailNum >= 30)
                                                 {
@@ -130,10 +130,10 @@ namespace CaldeBex
                                                 }
                                                 try
                                                 {
-                                                    Aspose.Email.Mapi.MapiMessage msg = this.per1.ExtractMessage(minfo);
+                                                    Aspose.Email.Mapi.MapiMessage msg = this.sourceStore.ExtractMessage(minfo);
                                                     if (!msg.MessageClass.ToLower().Contains("calendar"))
                                                     {
-                                                        this.CreateTempFileGetMessageEmail(msg.MessageClass, msg);
+                                                        this.ExportMessage(msg.MessageClass, msg);
                                                     }
                                                     totalMailNum = totalMailNum + 1;
                                                     if (this.lblFolderName.InvokeRequired)
@@ -143,13 +143,13 @@ namespace CaldeBex
                                                             this.progressBar1.Value = totalMailNum;
                                                             if (msg.Subject != null)
                                                             {
-                                                                this.lblFolderName.Text = "Export Mail : " + totalMailNum.ToString() + " of " + totalmailCount.ToString() + " Total mail message." + msg.Subject.ToString() + "";
+                                                                this.lblFolderName.Text = "Export Mail : " + totalMailNum.ToString() + " of " + totalmailCount.ToString() + " Total mail message." + msg.Subject + "";
                                                             }
                                                         }));
                                                     }
                                                     else if (msg.Subject != null)
                                                     {
-                                                        this.lblFolderName.Text = "Export Mail : " + totalMailNum.ToString() + " of " + totalmailCount.ToString() + " Total mail message." + msg.Subject.ToString() + "";
+                                                        this.lblFolderName.Text = "Export Mail : " + totalMailNum.ToString() + " of " + totalmailCount.ToString() + " Total mail message." + msg.Subject + "";
                                                     }
                                                 }
                                                 catch (System.Exception exc)
@@ -191,13 +191,13 @@ namespace CaldeBex
                 }
             }
         }
-        private Microsoft.Exchange.WebServices.Data.Folder getSubject1(string fPath, string ContainerClass)
+        private Microsoft.Exchange.WebServices.Data.Folder FindOrCreateFolder(string fPath, string ContainerClass)
         {
             try
             {
-                bool blnContact = false;
-                bool blnCalendar = false;
-                string[] Wf_Arr1 = fPath.Split(new System.String[] { "\\", System.IO.Path.DirectorySeparatorChar.ToString() }, System.StringSplitOptions.None);
+                bool isStickyNotePath = false;
+                bool isContactPath = false;
+                string[] pathParts = fPath.Split(new System.String[] { "\\", System.IO.Path.DirectorySeparatorChar.ToString() }, System.StringSplitOptions.None);
                 if (ContainerClass.ToLower().Contains("contact") || ContainerClass.ToLower().Contains("ipf.contact"))
                 {
                     ContainerClass = "IPF.Contact";
@@ -220,105 +220,105 @@ namespace CaldeBex
                 }
                 if (fPath.ToLower().Contains("stickynote"))
                 {
-                    blnContact = true;
+                    isStickyNotePath = true;
                 }
                 else if (fPath.ToLower().Contains("contact"))
                 {
-                    blnCalendar = true;
+                    isContactPath = true;
                 }
-                Microsoft.Exchange.WebServices.Data.Folder oTree1 = null;
-                Microsoft.Exchange.WebServices.Data.FolderId RootTreeID1 = null;
+                Microsoft.Exchange.WebServices.Data.Folder currentFolder = null;
+                Microsoft.Exchange.WebServices.Data.FolderId currentFolderId = null;
                 if (!string.IsNullOrEmpty(this.OutlookDefaultAddressFldText))
                 {
-                    RootTreeID1 = new Microsoft.Exchange.WebServices.Data.FolderId(Microsoft.Exchange.WebServices.Data.WellKnownFolderName.MsgFolderRoot, this.OutlookDefaultAddressFldText);
+                    currentFolderId = new Microsoft.Exchange.WebServices.Data.FolderId(Microsoft.Exchange.WebServices.Data.WellKnownFolderName.MsgFolderRoot, this.OutlookDefaultAddressFldText);
                 }
                 else
                 {
-                    oTree1 = Microsoft.Exchange.WebServices.Data.Folder.Bind(exservices, Microsoft.Exchange.WebServices.Data.WellKnownFolderName.MsgFolderRoot);
-                    RootTreeID1 = oTree1.Id;
+                    currentFolder = Microsoft.Exchange.WebServices.Data.Folder.Bind(exservices, Microsoft.Exchange.WebServices.Data.WellKnownFolderName.MsgFolderRoot);
+                    currentFolderId = currentFolder.Id;
                 }
                 if (fPath.ToLower().Contains("stickynote"))
                 {
                     if (!string.IsNullOrEmpty(this.OutlookDefaultAddressFldText))
                     {
-                        RootTreeID1 = new Microsoft.Exchange.WebServices.Data.FolderId(Microsoft.Exchange.WebServices.Data.WellKnownFolderName.Notes, this.OutlookDefaultAddressFldText);
-                        oTree1 = Microsoft.Exchange.WebServices.Data.Folder.Bind(exservices, RootTreeID1);
-                        return oTree1;
+                        currentFolderId = new Microsoft.Exchange.WebServices.Data.FolderId(Microsoft.Exchange.WebServices.Data.WellKnownFolderName.Notes, this.OutlookDefaultAddressFldText);
+                        currentFolder = Microsoft.Exchange.WebServices.Data.Folder.Bind(exservices, currentFolderId);
+                        return currentFolder;
                     }
-                    oTree1 = Microsoft.Exchange.WebServices.Data.Folder.Bind(exservices, Microsoft.Exchange.WebServices.Data.WellKnownFolderName.Notes);
-                    return oTree1;
+                    currentFolder = Microsoft.Exchange.WebServices.Data.Folder.Bind(exservices, Microsoft.Exchange.WebServices.Data.WellKnownFolderName.Notes);
+                    return currentFolder;
                 }
                 if (fPath.ToLower().Contains("contact"))
                 {
                     if (!string.IsNullOrEmpty(this.OutlookDefaultAddressFldText))
                     {
-                        RootTreeID1 = new Microsoft.Exchange.WebServices.Data.FolderId(Microsoft.Exchange.WebServices.Data.WellKnownFolderName.Contacts, this.OutlookDefaultAddressFldText);
-                        oTree1 = Microsoft.Exchange.WebServices.Data.Folder.Bind(exservices, RootTreeID1);
-                        return oTree1;
+                        currentFolderId = new Microsoft.Exchange.WebServices.Data.FolderId(Microsoft.Exchange.WebServices.Data.WellKnownFolderName.Contacts, this.OutlookDefaultAddressFldText);
+                        currentFolder = Microsoft.Exchange.WebServices.Data.Folder.Bind(exservices, currentFolderId);
+                        return currentFolder;
                     }
-                    oTree1 = Microsoft.Exchange.WebServices.Data.Folder.Bind(exservices, Microsoft.Exchange.WebServices.Data.WellKnownFolderName.Contacts);
-                    return oTree1;
+                    currentFolder = Microsoft.Exchange.WebServices.Data.Folder.Bind(exservices, Microsoft.Exchange.WebServices.Data.WellKnownFolderName.Contacts);
+                    return currentFolder;
                 }
                 if (fPath.ToLower().Contains("calendar"))
                 {
                     if (!string.IsNullOrEmpty(this.OutlookDefaultAddressFldText))
                     {
-                        RootTreeID1 = new Microsoft.Exchange.WebServices.Data.FolderId(Microsoft.Exchange.WebServices.Data.WellKnownFolderName.Calendar, this.OutlookDefaultAddressFldText);
-                        oTree1 = Microsoft.Exchange.WebServices.Data.Folder.Bind(exservices, RootTreeID1);
-                        return oTree1;
+                        currentFolderId = new Microsoft.Exchange.WebServices.Data.FolderId(Microsoft.Exchange.WebServices.Data.WellKnownFolderName.Calendar, this.OutlookDefaultAddressFldText);
+                        currentFolder = Microsoft.Exchange.WebServices.Data.Folder.Bind(exservices, currentFolderId);
+                        return currentFolder;
                     }
-                    oTree1 = Microsoft.Exchange.WebServices.Data.Folder.Bind(exservices, Microsoft.Exchange.WebServices.Data.WellKnownFolderName.Calendar);
-                    return oTree1;
+                    currentFolder = Microsoft.Exchange.WebServices.Data.Folder.Bind(exservices, Microsoft.Exchange.WebServices.Data.WellKnownFolderName.Calendar);
+                    return currentFolder;
                 }
-                foreach (System.String sfolderpath in Wf_Arr1)
+                foreach (System.String folderName in pathParts)
                 {
-                    if (!string.IsNullOrEmpty(sfolderpath) && this.exservices != null)
+                    if (!string.IsNullOrEmpty(folderName) && this.exservices != null)
                     {
                         try
                         {
-                            Microsoft.Exchange.WebServices.Data.FindFoldersResults rootfolderList = this.exservices.FindFolders(RootTreeID1, new Microsoft.Exchange.WebServices.Data.FolderView(System.Int32.MaxValue));
-                            bool bFolder = false;
-                            foreach (Microsoft.Exchange.WebServices.Data.Folder searchfolder in rootfolderList)
+                            Microsoft.Exchange.WebServices.Data.FindFoldersResults subFolders = this.exservices.FindFolders(currentFolderId, new Microsoft.Exchange.WebServices.Data.FolderView(System.Int32.MaxValue));
+                            bool folderFound = false;
+                            foreach (Microsoft.Exchange.WebServices.Data.Folder subFolder in subFolders)
                             {
-                                if (blnContact)
+                                if (isStickyNotePath)
                                 {
-                                    if (searchfolder.FolderClass == "IPF.StickyNote")
+                                    if (subFolder.FolderClass == "IPF.StickyNote")
                                     {
-                                        PublicInboxFolder = searchfolder;
+                                        foundStickyNoteFolder = subFolder;
                                     }
                                 }
-                                else if (blnCalendar && searchfolder.FolderClass == "IPF.Note")
+                                else if (isContactPath && subFolder.FolderClass == "IPF.Note")
                                 {
-                                    PublicSentFolder = searchfolder;
+                                    foundMailFolder = subFolder;
                                 }
-                                if (searchfolder.DisplayName == sfolderpath)
+                                if (subFolder.DisplayName == folderName)
                                 {
-                                    bFolder = true;
-                                    oTree1 = searchfolder;
-                                    RootTreeID1 = searchfolder.Id;
+                                    folderFound = true;
+                                    currentFolder = subFolder;
+                                    currentFolderId = subFolder.Id;
                                 }
                             }
-                            if (!bFolder)
+                            if (!folderFound)
                             {
                                 if (ContainerClass == "")
                                 {
-                                    if (sfolderpath == "Inbox")
+                                    if (folderName == "Inbox")
                                     {
                                         ContainerClass = "IPF.Note";
                                     }
-                                    else if (sfolderpath == "Sent Items")
+                                    else if (folderName == "Sent Items")
                                     {
                                         ContainerClass = "IPF.Note";
                                     }
-                                    else if (sfolderpath == "Drafts")
+                                    else if (folderName == "Drafts")
                                     {
                                         ContainerClass = "IPF.Note";
                                     }
-                                    else if (sfolderpath == "Conversation History")
+                                    else if (folderName == "Conversation History")
                                     {
                                         ContainerClass = "IPF.Note";
                                     }
-                                    else if (sfolderpath == "Tasks")
+                                    else if (folderName == "Tasks")
                                     {
                                         ContainerClass = "IPF.Task";
                                     }
@@ -328,11 +328,11 @@ namespace CaldeBex
                                     }
                                 }
                                 Microsoft.Exchange.WebServices.Data.Folder folder = new Microsoft.Exchange.WebServices.Data.Folder(exservices);
-                                folder.DisplayName = sfolderpath;
+                                folder.DisplayName = folderName;
                                 folder.FolderClass = ContainerClass;
-                                folder.Save(RootTreeID1);
-                                oTree1 = folder;
-                                RootTreeID1 = folder.Id;
+                                folder.Save(currentFolderId);
+                                currentFolder = folder;
+                                currentFolderId = folder.Id;
                             }
                         }
                         catch (System.Exception exc)
@@ -342,7 +342,7 @@ namespace CaldeBex
                         }
                     }
                 }
-                return oTree1;
+                return currentFolder;
             }
             catch (System.Exception e)
             {
@@ -350,11 +350,11 @@ namespace CaldeBex
                 throw;
             }
         }
-        private Microsoft.Exchange.WebServices.Data.Folder GetFolder(string WellKnownName, string ContainerClass)
+        private Microsoft.Exchange.WebServices.Data.Folder GetFolder(string folderPath, string ContainerClass)
         {
             try
             {
-                return getSubject1(WellKnownName, ContainerClass);
+                return FindOrCreateFolder(folderPath, ContainerClass);
             }
             catch (System.Exception exc)
             {
@@ -362,37 +362,37 @@ namespace CaldeBex
                 return Microsoft.Exchange.WebServices.Data.Folder.Bind(exservices, Microsoft.Exchange.WebServices.Data.WellKnownFolderName.Inbox);
             }
         }
-        private void CreateTempFileGetMessageEmail(string typem, Aspose.Email.Mapi.MapiMessage msg)
+        private void ExportMessage(string messageClass, Aspose.Email.Mapi.MapiMessage msg)
         {
             try
             {
-                if (this.objSelectedFolder != null)
+                if (this.targetFolder != null)
                 {
                     try
                     {
-                        if (typem == "IPM.Note" || typem.StartsWith("IPM.Note."))
+                        if (messageClass == "IPM.Note" || messageClass.StartsWith("IPM.Note."))
                         {
-                            ExportDataMail(this.objSelectedFolder.Id, msg);
+                            ExportDataMail(this.targetFolder.Id, msg);
                         }
-                        else if (typem == "IPM.Contact" || typem.StartsWith("IPM.Contact."))
+                        else if (messageClass == "IPM.Contact" || messageClass.StartsWith("IPM.Contact."))
                         {
-                            CreateContactMessage(this.objSelectedFolder.Id, msg);
+                            CreateContactMessage(this.targetFolder.Id, msg);
                         }
-                        else if (typem == "IPM.Appointment" || typem.StartsWith("IPM.Appointment."))
+                        else if (messageClass == "IPM.Appointment" || messageClass.StartsWith("IPM.Appointment."))
                         {
-                            CreateNoteMessage(this.objSelectedFolder.Id, msg);
+                            CreateAppointmentMessage(this.targetFolder.Id, msg);
                         }
-                        else if (typem == "IPM.Task" || typem.StartsWith("IPM.Task."))
+                        else if (messageClass == "IPM.Task" || messageClass.StartsWith("IPM.Task."))
                         {
-                            createtask(this.objSelectedFolder.Id, msg);
+                            CreateTaskMessage(this.targetFolder.Id, msg);
                         }
-                        else if (typem == "IPM.StickyNote" || typem.StartsWith("IPM.StickyNote."))
+                        else if (messageClass == "IPM.StickyNote" || messageClass.StartsWith("IPM.StickyNote."))
                         {
-                            CreateCalendarMessage(this.objSelectedFolder.Id, msg);
+                            CreateStickyNoteMessage(this.targetFolder.Id, msg);
                         }
                         else
                         {
-                            ExportDataMail(this.objSelectedFolder.Id, msg);
+                            ExportDataMail(this.targetFolder.Id, msg);
                         }
                     }
                     catch (System.Exception ex)
@@ -428,25 +428,25 @@ namespace CaldeBex
                 Microsoft.Exchange.WebServices.Data.EmailMessage message = new Microsoft.Exchange.WebServices.Data.EmailMessage(exservices);
                 using (System.IO.FileStream fStream = new System.IO.FileStream(filepath, System.IO.FileMode.Open, System.IO.FileAccess.Read))
                 {
-                    System.Byte[] msgStreamReader = new System.Byte[fStream.Length];
-                    int lng = (int)fStream.Length;
+                    System.Byte[] mimeBytes = new System.Byte[fStream.Length];
+                    int bytesLeft = (int)fStream.Length;
                     int bytesread = 0;
-                    while (lng > 0)
+                    while (bytesLeft > 0)
                     {
-                        int rdsize = fStream.Read(msgStreamReader, bytesread, lng);
-                        if (rdsize == 0)
+                        int readSize = fStream.Read(mimeBytes, bytesread, bytesLeft);
+                        if (readSize == 0)
                         {
                             break;
                         }
-                        bytesread += rdsize;
-                        lng -= rdsize;
+                        bytesread += readSize;
+                        bytesLeft -= readSize;
                     }
-                    message.MimeContent = new Microsoft.Exchange.WebServices.Data.MimeContent("UTF-8", msgStreamReader);
+                    message.MimeContent = new Microsoft.Exchange.WebServices.Data.MimeContent("UTF-8", mimeBytes);
                     fStream.Close();
                 }
-                Microsoft.Exchange.WebServices.Data.ExtendedPropertyDefinition EpropDef = new Microsoft.Exchange.WebServices.Data.ExtendedPropertyDefinition(0x0E07, Microsoft.Exchange.WebServices.Data.MapiPropertyType.Integer);
+                Microsoft.Exchange.WebServices.Data.ExtendedPropertyDefinition messageFlagsProperty = new Microsoft.Exchange.WebServices.Data.ExtendedPropertyDefinition(0x0E07, Microsoft.Exchange.WebServices.Data.MapiPropertyType.Integer);
                 message.SetExtendedProperty(new Microsoft.Exchange.WebServices.Data.ExtendedPropertyDefinition(0x0E06, Microsoft.Exchange.WebServices.Data.MapiPropertyType.SystemTime), itm.DeliveryTime);
-                message.SetExtendedProperty(EpropDef, 1);
+                message.SetExtendedProperty(messageFlagsProperty, 1);
                 try
                 {
                     message.Save(toFolder);
@@ -655,54 +655,54 @@ namespace CaldeBex
                 }
                 try
                 {
-                    bool bEmail = false;
-                    System.String DNAme1 = mapicontact.ElectronicAddresses.Email1.DisplayName;
-                    if (!string.IsNullOrEmpty(DNAme1))
+                    bool hasEmail1 = false;
+                    System.String email1Name = mapicontact.ElectronicAddresses.Email1.DisplayName;
+                    if (!string.IsNullOrEmpty(email1Name))
                     {
-                        Email1.Name = DNAme1;
-                        bEmail = true;
+                        Email1.Name = email1Name;
+                        hasEmail1 = true;
                     }
-                    System.String DAddress1 = mapicontact.ElectronicAddresses.Email1.EmailAddress;
-                    if (!string.IsNullOrEmpty(DAddress1))
+                    System.String email1Address = mapicontact.ElectronicAddresses.Email1.EmailAddress;
+                    if (!string.IsNullOrEmpty(email1Address))
                     {
-                        Email1.Address = DAddress1;
-                        bEmail = true;
+                        Email1.Address = email1Address;
+                        hasEmail1 = true;
                     }
-                    bool bEmail1 = false;
-                    System.String DName2 = mapicontact.ElectronicAddresses.Email2.DisplayName;
-                    if (!string.IsNullOrEmpty(DName2))
+                    bool hasEmail2 = false;
+                    System.String email2Name = mapicontact.ElectronicAddresses.Email2.DisplayName;
+                    if (!string.IsNullOrEmpty(email2Name))
                     {
-                        Email2.Name = DName2;
-                        bEmail1 = true;
+                        Email2.Name = email2Name;
+                        hasEmail2 = true;
                     }
-                    System.String DAdress2 = mapicontact.ElectronicAddresses.Email2.EmailAddress;
-                    if (!string.IsNullOrEmpty(DAdress2))
+                    System.String email2Address = mapicontact.ElectronicAddresses.Email2.EmailAddress;
+                    if (!string.IsNullOrEmpty(email2Address))
                     {
-                        Email2.Address = DAdress2;
-                        bEmail1 = true;
+                        Email2.Address = email2Address;
+                        hasEmail2 = true;
                     }
-                    bool bEmail2 = false;
-                    System.String DName3 = mapicontact.ElectronicAddresses.Email3.DisplayName;
-                    if (!string.IsNullOrEmpty(DName3))
+                    bool hasEmail3 = false;
+                    System.String email3Name = mapicontact.ElectronicAddresses.Email3.DisplayName;
+                    if (!string.IsNullOrEmpty(email3Name))
                     {
-                        Email3.Name = DName3;
-                        bEmail2 = true;
+                        Email3.Name = email3Name;
+                        hasEmail3 = true;
                     }
-                    System.String DAdress3 = mapicontact.ElectronicAddresses.Email3.EmailAddress;
-                    if (!string.IsNullOrEmpty(DAdress3))
+                    System.String email3Address = mapicontact.ElectronicAddresses.Email3.EmailAddress;
+                    if (!string.IsNullOrEmpty(email3Address))
                     {
-                        Email3.Address = DAdress3;
-                        bEmail2 = true;
+                        Email3.Address = email3Address;
+                        hasEmail3 = true;
                     }
-                    if (bEmail)
+                    if (hasEmail1)
                     {
                         contact.EmailAddresses[Microsoft.Exchange.WebServices.Data.EmailAddressKey.EmailAddress1] = Email1;
                     }
-                    if (bEmail1)
+                    if (hasEmail2)
                     {
                         contact.EmailAddresses[Microsoft.Exchange.WebServices.Data.EmailAddressKey.EmailAddress2] = Email2;
                     }
-                    if (bEmail2)
+                    if (hasEmail3)
                     {
                         contact.EmailAddresses[Microsoft.Exchange.WebServices.Data.EmailAddressKey.EmailAddress3] = Email3;
                     }
@@ -835,40 +835,40 @@ namespace CaldeBex
                 System.Windows.Forms.MessageBox.Show(exc.Message);
             }
         }
-        internal void CreateNoteMessage(Microsoft.Exchange.WebServices.Data.FolderId importFolderId, Aspose.Email.Mapi.MapiMessage itm)
+        internal void CreateAppointmentMessage(Microsoft.Exchange.WebServices.Data.FolderId importFolderId, Aspose.Email.Mapi.MapiMessage itm)
         {
             try
             {
-                Microsoft.Exchange.WebServices.Data.Appointment Calendr = new Microsoft.Exchange.WebServices.Data.Appointment(exservices);
-                Aspose.Email.Mapi.MapiCalendar MailCalendr = new Aspose.Email.Mapi.MapiCalendar();
+                Microsoft.Exchange.WebServices.Data.Appointment appointment = new Microsoft.Exchange.WebServices.Data.Appointment(exservices);
+                Aspose.Email.Mapi.MapiCalendar mapiCalendar = new Aspose.Email.Mapi.MapiCalendar();
                 try
                 {
-                    MailCalendr = (Aspose.Email.Mapi.MapiCalendar)itm.ToMapiMessageItem();
-                    Calendr.Body = MailCalendr.Body;
-                    if (MailCalendr.Attachments.Count > 0)
+                    mapiCalendar = (Aspose.Email.Mapi.MapiCalendar)itm.ToMapiMessageItem();
+                    appointment.Body = mapiCalendar.Body;
+                    if (mapiCalendar.Attachments.Count > 0)
                     {
-                        foreach (Aspose.Email.Mapi.MapiAttachment att in MailCalendr.Attachments)
+                        foreach (Aspose.Email.Mapi.MapiAttachment att in mapiCalendar.Attachments)
                         {
                             try
                             {
-                                Calendr.Attachments.AddFileAttachment(att.FileName, att.BinaryData);
+                                appointment.Attachments.AddFileAttachment(att.FileName, att.BinaryData);
                             }
                             catch
                             {
                             }
                         }
                     }
-                    Calendr.Start = MailCalendr.StartDate;
-                    Calendr.Subject = MailCalendr.Subject;
-                    Calendr.Location = MailCalendr.Location;
-                    Calendr.End = MailCalendr.EndDate;
+                    appointment.Start = mapiCalendar.StartDate;
+                    appointment.Subject = mapiCalendar.Subject;
+                    appointment.Location = mapiCalendar.Location;
+                    appointment.End = mapiCalendar.EndDate;
                 }
                 catch
                 {
                 }
                 try
                 {
-                    Calendr.Save(importFolderId);
+                    appointment.Save(importFolderId);
                 }
                 catch (System.Exception ex)
                 {
@@ -879,7 +879,7 @@ namespace CaldeBex
             {
             }
         }
-        internal void CreateCalendarMessage(Microsoft.Exchange.WebServices.Data.FolderId importFolderId, Aspose.Email.Mapi.MapiMessage itm)
+        internal void CreateStickyNoteMessage(Microsoft.Exchange.WebServices.Data.FolderId importFolderId, Aspose.Email.Mapi.MapiMessage itm)
         {
             try
             {
@@ -910,35 +910,35 @@ namespace CaldeBex
         {
             try
             {
-                Microsoft.Exchange.WebServices.Data.Task Tsk = new Microsoft.Exchange.WebServices.Data.Task(service);
-                Aspose.Email.Mapi.MapiTask Mtsk = new Aspose.Email.Mapi.MapiTask();
-                Mtsk = (Aspose.Email.Mapi.MapiTask)itm.ToMapiMessageItem();
+                Microsoft.Exchange.WebServices.Data.Task task = new Microsoft.Exchange.WebServices.Data.Task(service);
+                Aspose.Email.Mapi.MapiTask mapiTask = new Aspose.Email.Mapi.MapiTask();
+                mapiTask = (Aspose.Email.Mapi.MapiTask)itm.ToMapiMessageItem();
                 try
                 {
-                    Tsk.Body = Mtsk.Body;
-                    if (Mtsk.Attachments.Count > 0)
+                    task.Body = mapiTask.Body;
+                    if (mapiTask.Attachments.Count > 0)
                     {
-                        foreach (Aspose.Email.Mapi.MapiAttachment att in Mtsk.Attachments)
+                        foreach (Aspose.Email.Mapi.MapiAttachment att in mapiTask.Attachments)
                         {
                             try
                             {
-                                Tsk.Attachments.AddFileAttachment(att.FileName, att.BinaryData);
+                                task.Attachments.AddFileAttachment(att.FileName, att.BinaryData);
                             }
                             catch
                             {
                             }
                         }
                     }
-                    Tsk.StartDate = Mtsk.StartDate;
-                    Tsk.Subject = Mtsk.Subject;
-                    Tsk.DueDate = Mtsk.DueDate;
+                    task.StartDate = mapiTask.StartDate;
+                    task.Subject = mapiTask.Subject;
+                    task.DueDate = mapiTask.DueDate;
                 }
                 catch
                 {
                 }
                 try
                 {
-                    Tsk.Save(importFolderId);
+                    task.Save(importFolderId);
                 }
                 catch (System.Exception ex)
                 {
@@ -949,39 +949,39 @@ namespace CaldeBex
             {
             }
         }
-        private void createtask(Microsoft.Exchange.WebServices.Data.FolderId importFolderId, Aspose.Email.Mapi.MapiMessage itm)
+        private void CreateTaskMessage(Microsoft.Exchange.WebServices.Data.FolderId importFolderId, Aspose.Email.Mapi.MapiMessage itm)
         {
             try
             {
-                Microsoft.Exchange.WebServices.Data.Task Tsk = new Microsoft.Exchange.WebServices.Data.Task(exservices);
-                Aspose.Email.Mapi.MapiTask Mtsk = new Aspose.Email.Mapi.MapiTask();
-                Mtsk = (Aspose.Email.Mapi.MapiTask)itm.ToMapiMessageItem();
+                Microsoft.Exchange.WebServices.Data.Task task = new Microsoft.Exchange.WebServices.Data.Task(exservices);
+                Aspose.Email.Mapi.MapiTask mapiTask = new Aspose.Email.Mapi.MapiTask();
+                mapiTask = (Aspose.Email.Mapi.MapiTask)itm.ToMapiMessageItem();
                 try
                 {
-                    Tsk.Body = Mtsk.Body;
-                    if (Mtsk.Attachments.Count > 0)
+                    task.Body = mapiTask.Body;
+                    if (mapiTask.Attachments.Count > 0)
                     {
-                        foreach (Aspose.Email.Mapi.MapiAttachment att in Mtsk.Attachments)
+                        foreach (Aspose.Email.Mapi.MapiAttachment att in mapiTask.Attachments)
                         {
                             try
                             {
-                                Tsk.Attachments.AddFileAttachment(att.FileName, att.BinaryData);
+                                task.Attachments.AddFileAttachment(att.FileName, att.BinaryData);
                             }
                             catch
                             {
                             }
                         }
                     }
-                    Tsk.StartDate = Mtsk.StartDate;
-                    Tsk.Subject = Mtsk.Subject;
-                    Tsk.DueDate = Mtsk.DueDate;
+                    task.StartDate = mapiTask.StartDate;
+                    task.Subject = mapiTask.Subject;
+                    task.DueDate = mapiTask.DueDate;
                 }
                 catch
                 {
                 }
                 try
                 {
-                    Tsk.Save(importFolderId);
+                    task.Save(importFolderId);
                 }
                 catch (System.Exception ex)
                 {
@@ -1012,9 +1012,9 @@ namespace CaldeBex
                 this.groupBox1.Enabled = true;
                 try
                 {
-                    System.ComponentModel.BackgroundWorker bgwrk = new System.ComponentModel.BackgroundWorker();
-                    bgwrk.DoWork += new System.ComponentModel.DoWorkEventHandler(backgroundWorker1_DoWork);
-                    bgwrk.RunWorkerAsync();
+                    System.ComponentModel.BackgroundWorker exportWorker = new System.ComponentModel.BackgroundWorker();
+                    exportWorker.DoWork += new System.ComponentModel.DoWorkEventHandler(exportWorker_DoWork);
+                    exportWorker.RunWorkerAsync();
                 }
                 catch (System.Exception ex)
                 {
@@ -1025,7 +1025,7 @@ namespace CaldeBex
         }
         private void OST_to_EWS_Load(object o, System.EventArgs s)
         {
-            this.ServerUrl = (this.pd.pd_title);
+            this.productTitle = (this.pd.pd_title);
             this.lblStatus.Text = "Ready";
             this.OutlookDefaultAddressFldText = (this.defaultusername);
             this.lblDefaultMB.Text = ("Default Mailbox : " + this.OutlookDefaultAddressFldText);
@@ -1042,22 +1042,22 @@ namespace CaldeBex
         }
         public void ColumnMapping()
         {
-            System.String sdsbfx = this.SourceOSTPath;
-            System.String oldOutlookText = this.OutlookDefaultAddressFldText;
-            if (sdsbfx != "" && this.MailBoxList.Count > 0 && this.Frm2 == null)
+            System.String sourcePath = this.SourceOSTPath;
+            System.String currentMailbox = this.OutlookDefaultAddressFldText;
+            if (sourcePath != "" && this.MailBoxList.Count > 0 && this.mappingForm == null)
             {
-                this.Frm2 = new EWS_Mapping();
-                this.Frm2.Owner = this;
-                this.Frm2.CurrentPSTFile = sdsbfx;
-                this.Frm2.OutlookMappingText = oldOutlookText;
-                this.Frm2.MailBoxList = this.MailBoxList;
-                this.Frm2.destination_exchange_client_ews = exservices;
-                this.Frm2.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
-                this.Frm2.FormClosed += new System.Windows.Forms.FormClosedEventHandler(Frm2_FormClosed);
-                this.Frm2.ShowDialog();
+                this.mappingForm = new EWS_Mapping();
+                this.mappingForm.Owner = this;
+                this.mappingForm.CurrentPSTFile = sourcePath;
+                this.mappingForm.OutlookMappingText = currentMailbox;
+                this.mappingForm.MailBoxList = this.MailBoxList;
+                this.mappingForm.destination_exchange_client_ews = exservices;
+                this.mappingForm.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+                this.mappingForm.FormClosed += new System.Windows.Forms.FormClosedEventHandler(mappingForm_FormClosed);
+                this.mappingForm.ShowDialog();
             }
         }
-        private void btn_Browse_Click(object o, System.EventArgs s)
+        private void btnDestMapping_Click(object o, System.EventArgs s)
         {
             this.ColumnMapping();
             this.lblDefaultMB.Text = ("Default Mailbox : " + this.OutlookDefaultAddressFldText);
@@ -1195,7 +1195,7 @@ namespace CaldeBex
             this.btnDestMapping.TabIndex = 17;
             this.btnDestMapping.Text = "Destination Mapping";
             this.btnDestMapping.UseVisualStyleBackColor = true;
-            this.btnDestMapping.Click += new System.EventHandler(this.btn_Browse_Click);
+            this.btnDestMapping.Click += new System.EventHandler(this.btnDestMapping_Click);
             //
             // OST_to_EWS
             //
@@ -1231,21 +1231,21 @@ namespace CaldeBex
             this.btnExport.Text = "Export";
             this.lblFolderName.Text = "";
         }
-        private void Frm2_FormClosed(object o, System.Windows.Forms.FormClosedEventArgs e)
+        private void mappingForm_FormClosed(object o, System.Windows.Forms.FormClosedEventArgs e)
         {
-            if (this.Frm2 != null)
+            if (this.mappingForm != null)
             {
-                if (this.Frm2.changeAction)
+                if (this.mappingForm.changeAction)
                 {
-                    System.String filelist1 = this.Frm2.CurrentPSTFile;
-                    System.String mappedColTxt = this.Frm2.OutlookMappingText;
-                    if (!string.IsNullOrEmpty(mappedColTxt))
+                    System.String mappedPstFile = this.mappingForm.CurrentPSTFile;
+                    System.String mappedMailbox = this.mappingForm.OutlookMappingText;
+                    if (!string.IsNullOrEmpty(mappedMailbox))
                     {
-                        this.OutlookDefaultAddressFldText = mappedColTxt;
+                        this.OutlookDefaultAddressFldText = mappedMailbox;
                     }
                 }
             }
-            this.Frm2 = null;
+            this.mappingForm = null;
             this.Enabled = true;
         }
     }
