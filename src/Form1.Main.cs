@@ -282,12 +282,12 @@ namespace CaldeBex
             ewsUploader.CreateContactMessage(folder, message);
         }
 
-        private void MoveAsApplicationPSTToExchange(FolderId folder, MapiMessage message)
+        private void MoveAsAppointmentPSTToExchange(FolderId folder, MapiMessage message)
         {
             ewsUploader.CreateAppointmentMessage(folder, message);
         }
 
-        private void MoveAsStickerPSTToExchange(FolderId folder, MapiMessage message)
+        private void MoveAsStickyNotePSTToExchange(FolderId folder, MapiMessage message)
         {
             ewsUploader.CreateStickyNoteMessage(folder, message);
         }

@@ -97,7 +97,6 @@ namespace CaldeBex
                         if (mapiMessage.MessageClass.ToLower().Contains("contact"))
                         {
                             string contactInfo = "";
-                            new MapiContact();
                             MapiContact mapiContact = (MapiContact)mapiMessage.ToMapiMessageItem();
                             string displayName = mapiContact.NameInfo.DisplayName;
                             if (!string.IsNullOrEmpty(displayName))
@@ -165,184 +164,184 @@ namespace CaldeBex
                                 contactInfo = contactInfo + "<strong>Spouse's Name: </strong>" + spouseName + "<br/>";
                             }
 
-                            string address = mapiContact.PhysicalAddresses.HomeAddress.Address;
-                            if (!string.IsNullOrEmpty(address))
+                            string homeAddress = mapiContact.PhysicalAddresses.HomeAddress.Address;
+                            if (!string.IsNullOrEmpty(homeAddress))
                             {
-                                contactInfo = contactInfo + "<strong>Home Address: </strong>" + address + "<br/>";
+                                contactInfo = contactInfo + "<strong>Home Address: </strong>" + homeAddress + "<br/>";
                             }
 
-                            string city = mapiContact.PhysicalAddresses.HomeAddress.City;
-                            if (!string.IsNullOrEmpty(city))
+                            string homeCity = mapiContact.PhysicalAddresses.HomeAddress.City;
+                            if (!string.IsNullOrEmpty(homeCity))
                             {
-                                contactInfo = contactInfo + "<strong>City - Home: </strong>" + city + "<br/>";
+                                contactInfo = contactInfo + "<strong>City - Home: </strong>" + homeCity + "<br/>";
                             }
 
-                            string country = mapiContact.PhysicalAddresses.HomeAddress.Country;
-                            if (!string.IsNullOrEmpty(country))
+                            string homeCountry = mapiContact.PhysicalAddresses.HomeAddress.Country;
+                            if (!string.IsNullOrEmpty(homeCountry))
                             {
-                                contactInfo = contactInfo + "<strong>Country - Home: </strong>" + country + "<br/>";
+                                contactInfo = contactInfo + "<strong>Country - Home: </strong>" + homeCountry + "<br/>";
                             }
 
-                            string countryCode = mapiContact.PhysicalAddresses.HomeAddress.CountryCode;
-                            if (!string.IsNullOrEmpty(countryCode))
+                            string homeCountryCode = mapiContact.PhysicalAddresses.HomeAddress.CountryCode;
+                            if (!string.IsNullOrEmpty(homeCountryCode))
                             {
-                                contactInfo = contactInfo + "<strong>Country Code - Home: </strong>" + countryCode + "<br/>";
+                                contactInfo = contactInfo + "<strong>Country Code - Home: </strong>" + homeCountryCode + "<br/>";
                             }
 
-                            string postalCode = mapiContact.PhysicalAddresses.HomeAddress.PostalCode;
-                            if (!string.IsNullOrEmpty(postalCode))
+                            string homePostalCode = mapiContact.PhysicalAddresses.HomeAddress.PostalCode;
+                            if (!string.IsNullOrEmpty(homePostalCode))
                             {
-                                contactInfo = contactInfo + "<strong>Postal Code - Home: </strong>" + postalCode + "<br/>";
+                                contactInfo = contactInfo + "<strong>Postal Code - Home: </strong>" + homePostalCode + "<br/>";
                             }
 
-                            string postOfficeBox = mapiContact.PhysicalAddresses.HomeAddress.PostOfficeBox;
-                            if (!string.IsNullOrEmpty(postOfficeBox))
+                            string homePostOfficeBox = mapiContact.PhysicalAddresses.HomeAddress.PostOfficeBox;
+                            if (!string.IsNullOrEmpty(homePostOfficeBox))
                             {
-                                contactInfo = contactInfo + "<strong>Post Office Box - Home: </strong>" + postOfficeBox + "<br/>";
+                                contactInfo = contactInfo + "<strong>Post Office Box - Home: </strong>" + homePostOfficeBox + "<br/>";
                             }
 
-                            string stateOrProvince = mapiContact.PhysicalAddresses.HomeAddress.StateOrProvince;
-                            if (!string.IsNullOrEmpty(stateOrProvince))
+                            string homeStateOrProvince = mapiContact.PhysicalAddresses.HomeAddress.StateOrProvince;
+                            if (!string.IsNullOrEmpty(homeStateOrProvince))
                             {
-                                contactInfo = contactInfo + "<strong>State/Province - Home: </strong>" + stateOrProvince + "<br/>";
+                                contactInfo = contactInfo + "<strong>State/Province - Home: </strong>" + homeStateOrProvince + "<br/>";
                             }
 
-                            string street = mapiContact.PhysicalAddresses.HomeAddress.Street;
-                            if (!string.IsNullOrEmpty(street))
+                            string homeStreet = mapiContact.PhysicalAddresses.HomeAddress.Street;
+                            if (!string.IsNullOrEmpty(homeStreet))
                             {
-                                contactInfo = contactInfo + "<strong>Street - Home: </strong>" + street + "<br/>";
+                                contactInfo = contactInfo + "<strong>Street - Home: </strong>" + homeStreet + "<br/>";
                             }
 
-                            string address2 = mapiContact.PhysicalAddresses.WorkAddress.Address;
-                            if (!string.IsNullOrEmpty(address2))
+                            string workAddress = mapiContact.PhysicalAddresses.WorkAddress.Address;
+                            if (!string.IsNullOrEmpty(workAddress))
                             {
-                                contactInfo = contactInfo + "<strong>Work Address: </strong>" + address2 + "<br/>";
+                                contactInfo = contactInfo + "<strong>Work Address: </strong>" + workAddress + "<br/>";
                             }
 
-                            string city2 = mapiContact.PhysicalAddresses.WorkAddress.City;
-                            if (!string.IsNullOrEmpty(city2))
+                            string workCity = mapiContact.PhysicalAddresses.WorkAddress.City;
+                            if (!string.IsNullOrEmpty(workCity))
                             {
-                                contactInfo = contactInfo + "<strong>City - Work: </strong>" + city2 + "<br/>";
+                                contactInfo = contactInfo + "<strong>City - Work: </strong>" + workCity + "<br/>";
                             }
 
-                            string country2 = mapiContact.PhysicalAddresses.WorkAddress.Country;
-                            if (!string.IsNullOrEmpty(country2))
+                            string workCountry = mapiContact.PhysicalAddresses.WorkAddress.Country;
+                            if (!string.IsNullOrEmpty(workCountry))
                             {
-                                contactInfo = contactInfo + "<strong>Country - Work: </strong>" + country2 + "<br/>";
+                                contactInfo = contactInfo + "<strong>Country - Work: </strong>" + workCountry + "<br/>";
                             }
 
-                            string countryCode2 = mapiContact.PhysicalAddresses.WorkAddress.CountryCode;
-                            if (!string.IsNullOrEmpty(countryCode2))
+                            string workCountryCode = mapiContact.PhysicalAddresses.WorkAddress.CountryCode;
+                            if (!string.IsNullOrEmpty(workCountryCode))
                             {
-                                contactInfo = contactInfo + "<strong>Country Code - Work: </strong>" + countryCode2 + "<br/>";
+                                contactInfo = contactInfo + "<strong>Country Code - Work: </strong>" + workCountryCode + "<br/>";
                             }
 
-                            string postalCode2 = mapiContact.PhysicalAddresses.WorkAddress.PostalCode;
-                            if (!string.IsNullOrEmpty(postalCode2))
+                            string workPostalCode = mapiContact.PhysicalAddresses.WorkAddress.PostalCode;
+                            if (!string.IsNullOrEmpty(workPostalCode))
                             {
-                                contactInfo = contactInfo + "<strong>Postal Code - Work: </strong>" + postalCode2 + "<br/>";
+                                contactInfo = contactInfo + "<strong>Postal Code - Work: </strong>" + workPostalCode + "<br/>";
                             }
 
-                            string postOfficeBox2 = mapiContact.PhysicalAddresses.WorkAddress.PostOfficeBox;
-                            if (!string.IsNullOrEmpty(postOfficeBox2))
+                            string workPostOfficeBox = mapiContact.PhysicalAddresses.WorkAddress.PostOfficeBox;
+                            if (!string.IsNullOrEmpty(workPostOfficeBox))
                             {
-                                contactInfo = contactInfo + "<strong>Post Office Box - Work: </strong>" + postOfficeBox2 + "<br/>";
+                                contactInfo = contactInfo + "<strong>Post Office Box - Work: </strong>" + workPostOfficeBox + "<br/>";
                             }
 
-                            string stateOrProvince2 = mapiContact.PhysicalAddresses.WorkAddress.StateOrProvince;
-                            if (!string.IsNullOrEmpty(stateOrProvince2))
+                            string workStateOrProvince = mapiContact.PhysicalAddresses.WorkAddress.StateOrProvince;
+                            if (!string.IsNullOrEmpty(workStateOrProvince))
                             {
-                                contactInfo = contactInfo + "<strong>State/Province - Work: </strong>" + stateOrProvince2 + "<br/>";
+                                contactInfo = contactInfo + "<strong>State/Province - Work: </strong>" + workStateOrProvince + "<br/>";
                             }
 
-                            string street2 = mapiContact.PhysicalAddresses.WorkAddress.Street;
-                            if (!string.IsNullOrEmpty(street2))
+                            string workStreet = mapiContact.PhysicalAddresses.WorkAddress.Street;
+                            if (!string.IsNullOrEmpty(workStreet))
                             {
-                                contactInfo = contactInfo + "<strong>Street - Work: </strong>" + street2 + "<br/>";
+                                contactInfo = contactInfo + "<strong>Street - Work: </strong>" + workStreet + "<br/>";
                             }
 
-                            string address3 = mapiContact.PhysicalAddresses.OtherAddress.Address;
-                            if (!string.IsNullOrEmpty(address3))
+                            string otherAddress = mapiContact.PhysicalAddresses.OtherAddress.Address;
+                            if (!string.IsNullOrEmpty(otherAddress))
                             {
-                                contactInfo = contactInfo + "<strong>Other Address: </strong>" + address3 + "<br/>";
+                                contactInfo = contactInfo + "<strong>Other Address: </strong>" + otherAddress + "<br/>";
                             }
 
-                            string city3 = mapiContact.PhysicalAddresses.OtherAddress.City;
-                            if (!string.IsNullOrEmpty(city3))
+                            string otherCity = mapiContact.PhysicalAddresses.OtherAddress.City;
+                            if (!string.IsNullOrEmpty(otherCity))
                             {
-                                contactInfo = contactInfo + "<strong>City - Other: </strong>" + city3 + "<br/>";
+                                contactInfo = contactInfo + "<strong>City - Other: </strong>" + otherCity + "<br/>";
                             }
 
-                            string country3 = mapiContact.PhysicalAddresses.OtherAddress.Country;
-                            if (!string.IsNullOrEmpty(country3))
+                            string otherCountry = mapiContact.PhysicalAddresses.OtherAddress.Country;
+                            if (!string.IsNullOrEmpty(otherCountry))
                             {
-                                contactInfo = contactInfo + "<strong>Country - Other: </strong>" + country3 + "<br/>";
+                                contactInfo = contactInfo + "<strong>Country - Other: </strong>" + otherCountry + "<br/>";
                             }
 
-                            string countryCode3 = mapiContact.PhysicalAddresses.OtherAddress.CountryCode;
-                            if (!string.IsNullOrEmpty(countryCode3))
+                            string otherCountryCode = mapiContact.PhysicalAddresses.OtherAddress.CountryCode;
+                            if (!string.IsNullOrEmpty(otherCountryCode))
                             {
-                                contactInfo = contactInfo + "<strong>Country Code - Other: </strong>" + countryCode3 + "<br/>";
+                                contactInfo = contactInfo + "<strong>Country Code - Other: </strong>" + otherCountryCode + "<br/>";
                             }
 
-                            string postalCode3 = mapiContact.PhysicalAddresses.OtherAddress.PostalCode;
-                            if (!string.IsNullOrEmpty(postalCode3))
+                            string otherPostalCode = mapiContact.PhysicalAddresses.OtherAddress.PostalCode;
+                            if (!string.IsNullOrEmpty(otherPostalCode))
                             {
-                                contactInfo = contactInfo + "<strong>Postal Code - Other: </strong>" + postalCode3 + "<br/>";
+                                contactInfo = contactInfo + "<strong>Postal Code - Other: </strong>" + otherPostalCode + "<br/>";
                             }
 
-                            string postOfficeBox3 = mapiContact.PhysicalAddresses.OtherAddress.PostOfficeBox;
-                            if (!string.IsNullOrEmpty(postOfficeBox3))
+                            string otherPostOfficeBox = mapiContact.PhysicalAddresses.OtherAddress.PostOfficeBox;
+                            if (!string.IsNullOrEmpty(otherPostOfficeBox))
                             {
-                                contactInfo = contactInfo + "<strong>Post Office Box - Other: </strong>" + postOfficeBox3 + "<br/>";
+                                contactInfo = contactInfo + "<strong>Post Office Box - Other: </strong>" + otherPostOfficeBox + "<br/>";
                             }
 
-                            string stateOrProvince3 = mapiContact.PhysicalAddresses.OtherAddress.StateOrProvince;
-                            if (!string.IsNullOrEmpty(stateOrProvince3))
+                            string otherStateOrProvince = mapiContact.PhysicalAddresses.OtherAddress.StateOrProvince;
+                            if (!string.IsNullOrEmpty(otherStateOrProvince))
                             {
-                                contactInfo = contactInfo + "<strong>State/Province - Other: </strong>" + stateOrProvince3 + "<br/>";
+                                contactInfo = contactInfo + "<strong>State/Province - Other: </strong>" + otherStateOrProvince + "<br/>";
                             }
 
-                            string street3 = mapiContact.PhysicalAddresses.OtherAddress.Street;
-                            if (!string.IsNullOrEmpty(street3))
+                            string otherStreet = mapiContact.PhysicalAddresses.OtherAddress.Street;
+                            if (!string.IsNullOrEmpty(otherStreet))
                             {
-                                contactInfo = contactInfo + "<strong>Street - Other: </strong>" + street3 + "<br/>";
+                                contactInfo = contactInfo + "<strong>Street - Other: </strong>" + otherStreet + "<br/>";
                             }
 
-                            string displayName2 = mapiContact.ElectronicAddresses.Email1.DisplayName;
-                            if (!string.IsNullOrEmpty(displayName2))
+                            string email1DisplayName = mapiContact.ElectronicAddresses.Email1.DisplayName;
+                            if (!string.IsNullOrEmpty(email1DisplayName))
                             {
-                                contactInfo = contactInfo + "<strong>Email1 - Display Name: </strong>" + displayName2 + "<br/>";
+                                contactInfo = contactInfo + "<strong>Email1 - Display Name: </strong>" + email1DisplayName + "<br/>";
                             }
 
-                            string emailAddress = mapiContact.ElectronicAddresses.Email1.EmailAddress;
-                            if (!string.IsNullOrEmpty(emailAddress))
+                            string email1Address = mapiContact.ElectronicAddresses.Email1.EmailAddress;
+                            if (!string.IsNullOrEmpty(email1Address))
                             {
-                                contactInfo = contactInfo + "<strong>Email1 - Email Address: </strong>" + emailAddress + "<br/>";
+                                contactInfo = contactInfo + "<strong>Email1 - Email Address: </strong>" + email1Address + "<br/>";
                             }
 
-                            string displayName3 = mapiContact.ElectronicAddresses.Email2.DisplayName;
-                            if (!string.IsNullOrEmpty(displayName3))
+                            string email2DisplayName = mapiContact.ElectronicAddresses.Email2.DisplayName;
+                            if (!string.IsNullOrEmpty(email2DisplayName))
                             {
-                                contactInfo = contactInfo + "<strong>Email2 - Display Name: </strong>" + displayName3 + "<br/>";
+                                contactInfo = contactInfo + "<strong>Email2 - Display Name: </strong>" + email2DisplayName + "<br/>";
                             }
 
-                            string emailAddress2 = mapiContact.ElectronicAddresses.Email2.EmailAddress;
-                            if (!string.IsNullOrEmpty(emailAddress2))
+                            string email2Address = mapiContact.ElectronicAddresses.Email2.EmailAddress;
+                            if (!string.IsNullOrEmpty(email2Address))
                             {
-                                contactInfo = contactInfo + "<strong>Email2 - Email Address: </strong>" + emailAddress2 + "<br/>";
+                                contactInfo = contactInfo + "<strong>Email2 - Email Address: </strong>" + email2Address + "<br/>";
                             }
 
-                            string displayName4 = mapiContact.ElectronicAddresses.Email3.DisplayName;
-                            if (!string.IsNullOrEmpty(displayName4))
+                            string email3DisplayName = mapiContact.ElectronicAddresses.Email3.DisplayName;
+                            if (!string.IsNullOrEmpty(email3DisplayName))
                             {
-                                contactInfo = contactInfo + "<strong>Email3 - Display Name: </strong>" + displayName4 + "<br/>";
+                                contactInfo = contactInfo + "<strong>Email3 - Display Name: </strong>" + email3DisplayName + "<br/>";
                             }
 
-                            string emailAddress3 = mapiContact.ElectronicAddresses.Email3.EmailAddress;
-                            if (!string.IsNullOrEmpty(emailAddress3))
+                            string email3Address = mapiContact.ElectronicAddresses.Email3.EmailAddress;
+                            if (!string.IsNullOrEmpty(email3Address))
                             {
-                                contactInfo = contactInfo + "<strong>Email3 - Email Address: </strong>" + emailAddress3 + "<br/>";
+                                contactInfo = contactInfo + "<strong>Email3 - Email Address: </strong>" + email3Address + "<br/>";
                             }
 
                             string assistantTelephoneNumber = mapiContact.Telephones.AssistantTelephoneNumber;
@@ -369,16 +368,16 @@ namespace CaldeBex
                                 contactInfo = contactInfo + "<strong>Call Back Number: </strong>" + callbackTelephoneNumber + "<br/>";
                             }
 
-                            string faxNumber = mapiContact.ElectronicAddresses.HomeFax.FaxNumber;
-                            if (!string.IsNullOrEmpty(faxNumber))
+                            string homeFaxNumber = mapiContact.ElectronicAddresses.HomeFax.FaxNumber;
+                            if (!string.IsNullOrEmpty(homeFaxNumber))
                             {
-                                contactInfo = contactInfo + "<strong>Home Fax Number: </strong>" + faxNumber + "<br/>";
+                                contactInfo = contactInfo + "<strong>Home Fax Number: </strong>" + homeFaxNumber + "<br/>";
                             }
 
-                            string faxNumber2 = mapiContact.ElectronicAddresses.BusinessFax.FaxNumber;
-                            if (!string.IsNullOrEmpty(faxNumber2))
+                            string businessFaxNumber = mapiContact.ElectronicAddresses.BusinessFax.FaxNumber;
+                            if (!string.IsNullOrEmpty(businessFaxNumber))
                             {
-                                contactInfo = contactInfo + "<strong>Business Fax Number: </strong>" + faxNumber2 + "<br/>";
+                                contactInfo = contactInfo + "<strong>Business Fax Number: </strong>" + businessFaxNumber + "<br/>";
                             }
 
                             string carTelephoneNumber = mapiContact.Telephones.CarTelephoneNumber;
@@ -471,10 +470,10 @@ namespace CaldeBex
                                 File.Delete(contactInfoPath);
                             }
 
-                            using (StreamWriter streamWriter = new StreamWriter(contactInfoPath, append: false, Encoding.UTF8))
+                            using (StreamWriter contactInfoWriter = new StreamWriter(contactInfoPath, append: false, Encoding.UTF8))
                             {
-                                streamWriter.Write(contactInfo);
-                                streamWriter.Close();
+                                contactInfoWriter.Write(contactInfo);
+                                contactInfoWriter.Close();
                             }
 
                             string contactFramePath = "";
@@ -490,10 +489,10 @@ namespace CaldeBex
                                     File.Delete(contactFramePath);
                                 }
 
-                                using (StreamWriter streamWriter2 = new StreamWriter(contactFramePath, append: false, Encoding.UTF8))
+                                using (StreamWriter contactFrameWriter = new StreamWriter(contactFramePath, append: false, Encoding.UTF8))
                                 {
-                                    streamWriter2.Write(contactFrameHtml);
-                                    streamWriter2.Close();
+                                    contactFrameWriter.Write(contactFrameHtml);
+                                    contactFrameWriter.Close();
                                 }
                             }
                             catch
@@ -511,9 +510,7 @@ namespace CaldeBex
                             if (mapiMessage.MessageClass.ToLower().Contains("appointment"))
                             {
                                 calendarInfo = "";
-                                new MapiCalendar();
                                 MapiCalendar mapiCalendar = (MapiCalendar)mapiMessage.ToMapiMessageItem();
-                                _ = mapiCalendar.StartDate;
                                 DateTime dateTime = mapiCalendar.StartDate;
                                 string startTime = dateTime.ToString();
                                 if (!string.IsNullOrEmpty(startTime))
@@ -521,7 +518,6 @@ namespace CaldeBex
                                     calendarInfo = calendarInfo + "<strong>Start Time: </strong>" + startTime + "<br/>";
                                 }
 
-                                _ = mapiCalendar.EndDate;
                                 dateTime = mapiCalendar.EndDate;
                                 string endTime = dateTime.ToString();
                                 if (!string.IsNullOrEmpty(endTime))
@@ -553,10 +549,10 @@ namespace CaldeBex
                                     File.Delete(calendarInfoPath);
                                 }
 
-                                using (StreamWriter streamWriter3 = new StreamWriter(calendarInfoPath, append: false, Encoding.UTF8))
+                                using (StreamWriter calendarInfoWriter = new StreamWriter(calendarInfoPath, append: false, Encoding.UTF8))
                                 {
-                                    streamWriter3.Write(calendarInfo);
-                                    streamWriter3.Close();
+                                    calendarInfoWriter.Write(calendarInfo);
+                                    calendarInfoWriter.Close();
                                 }
 
                                 string calendarFramePath = "";
@@ -572,10 +568,10 @@ namespace CaldeBex
                                         File.Delete(calendarFramePath);
                                     }
 
-                                    using (StreamWriter streamWriter4 = new StreamWriter(calendarFramePath, append: false, Encoding.UTF8))
+                                    using (StreamWriter calendarFrameWriter = new StreamWriter(calendarFramePath, append: false, Encoding.UTF8))
                                     {
-                                        streamWriter4.Write(calendarFrameHtml);
-                                        streamWriter4.Close();
+                                        calendarFrameWriter.Write(calendarFrameHtml);
+                                        calendarFrameWriter.Close();
                                     }
                                 }
                                 catch
@@ -591,7 +587,6 @@ namespace CaldeBex
                             {
                                 string taskInfo = "";
                                 MapiTask mapiTask = (MapiTask)mapiMessage.ToMapiMessageItem();
-                                _ = mapiTask.StartDate;
                                 DateTime dateTime = mapiTask.StartDate;
                                 string startTime = dateTime.ToString();
                                 if (!string.IsNullOrEmpty(startTime))
@@ -599,7 +594,6 @@ namespace CaldeBex
                                     taskInfo = taskInfo + "<strong>Start Time: </strong>" + startTime + "<br/>";
                                 }
 
-                                _ = mapiTask.DueDate;
                                 dateTime = mapiTask.DueDate;
                                 string dueDate = dateTime.ToString();
                                 if (!string.IsNullOrEmpty(dueDate))
@@ -609,10 +603,10 @@ namespace CaldeBex
 
                                 if (mapiTask.Subject != null)
                                 {
-                                    string subject2 = mapiTask.Subject;
-                                    if (!string.IsNullOrEmpty(subject2))
+                                    string taskSubject = mapiTask.Subject;
+                                    if (!string.IsNullOrEmpty(taskSubject))
                                     {
-                                        taskInfo = taskInfo + "<strong>Subject: </strong>" + subject2 + "<br/>";
+                                        taskInfo = taskInfo + "<strong>Subject: </strong>" + taskSubject + "<br/>";
                                     }
                                 }
 
@@ -622,10 +616,10 @@ namespace CaldeBex
                                     File.Delete(taskInfoPath);
                                 }
 
-                                using (StreamWriter streamWriter5 = new StreamWriter(taskInfoPath, append: false, Encoding.UTF8))
+                                using (StreamWriter taskInfoWriter = new StreamWriter(taskInfoPath, append: false, Encoding.UTF8))
                                 {
-                                    streamWriter5.Write(taskInfo);
-                                    streamWriter5.Close();
+                                    taskInfoWriter.Write(taskInfo);
+                                    taskInfoWriter.Close();
                                 }
 
                                 string taskFramePath = "";
@@ -641,10 +635,10 @@ namespace CaldeBex
                                         File.Delete(taskFramePath);
                                     }
 
-                                    using (StreamWriter streamWriter6 = new StreamWriter(taskFramePath, append: false, Encoding.UTF8))
+                                    using (StreamWriter taskFrameWriter = new StreamWriter(taskFramePath, append: false, Encoding.UTF8))
                                     {
-                                        streamWriter6.Write(taskFrameHtml);
-                                        streamWriter6.Close();
+                                        taskFrameWriter.Write(taskFrameHtml);
+                                        taskFrameWriter.Close();
                                     }
                                 }
                                 catch

@@ -89,8 +89,8 @@ namespace CaldeBex
                         {
                             System.IO.File.Delete(fileWithPath);
                         }
-                        string dt = ConvertRTFToHTML(currentproduct.offermessage);
-                        System.IO.File.WriteAllText(fileWithPath, dt);
+                        string offerHtml = ConvertRTFToHTML(currentproduct.offermessage);
+                        System.IO.File.WriteAllText(fileWithPath, offerHtml);
 
                         webBrowser1.Url = new Uri(fileWithPath);
                     }

@@ -250,7 +250,7 @@ namespace CaldeBex
                         }
                         else if (Type == "IPM.Appointment" || Type == "IPM.Appointment.Occurrence")
                         {
-                            MoveAsApplicationPSTToExchange(currentExchangeFolder.Id, mapiMessage);
+                            MoveAsAppointmentPSTToExchange(currentExchangeFolder.Id, mapiMessage);
                         }
                         else if (Type == "IPM.Contact" || Type == "IPM.Contact.MOC.QuickContacts")
                         {
@@ -258,7 +258,7 @@ namespace CaldeBex
                         }
                         else if (Type == "IPF.StickyNote" || Type == "IPM.StickyNote")
                         {
-                            MoveAsStickerPSTToExchange(currentExchangeFolder.Id, mapiMessage);
+                            MoveAsStickyNotePSTToExchange(currentExchangeFolder.Id, mapiMessage);
                         }
                         else if (Type == "IPF.Task" || Type == "IPM.Task")
                         {
@@ -323,7 +323,7 @@ namespace CaldeBex
                             if (details.TreeNode.Checked == true)
                             {
                                 FolderInfo folderInfo = ostStore.GetFolderById(details.folderInfo.EntryId);
-                                string newfoldername = folderInfo.RetrieveFullPath().ToString();
+                                string newfoldername = folderInfo.RetrieveFullPath();
                                 newfoldername = newfoldername.Replace(@":\", "");
                                 newfoldername = newfoldername.Replace(@":\", "");
                                 this.currentExchangeFolder = CreateFolderPath(newfoldername, folderInfo.ContainerClass);
@@ -333,12 +333,12 @@ namespace CaldeBex
                                     {
                                         this.Invoke(new MethodInvoker(delegate
                                         {
-                                            pgsForm.prStatus = "Processing : " + folderInfo.RetrieveFullPath().ToString() + "  . . .";
+                                            pgsForm.prStatus = "Processing : " + folderInfo.RetrieveFullPath() + "  . . .";
                                         }));
                                     }
                                     else
                                     {
-                                        pgsForm.prStatus = "Processing : " + folderInfo.RetrieveFullPath().ToString() + "  . . .";
+                                        pgsForm.prStatus = "Processing : " + folderInfo.RetrieveFullPath() + "  . . .";
                                     }
 
                                     List<MessageInfo> messageInfoCollection = folderInfo.GetContents();
@@ -382,7 +382,7 @@ namespace CaldeBex
                                                         pgsForm.ProgressValue = originalItems;
                                                         if (msgOST.Subject != null)
                                                         {
-                                                            pgsForm.prStatus = "Exporting : " + originalItems.ToString() + " of " + itemcount.ToString() + "\n" + msgOST.Subject.ToString() + "  . . .";
+                                                            pgsForm.prStatus = "Exporting : " + originalItems.ToString() + " of " + itemcount.ToString() + "\n" + msgOST.Subject + "  . . .";
                                                         }
 
                                                     }));
@@ -392,7 +392,7 @@ namespace CaldeBex
                                                     pgsForm.ProgressValue = originalItems;
                                                     if (msgOST.Subject != null)
                                                     {
-                                                        pgsForm.prStatus = "Exporting : " + originalItems.ToString() + " of " + itemcount.ToString() + "\n" + msgOST.Subject.ToString() + "  . . .";
+                                                        pgsForm.prStatus = "Exporting : " + originalItems.ToString() + " of " + itemcount.ToString() + "\n" + msgOST.Subject + "  . . .";
                                                     }
                                                 }
                                             }
@@ -461,13 +461,13 @@ namespace CaldeBex
 
         public string GetFormNumber()
         {
-            var g = Guid.NewGuid();
-            var text = BitConverter.ToUInt32(g.ToByteArray(), 0)
-                ^ BitConverter.ToUInt32(g.ToByteArray(), 4)
-                ^ BitConverter.ToUInt32(g.ToByteArray(), 8)
-                ^ BitConverter.ToUInt32(g.ToByteArray(), 12);
+            var guid = Guid.NewGuid();
+            var number = BitConverter.ToUInt32(guid.ToByteArray(), 0)
+                ^ BitConverter.ToUInt32(guid.ToByteArray(), 4)
+                ^ BitConverter.ToUInt32(guid.ToByteArray(), 8)
+                ^ BitConverter.ToUInt32(guid.ToByteArray(), 12);
 
-            return text.ToString("x");
+            return number.ToString("x");
         }
 
         /**** Upload Email ****/

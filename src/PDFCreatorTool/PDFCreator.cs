@@ -31,40 +31,40 @@ namespace PDFCreatorTool
 
         public string GetReciepent(MapiMessage message, MapiRecipientType type)
         {
-            string status = "";
+            string recipients = "";
             try
             {
                 foreach (MapiRecipient recipient in message.Recipients)
                 {
                     if (recipient.RecipientType == type)
                     {
-                        status += recipient.DisplayName + " (" + recipient.EmailAddress + ")";
-                        status += "; ";
+                        recipients += recipient.DisplayName + " (" + recipient.EmailAddress + ")";
+                        recipients += "; ";
                     }
                 }
-                if (status.Length > 1)
-                    status = status.Substring(0, status.Length - 1);
+                if (recipients.Length > 1)
+                    recipients = recipients.Substring(0, recipients.Length - 1);
             }
             catch { }
-            return status;
+            return recipients;
 
         }
 
         public string GetReciepent(MailAddressCollection address)
         {
-            string status = "";
+            string recipients = "";
             try
             {
                 foreach (MailAddress recipient in address)
                 {
-                    status += recipient.DisplayName + " (" + recipient.Address + ")";
-                    status += "; ";
+                    recipients += recipient.DisplayName + " (" + recipient.Address + ")";
+                    recipients += "; ";
                 }
-                if (status.Length > 1)
-                    status = status.Substring(0, status.Length - 1);
+                if (recipients.Length > 1)
+                    recipients = recipients.Substring(0, recipients.Length - 1);
             }
             catch { }
-            return status;
+            return recipients;
 
         }
 
@@ -125,10 +125,10 @@ namespace PDFCreatorTool
                         }
                     }
                     catch { }
-                    string file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PDFCreatorTool_HTML2PDF.exe");
+                    string converterPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PDFCreatorTool_HTML2PDF.exe");
                     ProcessStartInfo info;
                     info = new ProcessStartInfo();
-                    info.FileName = file;
+                    info.FileName = converterPath;
                     info.UseShellExecute = false;
                     info.CreateNoWindow = true;
                     info.WindowStyle = ProcessWindowStyle.Hidden;
@@ -162,10 +162,10 @@ namespace PDFCreatorTool
             try
             {
                 byte[] convertedStringBytes = Encoding.Default.GetBytes(text);
-                byte[] infileLines = File.ReadAllBytes(file);
+                byte[] fileBytes = File.ReadAllBytes(file);
 
-                if (infileLines.Count() > 0)
-                    File.WriteAllBytes(file, Combine(convertedStringBytes, infileLines));
+                if (fileBytes.Count() > 0)
+                    File.WriteAllBytes(file, Combine(convertedStringBytes, fileBytes));
             }
             catch
             {
@@ -230,10 +230,10 @@ namespace PDFCreatorTool
                         }
                     }
                     catch { }
-                    string file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PDFCreatorTool_HTML2PDF.exe");
+                    string converterPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PDFCreatorTool_HTML2PDF.exe");
                     ProcessStartInfo info;
                     info = new ProcessStartInfo();
-                    info.FileName = file;
+                    info.FileName = converterPath;
                     info.UseShellExecute = false;
                     info.CreateNoWindow = true;
                     info.WindowStyle = ProcessWindowStyle.Hidden;
