@@ -28,8 +28,8 @@ namespace CaldeBex
         private PersonalStorage pstFromOST;
         private List<ExMailHeaderClass> mailHeaderlist;
         private TreeView _folderTree;
-        private int formatmbox;
-        private long max_size_temp;
+        private int saveFormat;
+        private long splitSizeBytes;
         private long ol_exported_zip_size;
         private string _authURL;
         private string _netPath;
@@ -45,9 +45,9 @@ namespace CaldeBex
         private List<savingLogProgress> progressList;
         private savingLogProgress currentProgress;
         private StreamWriter mboxWriter;
-        private int count_global;
-        private string filename_destination;
-        private string local_targetFolder;
+        private int splitPartNumber;
+        private string pstFileName;
+        private string currentPstPath;
 
         private IContainer components;
         private TextBox FolderName;
@@ -162,7 +162,7 @@ namespace CaldeBex
         public SaveostpstOptions()
         {
             mailHeaderlist = new List<ExMailHeaderClass>();
-            formatmbox = 0;
+            saveFormat = 0;
 
             _authURL = string.Empty;
             _netPath = string.Empty;
@@ -171,23 +171,22 @@ namespace CaldeBex
             this.accessTokenGraph = string.Empty;
             this.refreshTokenGraph = string.Empty;
 
-            filename_destination = "";
-            local_targetFolder = "";
+            pstFileName = "";
+            currentPstPath = "";
             InitializeComponent();
         }
 
         private void SaveostpstOptions_Load(object sender, EventArgs e)
         {
             other_ost = false;
-            formatmbox = 0;
+            saveFormat = 0;
             UpdatePanel.Enabled = true;
             lblMore.Text = lblMore.Text + " as " + SoftwareAs + " edition";
             chkSplit_CheckedChanged(null, null);
-            int selIndex = comboThreads.FindString(Program.RM.GetString("ExDefaultThreads"));
-            comboThreads.SelectedIndex = selIndex;
+            comboThreads.SelectedIndex = comboThreads.FindString(Program.RM.GetString("ExDefaultThreads"));
         }
 
-        private void btnOk_Click(object sender, EventArgs e)
+        private void btnCancel_Click(object sender, EventArgs e)
         {
             if (bntCancel.Text == Program.RM.GetString("ExStopButton"))
             {
@@ -203,11 +202,11 @@ namespace CaldeBex
         {
             if (chkSplit.Checked)
             {
-                destinationStoreName = filename_destination;
+                destinationStoreName = pstFileName;
             }
             else
             {
-                destinationStoreName = filename_destination;
+                destinationStoreName = pstFileName;
             }
 
             if (!File.Exists(pstFilePath))
@@ -258,24 +257,24 @@ namespace CaldeBex
             }
         }
 
-        private int OstToPST(TreeNodeCollection childnodes)
+        private int CountCheckedLeafNodes(TreeNodeCollection childnodes)
         {
-            int retVal = 0;
+            int count = 0;
             if (childnodes != null)
             {
                 foreach (TreeNode node in childnodes)
                 {
                     if (node.Nodes.Count == 0 && node.Checked)
                     {
-                        retVal++;
+                        count++;
                     }
                     else if (node.Nodes.Count > 0)
                     {
-                        retVal += OstToPST(node.Nodes);
+                        count += CountCheckedLeafNodes(node.Nodes);
                     }
                 }
             }
-            return retVal;
+            return count;
         }
 
         internal string CreateFoldersInPST(string path)
@@ -423,7 +422,7 @@ namespace CaldeBex
             FolderBrowserDialog folderDlg = new FolderBrowserDialog();
             if (folderDlg.ShowDialog() == DialogResult.OK)
             {
-                selectedPath = folderDlg.SelectedPath.ToString();
+                selectedPath = folderDlg.SelectedPath;
                 if (selectedPath != "")
                 {
                     FolderName.Text = selectedPath;
@@ -455,12 +454,12 @@ namespace CaldeBex
             }
             try
             {
-                string hex = "";
+                string text = "";
 
                 long val = BitConverter.ToInt64(ba, 0);
 
-                hex = hex + val.ToString();
-                return hex;
+                text = text + val.ToString();
+                return text;
             }
             catch
             {
@@ -545,37 +544,37 @@ namespace CaldeBex
                 {
                     try
                     {
-                        string[] splitVal = System.Text.RegularExpressions.Regex.Split(to, "; ");
-                        foreach (string tovalue in splitVal)
+                        string[] addresses = System.Text.RegularExpressions.Regex.Split(to, "; ");
+                        foreach (string address in addresses)
                         {
-                            if (tovalue != "")
+                            if (address != "")
                             {
-                                string[] splitemail = System.Text.RegularExpressions.Regex.Split(tovalue, "&lt;");
-                                int strCount = 0;
-                                string email1 = "";
-                                string email2 = "";
+                                string[] addressParts = System.Text.RegularExpressions.Regex.Split(address, "&lt;");
+                                int partCount = 0;
+                                string displayName = "";
+                                string emailAddress = "";
 
-                                strCount = splitemail.Length;
-                                if (strCount == 1)
+                                partCount = addressParts.Length;
+                                if (partCount == 1)
                                 {
-                                    mainEntity.To.Add(new MailboxAddress(tovalue));
+                                    mainEntity.To.Add(new MailboxAddress(address));
                                 }
                                 else
                                 {
-                                    if (strCount > 1)
+                                    if (partCount > 1)
                                     {
-                                        email1 = splitemail[0];
-                                        email2 = splitemail[1];
-                                        email2 = email2.Replace("&gt;", "");
+                                        displayName = addressParts[0];
+                                        emailAddress = addressParts[1];
+                                        emailAddress = emailAddress.Replace("&gt;", "");
 
                                     }
-                                    if (email1 == email2)
+                                    if (displayName == emailAddress)
                                     {
-                                        mainEntity.To.Add(new MailboxAddress(email1));
+                                        mainEntity.To.Add(new MailboxAddress(displayName));
                                     }
                                     else
                                     {
-                                        mainEntity.To.Add(new MailboxAddress(email1, email2));
+                                        mainEntity.To.Add(new MailboxAddress(displayName, emailAddress));
                                     }
 
                                 }
@@ -595,36 +594,36 @@ namespace CaldeBex
                     {
                         mainEntity.From = new AddressList();
                         from.Trim();
-                        string[] splitVal = System.Text.RegularExpressions.Regex.Split(from, "; ");
-                        foreach (string tovalue in splitVal)
+                        string[] addresses = System.Text.RegularExpressions.Regex.Split(from, "; ");
+                        foreach (string address in addresses)
                         {
-                            if (tovalue != "")
+                            if (address != "")
                             {
-                                string[] splitemail = System.Text.RegularExpressions.Regex.Split(tovalue, "&lt;");
-                                int strCount = 0;
-                                strCount = splitemail.Length;
+                                string[] addressParts = System.Text.RegularExpressions.Regex.Split(address, "&lt;");
+                                int partCount = 0;
+                                partCount = addressParts.Length;
 
-                                string email1 = "";
-                                string email2 = "";
-                                if (strCount == 1)
+                                string displayName = "";
+                                string emailAddress = "";
+                                if (partCount == 1)
                                 {
-                                    mainEntity.From.Add(new MailboxAddress(tovalue));
+                                    mainEntity.From.Add(new MailboxAddress(address));
                                 }
                                 else
                                 {
-                                    if (strCount > 1)
+                                    if (partCount > 1)
                                     {
-                                        email1 = splitemail[0];
-                                        email2 = splitemail[1];
-                                        email2 = email2.Replace("&gt;", "");
+                                        displayName = addressParts[0];
+                                        emailAddress = addressParts[1];
+                                        emailAddress = emailAddress.Replace("&gt;", "");
                                     }
-                                    if (email1 == email2)
+                                    if (displayName == emailAddress)
                                     {
-                                        mainEntity.From.Add(new MailboxAddress(email1));
+                                        mainEntity.From.Add(new MailboxAddress(displayName));
                                     }
                                     else
                                     {
-                                        mainEntity.From.Add(new MailboxAddress(email1, email2));
+                                        mainEntity.From.Add(new MailboxAddress(displayName, emailAddress));
                                     }
                                 }
                             }
@@ -643,36 +642,36 @@ namespace CaldeBex
                     {
                         mainEntity.Cc = new AddressList();
                         cc.Trim();
-                        string[] splitVal = System.Text.RegularExpressions.Regex.Split(cc, "; ");
-                        foreach (string tovalue in splitVal)
+                        string[] addresses = System.Text.RegularExpressions.Regex.Split(cc, "; ");
+                        foreach (string address in addresses)
                         {
-                            if (tovalue != "")
+                            if (address != "")
                             {
-                                string[] splitemail = System.Text.RegularExpressions.Regex.Split(tovalue, "&lt;");
-                                int strCount = 0;
-                                strCount = splitemail.Length;
+                                string[] addressParts = System.Text.RegularExpressions.Regex.Split(address, "&lt;");
+                                int partCount = 0;
+                                partCount = addressParts.Length;
 
-                                string email1 = "";
-                                string email2 = "";
-                                if (strCount == 1)
+                                string displayName = "";
+                                string emailAddress = "";
+                                if (partCount == 1)
                                 {
-                                    mainEntity.From.Add(new MailboxAddress(tovalue));
+                                    mainEntity.From.Add(new MailboxAddress(address));
                                 }
                                 else
                                 {
-                                    if (strCount > 1)
+                                    if (partCount > 1)
                                     {
-                                        email1 = splitemail[0];
-                                        email2 = splitemail[1];
-                                        email2 = email2.Replace("&gt;", "");
+                                        displayName = addressParts[0];
+                                        emailAddress = addressParts[1];
+                                        emailAddress = emailAddress.Replace("&gt;", "");
                                     }
-                                    if (email1 == email2)
+                                    if (displayName == emailAddress)
                                     {
-                                        mainEntity.Cc.Add(new MailboxAddress(email1));
+                                        mainEntity.Cc.Add(new MailboxAddress(displayName));
                                     }
                                     else
                                     {
-                                        mainEntity.Cc.Add(new MailboxAddress(email1, email2));
+                                        mainEntity.Cc.Add(new MailboxAddress(displayName, emailAddress));
                                     }
                                 }
                             }
@@ -690,36 +689,36 @@ namespace CaldeBex
                     {
                         mainEntity.Bcc = new AddressList();
                         bcc.Trim();
-                        string[] splitVal = System.Text.RegularExpressions.Regex.Split(bcc, "; ");
-                        foreach (string tovalue in splitVal)
+                        string[] addresses = System.Text.RegularExpressions.Regex.Split(bcc, "; ");
+                        foreach (string address in addresses)
                         {
-                            if (tovalue != "")
+                            if (address != "")
                             {
-                                string[] splitemail = System.Text.RegularExpressions.Regex.Split(tovalue, "&lt;");
-                                int strCount = 0;
-                                strCount = splitemail.Length;
+                                string[] addressParts = System.Text.RegularExpressions.Regex.Split(address, "&lt;");
+                                int partCount = 0;
+                                partCount = addressParts.Length;
 
-                                string email1 = "";
-                                string email2 = "";
-                                if (strCount == 1)
+                                string displayName = "";
+                                string emailAddress = "";
+                                if (partCount == 1)
                                 {
-                                    mainEntity.From.Add(new MailboxAddress(tovalue));
+                                    mainEntity.From.Add(new MailboxAddress(address));
                                 }
                                 else
                                 {
-                                    if (strCount > 1)
+                                    if (partCount > 1)
                                     {
-                                        email1 = splitemail[0];
-                                        email2 = splitemail[1];
-                                        email2 = email2.Replace("&gt;", "");
+                                        displayName = addressParts[0];
+                                        emailAddress = addressParts[1];
+                                        emailAddress = emailAddress.Replace("&gt;", "");
                                     }
-                                    if (email1 == email2)
+                                    if (displayName == emailAddress)
                                     {
-                                        mainEntity.Bcc.Add(new MailboxAddress(email1));
+                                        mainEntity.Bcc.Add(new MailboxAddress(displayName));
                                     }
                                     else
                                     {
-                                        mainEntity.Bcc.Add(new MailboxAddress(email1, email2));
+                                        mainEntity.Bcc.Add(new MailboxAddress(displayName, emailAddress));
                                     }
                                 }
                             }
@@ -777,20 +776,20 @@ namespace CaldeBex
 
                 try
                 {
-                    MimeEntity BodyEntity = mainEntity.ChildEntities.Add();
+                    MimeEntity bodyEntity = mainEntity.ChildEntities.Add();
                     if (bodyType == Program.RM.GetString("ExPlainTextType"))
                     {
-                        BodyEntity.ContentType = MediaType_enum.Text_plain;
-                        BodyEntity.ContentTransferEncoding = ContentTransferEncoding_enum.QuotedPrintable;
-                        BodyEntity.ContentDisposition = ContentDisposition_enum.Inline;
-                        BodyEntity.DataText = body;
+                        bodyEntity.ContentType = MediaType_enum.Text_plain;
+                        bodyEntity.ContentTransferEncoding = ContentTransferEncoding_enum.QuotedPrintable;
+                        bodyEntity.ContentDisposition = ContentDisposition_enum.Inline;
+                        bodyEntity.DataText = body;
                     }
                     else if (bodyType == Program.RM.GetString("ExHTMLType"))
                     {
-                        BodyEntity.ContentType = MediaType_enum.Text_html;
-                        BodyEntity.ContentTransferEncoding = ContentTransferEncoding_enum.QuotedPrintable;
-                        BodyEntity.ContentDisposition = ContentDisposition_enum.Inline;
-                        BodyEntity.DataText = body;
+                        bodyEntity.ContentType = MediaType_enum.Text_html;
+                        bodyEntity.ContentTransferEncoding = ContentTransferEncoding_enum.QuotedPrintable;
+                        bodyEntity.ContentDisposition = ContentDisposition_enum.Inline;
+                        bodyEntity.DataText = body;
                     }
 
                 }
@@ -814,7 +813,7 @@ namespace CaldeBex
             return text;
         }
 
-        private void InsertRecord(Mime mime, MapiMessage msgage)
+        private void InsertRecord(Mime mime, MapiMessage message)
         {
             MimeEntity[] entities = mime.MimeEntities;
             if (entities != null)
@@ -835,11 +834,11 @@ namespace CaldeBex
                                         MailboxAddress from = (MailboxAddress)fromField[i];
                                         if (from != null)
                                         {
-                                            msgage.SenderName = txtNoteConvert(from.DisplayName);
-                                            msgage.SenderEmailAddress = txtNoteConvert(from.EmailAddress);
-                                            msgage.SenderSmtpAddress = txtNoteConvert(from.EmailAddress);
-                                            msgage.SentRepresentingName = txtNoteConvert(from.DisplayName);
-                                            msgage.SentRepresentingEmailAddress = txtNoteConvert(from.EmailAddress);
+                                            message.SenderName = txtNoteConvert(from.DisplayName);
+                                            message.SenderEmailAddress = txtNoteConvert(from.EmailAddress);
+                                            message.SenderSmtpAddress = txtNoteConvert(from.EmailAddress);
+                                            message.SentRepresentingName = txtNoteConvert(from.DisplayName);
+                                            message.SentRepresentingEmailAddress = txtNoteConvert(from.EmailAddress);
                                         }
                                     }
                                     catch (Exception)
@@ -866,7 +865,7 @@ namespace CaldeBex
                                         MailboxAddress cc = (MailboxAddress)ccField[i];
                                         if (cc != null)
                                         {
-                                            msgage.Recipients.Add(txtNoteConvert(cc.EmailAddress), txtNoteConvert(cc.DisplayName), MapiRecipientType.MAPI_CC);
+                                            message.Recipients.Add(txtNoteConvert(cc.EmailAddress), txtNoteConvert(cc.DisplayName), MapiRecipientType.MAPI_CC);
                                         }
                                     }
                                     catch (Exception)
@@ -893,7 +892,7 @@ namespace CaldeBex
                                         MailboxAddress bcc = (MailboxAddress)bccField[i];
                                         if (bcc != null)
                                         {
-                                            msgage.Recipients.Add(txtNoteConvert(bcc.EmailAddress), txtNoteConvert(bcc.DisplayName), MapiRecipientType.MAPI_BCC);
+                                            message.Recipients.Add(txtNoteConvert(bcc.EmailAddress), txtNoteConvert(bcc.DisplayName), MapiRecipientType.MAPI_BCC);
                                         }
                                     }
                                     catch (Exception)
@@ -920,7 +919,7 @@ namespace CaldeBex
                                         MailboxAddress to = (MailboxAddress)toField[i];
                                         if (to != null)
                                         {
-                                            msgage.Recipients.Add(to.EmailAddress, txtNoteConvert(to.DisplayName), MapiRecipientType.MAPI_TO);
+                                            message.Recipients.Add(to.EmailAddress, txtNoteConvert(to.DisplayName), MapiRecipientType.MAPI_TO);
                                         }
                                     }
                                     catch (Exception)
@@ -935,19 +934,19 @@ namespace CaldeBex
                     }
                     if (entities[index].Subject != null)
                     {
-                        msgage.Subject = entities[index].Subject;
+                        message.Subject = entities[index].Subject;
                     }
                 }
-                msgage.DeliveryTime = mime.MainEntity.Date;
-                msgage.ClientSubmitTime = mime.MainEntity.Date;
+                message.DeliveryTime = mime.MainEntity.Date;
+                message.ClientSubmitTime = mime.MainEntity.Date;
             }
         }
 
-        private static string ConvertByteSteamToTextStream(byte[] content)
+        private static string ConvertByteStreamToTextStream(byte[] content)
         {
-            using (MemoryStream steam = new MemoryStream(content))
+            using (MemoryStream stream = new MemoryStream(content))
             {
-                using (StreamReader reader = new StreamReader(steam))
+                using (StreamReader reader = new StreamReader(stream))
                 {
                     return reader.ReadToEnd();
                 }
@@ -1019,8 +1018,7 @@ namespace CaldeBex
                                     MimeEntity entity = mime.MimeEntities[i];
                                     if (entity.Data != null)
                                     {
-                                        byte[] data = entity.Data;
-                                        message.SetBodyContent(ConvertByteSteamToTextStream(data), BodyContentType.Rtf);
+                                        message.SetBodyContent(ConvertByteStreamToTextStream(entity.Data), BodyContentType.Rtf);
                                     }
                                 }
                             }
@@ -1099,8 +1097,7 @@ namespace CaldeBex
                                     MimeEntity entity = mime.MimeEntities[i];
                                     if (entity.Data != null)
                                     {
-                                        byte[] data = entity.Data;
-                                        message.SetBodyContent(ConvertByteSteamToTextStream(data), BodyContentType.Rtf);
+                                        message.SetBodyContent(ConvertByteStreamToTextStream(entity.Data), BodyContentType.Rtf);
                                     }
                                 }
                             }
@@ -1162,18 +1159,18 @@ namespace CaldeBex
             return text;
         }
 
-        public void fpath(string t1)
+        public void CreateDirectories(string path)
         {
-            string[] arrStr = t1.Split(new char[] { '\\' });
-            string cDir = "";
-            for (int i = 0; i < arrStr.Length; i++)
+            string[] parts = path.Split(new char[] { '\\' });
+            string currentDir = "";
+            for (int i = 0; i < parts.Length; i++)
             {
 
-                cDir += arrStr[i] + "\\";
-                if (!Directory.Exists(cDir))
+                currentDir += parts[i] + "\\";
+                if (!Directory.Exists(currentDir))
                 {
 
-                    Directory.CreateDirectory(cDir);
+                    Directory.CreateDirectory(currentDir);
                 }
 
             }
@@ -1185,18 +1182,18 @@ namespace CaldeBex
 
             if (chkSplit.Checked)
             {
-                filename_destination = DestinationStoreName;
-                filename_destination = filename_destination.Replace(".pst", "");
-                filename_destination = filename_destination.Replace(".ost", "");
-                filename_destination = filename_destination + Program.RM.GetString("ExSplitPrefix") + Convert.ToString(count_global) + Program.RM.GetString("ExSplitSuffix");
-                count_global = count_global + 1;
+                pstFileName = DestinationStoreName;
+                pstFileName = pstFileName.Replace(".pst", "");
+                pstFileName = pstFileName.Replace(".ost", "");
+                pstFileName = pstFileName + Program.RM.GetString("ExSplitPrefix") + Convert.ToString(splitPartNumber) + Program.RM.GetString("ExSplitSuffix");
+                splitPartNumber = splitPartNumber + 1;
             }
             else
             {
-                filename_destination = DestinationStoreName;
+                pstFileName = DestinationStoreName;
 
             }
-            String outputfilepath = String.Concat(selectedPath, "\\", filename_destination, ".pst");
+            String outputfilepath = String.Concat(selectedPath, "\\", pstFileName, ".pst");
             if (File.Exists(outputfilepath))
             {
                 string tDate = System.DateTime.Now.ToString();
@@ -1204,15 +1201,15 @@ namespace CaldeBex
                 tDate = tDate.Replace("/", "");
                 tDate = tDate.Replace("AM", "");
                 tDate = tDate.Replace("PM", "");
-                outputfilepath = String.Concat(selectedPath, "\\", filename_destination, tDate, ".pst");
+                outputfilepath = String.Concat(selectedPath, "\\", pstFileName, tDate, ".pst");
             }
-            local_targetFolder = outputfilepath;
+            currentPstPath = outputfilepath;
             return outputfilepath;
         }
 
         private void Save_ProcessData(object sender, DoWorkEventArgs e)
         {
-            int ch_mailbox = 1;
+            int splitSizeGB = 1;
             if (File.Exists(OST_File_Path))
             {
 
@@ -1225,7 +1222,7 @@ namespace CaldeBex
                         btnloading.Active = true;
                         bntCancel.Text = Program.RM.GetString("ExStopButton");
                         bntSave.Enabled = false;
-                        ch_mailbox = System.Convert.ToInt32(comboThreads.Text);
+                        splitSizeGB = System.Convert.ToInt32(comboThreads.Text);
                         tableFormats.Enabled = false;
                     }));
                 }
@@ -1236,7 +1233,7 @@ namespace CaldeBex
                     btnloading.Active = true;
                     bntCancel.Text = Program.RM.GetString("ExStopButton");
                     bntSave.Enabled = false;
-                    ch_mailbox = System.Convert.ToInt32(comboThreads.Text);
+                    splitSizeGB = System.Convert.ToInt32(comboThreads.Text);
                     tableFormats.Enabled = false;
                 }
 
@@ -1245,26 +1242,26 @@ namespace CaldeBex
                 ost = pstFromOST = PersonalStorage.FromFile(OST_File_Path);
                 try
                 {
-                    if (formatmbox == 0)
+                    if (saveFormat == 0)
                     {
                         Create(getPSTPath(selectedPath), DestinationStoreName);
-                        foreach (clsFolderList clist in _FolderList)
+                        foreach (clsFolderList folderItem in _FolderList)
                         {
                             if (other_ost)
                             {
                                 break;//User clicked stop button.
                             }
-                            if (clist.TreeNode.Checked)
+                            if (folderItem.TreeNode.Checked)
                             {
                                 try
                                 {
-                                    FolderInfo folderInfo2 = pstFromOST.GetFolderById(clist.folderInfo.EntryId);
+                                    FolderInfo sourceFolder = pstFromOST.GetFolderById(folderItem.folderInfo.EntryId);
 
                                     #region check log for maxsize
-                                    if (chkSplit.Checked && ch_mailbox != 0)
+                                    if (chkSplit.Checked && splitSizeGB != 0)
                                     {
-                                        max_size_temp = (long)ch_mailbox * 1024 * 1024 * 1024;
-                                        if (max_size_temp > 0 && new FileInfo(local_targetFolder).Length >= max_size_temp)
+                                        splitSizeBytes = (long)splitSizeGB * 1024 * 1024 * 1024;
+                                        if (splitSizeBytes > 0 && new FileInfo(currentPstPath).Length >= splitSizeBytes)
                                         {
                                             CloseCreate();
                                             Create(getPSTPath(selectedPath), DestinationStoreName);
@@ -1272,13 +1269,13 @@ namespace CaldeBex
                                     }
                                     #endregion
 
-                                    CreateSubFoldersInPST(folderInfo2.RetrieveFullPath().ToString(), folderInfo2.ContainerClass);
-                                    CreateFoldersInPST(folderInfo2.RetrieveFullPath().ToString());
+                                    CreateSubFoldersInPST(sourceFolder.RetrieveFullPath(), sourceFolder.ContainerClass);
+                                    CreateFoldersInPST(sourceFolder.RetrieveFullPath());
 
                                     currentProgress = new savingLogProgress();
                                     currentProgress.mailbox_name = DestinationStoreName;
-                                    currentProgress.folder_path = folderInfo2.RetrieveFullPath().ToString();
-                                    currentProgress.loaded_message_count = folderInfo2.ContentCount;
+                                    currentProgress.folder_path = sourceFolder.RetrieveFullPath();
+                                    currentProgress.loaded_message_count = sourceFolder.ContentCount;
                                     currentProgress.saved_message_count = 0;
 
                                     try
@@ -1288,7 +1285,7 @@ namespace CaldeBex
                                             ProgBar.Invoke(new MethodInvoker(delegate
                                             {
                                                 SavedLabel.Text = Program.RM.GetString("ExOpeningMessagesLabel");
-                                                SavedLabel.Text = Program.RM.GetString("ExOpeningMessageLabel") + folderInfo2.RetrieveFullPath().ToString() + Program.RM.GetString("ExPath");
+                                                SavedLabel.Text = Program.RM.GetString("ExOpeningMessageLabel") + sourceFolder.RetrieveFullPath() + Program.RM.GetString("ExPath");
                                                 if (currentProgress != null)
                                                 {
                                                     lstProgressBar.AddObject(currentProgress);
@@ -1306,10 +1303,10 @@ namespace CaldeBex
                                                 lstProgressBar.EnsureVisible(lstProgressBar.GetItemCount() - 1);
                                             }
                                             SavedLabel.Text = Program.RM.GetString("ExOpeningMessagesLabel");
-                                            SavedLabel.Text = Program.RM.GetString("ExOpeningMessageLabel") + folderInfo2.RetrieveFullPath().ToString() + Program.RM.GetString("ExPath");
+                                            SavedLabel.Text = Program.RM.GetString("ExOpeningMessageLabel") + sourceFolder.RetrieveFullPath() + Program.RM.GetString("ExPath");
                                         }
 
-                                        MessageInfoCollection messageInfoCollection = folderInfo2.GetContents();
+                                        MessageInfoCollection messageInfoCollection = sourceFolder.GetContents();
 
 
                                         if (ProgBar.InvokeRequired)
@@ -1318,14 +1315,14 @@ namespace CaldeBex
                                             {
                                                 ProgBar.Maximum = messageInfoCollection.Count + 1;
                                                 SavedLabel.Text = Program.RM.GetString("ExOpeningMessagesLabel");
-                                                SavedLabel.Text = Program.RM.GetString("ExOpeningMessageLabel") + folderInfo2.RetrieveFullPath().ToString() + Program.RM.GetString("ExPath");
+                                                SavedLabel.Text = Program.RM.GetString("ExOpeningMessageLabel") + sourceFolder.RetrieveFullPath() + Program.RM.GetString("ExPath");
                                             }));
                                         }
                                         else
                                         {
                                             ProgBar.Maximum = messageInfoCollection.Count + 1;
                                             SavedLabel.Text = Program.RM.GetString("ExOpeningMessagesLabel");
-                                            SavedLabel.Text = Program.RM.GetString("ExOpeningMessageLabel") + folderInfo2.RetrieveFullPath().ToString() + Program.RM.GetString("ExPath");
+                                            SavedLabel.Text = Program.RM.GetString("ExOpeningMessageLabel") + sourceFolder.RetrieveFullPath() + Program.RM.GetString("ExPath");
                                         }
 
                                         if (messageInfoCollection.Count > 0)
@@ -1344,17 +1341,17 @@ namespace CaldeBex
 
                                                 try
                                                 {
-                                                    MapiMessage message2 = pstFromOST.ExtractMessage(info);
-                                                    targetFolder.AddMessage(message2);
+                                                    MapiMessage message = pstFromOST.ExtractMessage(info);
+                                                    targetFolder.AddMessage(message);
                                                     if (LoadedLabel.InvokeRequired)
                                                     {
                                                         int progressValue = iCount;
                                                         LoadedLabel.Invoke(new MethodInvoker(delegate
                                                         {
                                                             ProgBar.Value = progressValue;
-                                                            if (message2.Subject != null)
+                                                            if (message.Subject != null)
                                                             {
-                                                                SavedLabel.Text = Program.RM.GetString("ExSavingMessageLabel") + progressValue.ToString() + Program.RM.GetString("ExOf") + maxCount.ToString() + Program.RM.GetString("ExToLabel") + message2.Subject.ToString() + Program.RM.GetString("ExPath");
+                                                                SavedLabel.Text = Program.RM.GetString("ExSavingMessageLabel") + progressValue.ToString() + Program.RM.GetString("ExOf") + maxCount.ToString() + Program.RM.GetString("ExToLabel") + message.Subject + Program.RM.GetString("ExPath");
                                                                 if (currentProgress != null)
                                                                 {
                                                                     lstProgressBar.RefreshObject(currentProgress);
@@ -1364,9 +1361,9 @@ namespace CaldeBex
                                                     }
                                                     else
                                                     {
-                                                        if (message2.Subject != null)
+                                                        if (message.Subject != null)
                                                         {
-                                                            SavedLabel.Text = Program.RM.GetString("ExSavingMessageLabel") + iCount.ToString() + Program.RM.GetString("ExOf") + maxCount.ToString() + Program.RM.GetString("ExToLabel") + message2.Subject.ToString() + Program.RM.GetString("ExPath");
+                                                            SavedLabel.Text = Program.RM.GetString("ExSavingMessageLabel") + iCount.ToString() + Program.RM.GetString("ExOf") + maxCount.ToString() + Program.RM.GetString("ExToLabel") + message.Subject + Program.RM.GetString("ExPath");
                                                             if (currentProgress != null)
                                                             {
                                                                 lstProgressBar.RefreshObject(currentProgress);
@@ -1394,29 +1391,29 @@ namespace CaldeBex
                             }
                         }
                     }
-                    else if (formatmbox == 5 || formatmbox == 2 || formatmbox == 1 || formatmbox == 3)
+                    else if (saveFormat == 5 || saveFormat == 2 || saveFormat == 1 || saveFormat == 3)
                     {
-                        PDFCreatorTool.PDFCreator pdfc = new PDFCreatorTool.PDFCreator();
-                        pdfc.tempPath = temp_path;
+                        PDFCreatorTool.PDFCreator pdfCreator = new PDFCreatorTool.PDFCreator();
+                        pdfCreator.tempPath = temp_path;
 
-                        foreach (clsFolderList clist in _FolderList)
+                        foreach (clsFolderList folderItem in _FolderList)
                         {
                             if (other_ost)
                             {
                                 break;//User clicked stop button.
                             }
-                            if (clist.TreeNode.Checked)
+                            if (folderItem.TreeNode.Checked)
                             {
                                 try
                                 {
-                                    FolderInfo folderInfo2 = pstFromOST.GetFolderById(clist.folderInfo.EntryId);
-                                    string detpath = String.Concat(selectedPath, "\\", getDir(folderInfo2.RetrieveFullPath().ToString()));
-                                    System.IO.Directory.CreateDirectory(detpath);
+                                    FolderInfo sourceFolder = pstFromOST.GetFolderById(folderItem.folderInfo.EntryId);
+                                    string outputFolder = String.Concat(selectedPath, "\\", getDir(sourceFolder.RetrieveFullPath()));
+                                    System.IO.Directory.CreateDirectory(outputFolder);
 
                                     currentProgress = new savingLogProgress();
                                     currentProgress.mailbox_name = DestinationStoreName;
-                                    currentProgress.folder_path = folderInfo2.RetrieveFullPath().ToString();
-                                    currentProgress.loaded_message_count = folderInfo2.ContentCount;
+                                    currentProgress.folder_path = sourceFolder.RetrieveFullPath();
+                                    currentProgress.loaded_message_count = sourceFolder.ContentCount;
                                     currentProgress.saved_message_count = 0;
                                     try
                                     {
@@ -1425,23 +1422,23 @@ namespace CaldeBex
                                             ProgBar.Invoke(new MethodInvoker(delegate
                                             {
                                                 LoadedLabel.Text = Program.RM.GetString("ExOpeningMessagesLabel");
-                                                SavedLabel.Text = Program.RM.GetString("ExOpeningMessageLabel") + folderInfo2.RetrieveFullPath().ToString() + Program.RM.GetString("ExPath");
+                                                SavedLabel.Text = Program.RM.GetString("ExOpeningMessageLabel") + sourceFolder.RetrieveFullPath() + Program.RM.GetString("ExPath");
                                             }));
                                         }
                                         else
                                         {
                                             LoadedLabel.Text = Program.RM.GetString("ExOpeningMessagesLabel");
-                                            SavedLabel.Text = Program.RM.GetString("ExOpeningMessageLabel") + folderInfo2.RetrieveFullPath().ToString() + Program.RM.GetString("ExPath");
+                                            SavedLabel.Text = Program.RM.GetString("ExOpeningMessageLabel") + sourceFolder.RetrieveFullPath() + Program.RM.GetString("ExPath");
                                         }
 
-                                        MessageInfoCollection messageInfoCollection = folderInfo2.GetContents();
+                                        MessageInfoCollection messageInfoCollection = sourceFolder.GetContents();
                                         if (ProgBar.InvokeRequired)
                                         {
                                             ProgBar.Invoke(new MethodInvoker(delegate
                                             {
                                                 ProgBar.Maximum = messageInfoCollection.Count + 1;
                                                 LoadedLabel.Text = Program.RM.GetString("ExOpeningMessagesLabel");
-                                                SavedLabel.Text = Program.RM.GetString("ExOpeningMessageLabel") + folderInfo2.RetrieveFullPath().ToString() + Program.RM.GetString("ExPath");
+                                                SavedLabel.Text = Program.RM.GetString("ExOpeningMessageLabel") + sourceFolder.RetrieveFullPath() + Program.RM.GetString("ExPath");
                                                 if (currentProgress != null)
                                                 {
                                                     lstProgressBar.AddObject(currentProgress);
@@ -1454,7 +1451,7 @@ namespace CaldeBex
                                         {
                                             ProgBar.Maximum = messageInfoCollection.Count + 1;
                                             SavedLabel.Text = Program.RM.GetString("ExOpeningMessagesLabel");
-                                            SavedLabel.Text = Program.RM.GetString("ExOpeningMessageLabel") + folderInfo2.RetrieveFullPath().ToString() + Program.RM.GetString("ExPath");
+                                            SavedLabel.Text = Program.RM.GetString("ExOpeningMessageLabel") + sourceFolder.RetrieveFullPath() + Program.RM.GetString("ExPath");
                                             if (currentProgress != null)
                                             {
                                                 lstProgressBar.AddObject(currentProgress);
@@ -1478,59 +1475,58 @@ namespace CaldeBex
                                                 currentProgress.saved_message_count = iCount;
                                                 try
                                                 {
-                                                    MapiMessage message2 = pstFromOST.ExtractMessage(info);
-                                                    string CleanMsg = message2.Subject;
-                                                    if (string.IsNullOrEmpty(CleanMsg))
+                                                    MapiMessage message = pstFromOST.ExtractMessage(info);
+                                                    string fileName = message.Subject;
+                                                    if (string.IsNullOrEmpty(fileName))
                                                     {
-                                                        CleanMsg = "";
+                                                        fileName = "";
                                                     }
-                                                    CleanMsg = CleanMsg.Replace("\r", "");
-                                                    CleanMsg = CleanMsg.Replace("<", "");
-                                                    CleanMsg = CleanMsg.Replace(">", "");
-                                                    CleanMsg = CleanMsg.Replace("\r", "");
-                                                    CleanMsg = CleanMsg.Replace("#", "");
-                                                    CleanMsg = CleanMsg.Replace("/", "");
-                                                    CleanMsg = CleanMsg.Replace("\\", "");
-                                                    CleanMsg = CleanMsg.Replace("'", "");
-                                                    CleanMsg = CleanMsg.Replace(":", "");
-                                                    CleanMsg = CleanMsg.Replace("?", "");
-                                                    CleanMsg = System.Text.RegularExpressions.Regex.Replace(CleanMsg, "[\\x00-\\x1f\"*|]", "");
-                                                    CleanMsg += iCount.ToString();
-                                                    if (rlength(detpath + "\\" + CleanMsg) > 250)
+                                                    fileName = fileName.Replace("\r", "");
+                                                    fileName = fileName.Replace("<", "");
+                                                    fileName = fileName.Replace(">", "");
+                                                    fileName = fileName.Replace("\r", "");
+                                                    fileName = fileName.Replace("#", "");
+                                                    fileName = fileName.Replace("/", "");
+                                                    fileName = fileName.Replace("\\", "");
+                                                    fileName = fileName.Replace("'", "");
+                                                    fileName = fileName.Replace(":", "");
+                                                    fileName = fileName.Replace("?", "");
+                                                    fileName = System.Text.RegularExpressions.Regex.Replace(fileName, "[\\x00-\\x1f\"*|]", "");
+                                                    fileName += iCount.ToString();
+                                                    if (SafeLength(outputFolder + "\\" + fileName) > 250)
                                                     {
-                                                        CleanMsg = CleanMsg.Substring(0, Math.Min(25, CleanMsg.Length));
+                                                        fileName = fileName.Substring(0, Math.Min(25, fileName.Length));
                                                     }
-                                                    if (formatmbox == 2)
+                                                    if (saveFormat == 2)
                                                     {
                                                         try
                                                         {
-                                                            MapiContact contact1 = new MapiContact();
-                                                            contact1 = (MapiContact)message2.ToMapiMessageItem();
-                                                            string temp = detpath + "\\" + CleanMsg + Program.RM.GetString("ExVCFFileExt");
-                                                            contact1.Save(temp, ContactSaveFormat.VCard);
+                                                            MapiContact contact = new MapiContact();
+                                                            contact = (MapiContact)message.ToMapiMessageItem();
+                                                            contact.Save(outputFolder + "\\" + fileName + Program.RM.GetString("ExVCFFileExt"), ContactSaveFormat.VCard);
                                                         }
                                                         catch
                                                         {
                                                         }
                                                     }
-                                                    else if (formatmbox == 3)
+                                                    else if (saveFormat == 3)
                                                     {
                                                         try
                                                         {
-                                                            pdfc.CreatePDFFromHTMLFile(message2, detpath + "\\" + CleanMsg + Program.RM.GetString("ExPDFFileExt"));
+                                                            pdfCreator.CreatePDFFromHTMLFile(message, outputFolder + "\\" + fileName + Program.RM.GetString("ExPDFFileExt"));
                                                         }
                                                         catch (Exception ex)
                                                         {
                                                             MessageBox.Show(ex.Message, _pd.pd_title);
                                                         }
                                                     }
-                                                    else if (formatmbox == 1)
+                                                    else if (saveFormat == 1)
                                                     {
                                                         try
                                                         {
-                                                            MapiCalendar calendar1 = new MapiCalendar();
-                                                            calendar1 = (MapiCalendar)message2.ToMapiMessageItem();
-                                                            calendar1.Save(detpath + "\\" + CleanMsg + Program.RM.GetString("ExICSFileExt"), Aspose.Email.Calendar.AppointmentSaveFormat.Ics);
+                                                            MapiCalendar calendar = new MapiCalendar();
+                                                            calendar = (MapiCalendar)message.ToMapiMessageItem();
+                                                            calendar.Save(outputFolder + "\\" + fileName + Program.RM.GetString("ExICSFileExt"), Aspose.Email.Calendar.AppointmentSaveFormat.Ics);
                                                         }
                                                         catch
                                                         {
@@ -1540,7 +1536,7 @@ namespace CaldeBex
                                                     {
                                                         try
                                                         {
-                                                            message2.Save(detpath + "\\" + CleanMsg + Program.RM.GetString("ExMSGFileExt"));
+                                                            message.Save(outputFolder + "\\" + fileName + Program.RM.GetString("ExMSGFileExt"));
                                                         }
                                                         catch
                                                         {
@@ -1553,9 +1549,9 @@ namespace CaldeBex
                                                         SavedLabel.Invoke(new MethodInvoker(delegate
                                                         {
                                                             ProgBar.Value = progressValue;
-                                                            if (message2.Subject != null)
+                                                            if (message.Subject != null)
                                                             {
-                                                                SavedLabel.Text = Program.RM.GetString("ExSavingMessageLabel") + progressValue.ToString() + Program.RM.GetString("ExOf") + maxCount.ToString() + Program.RM.GetString("ExToLabel") + message2.Subject.ToString() + Program.RM.GetString("ExPath");
+                                                                SavedLabel.Text = Program.RM.GetString("ExSavingMessageLabel") + progressValue.ToString() + Program.RM.GetString("ExOf") + maxCount.ToString() + Program.RM.GetString("ExToLabel") + message.Subject + Program.RM.GetString("ExPath");
                                                             }
                                                             if (currentProgress != null)
                                                             {
@@ -1565,9 +1561,9 @@ namespace CaldeBex
                                                     }
                                                     else
                                                     {
-                                                        if (message2.Subject != null)
+                                                        if (message.Subject != null)
                                                         {
-                                                            SavedLabel.Text = Program.RM.GetString("ExSavingMessageLabel") + iCount.ToString() + Program.RM.GetString("ExOf") + maxCount.ToString() + Program.RM.GetString("ExToLabel") + message2.Subject.ToString() + Program.RM.GetString("ExPath");
+                                                            SavedLabel.Text = Program.RM.GetString("ExSavingMessageLabel") + iCount.ToString() + Program.RM.GetString("ExOf") + maxCount.ToString() + Program.RM.GetString("ExToLabel") + message.Subject + Program.RM.GetString("ExPath");
                                                         }
                                                         if (currentProgress != null)
                                                         {
@@ -1594,26 +1590,26 @@ namespace CaldeBex
                             }
                         }
                     }
-                    else if (formatmbox == 4)
+                    else if (saveFormat == 4)
                     {
-                        foreach (clsFolderList clist in _FolderList)
+                        foreach (clsFolderList folderItem in _FolderList)
                         {
                             if (other_ost)
                             {
                                 break;//User clicked stop button.
                             }
-                            if (clist.TreeNode.Checked)
+                            if (folderItem.TreeNode.Checked)
                             {
                                 try
                                 {
-                                    FolderInfo folderInfo2 = pstFromOST.GetFolderById(clist.folderInfo.EntryId);
-                                    String detpath = String.Concat(selectedPath, "\\", getDir(folderInfo2.RetrieveFullPath().ToString()));
+                                    FolderInfo sourceFolder = pstFromOST.GetFolderById(folderItem.folderInfo.EntryId);
+                                    String outputFolder = String.Concat(selectedPath, "\\", getDir(sourceFolder.RetrieveFullPath()));
                                     currentProgress = new savingLogProgress();
                                     currentProgress.mailbox_name = DestinationStoreName;
-                                    currentProgress.folder_path = folderInfo2.RetrieveFullPath().ToString();
-                                    currentProgress.loaded_message_count = folderInfo2.ContentCount;
+                                    currentProgress.folder_path = sourceFolder.RetrieveFullPath();
+                                    currentProgress.loaded_message_count = sourceFolder.ContentCount;
                                     currentProgress.saved_message_count = 0;
-                                    System.IO.Directory.CreateDirectory(detpath);
+                                    System.IO.Directory.CreateDirectory(outputFolder);
 
                                     try
                                     {
@@ -1622,16 +1618,16 @@ namespace CaldeBex
                                             ProgBar.Invoke(new MethodInvoker(delegate
                                             {
                                                 SavedLabel.Text = Program.RM.GetString("ExOpeningMessagesLabel");
-                                                SavedLabel.Text = Program.RM.GetString("ExOpeningMessageLabel") + folderInfo2.RetrieveFullPath().ToString() + Program.RM.GetString("ExPath");
+                                                SavedLabel.Text = Program.RM.GetString("ExOpeningMessageLabel") + sourceFolder.RetrieveFullPath() + Program.RM.GetString("ExPath");
                                             }));
                                         }
                                         else
                                         {
                                             SavedLabel.Text = Program.RM.GetString("ExOpeningMessagesLabel");
-                                            SavedLabel.Text = Program.RM.GetString("ExOpeningMessageLabel") + folderInfo2.RetrieveFullPath().ToString() + Program.RM.GetString("ExPath");
+                                            SavedLabel.Text = Program.RM.GetString("ExOpeningMessageLabel") + sourceFolder.RetrieveFullPath() + Program.RM.GetString("ExPath");
 
                                         }
-                                        MessageInfoCollection messageInfoCollection = folderInfo2.GetContents();
+                                        MessageInfoCollection messageInfoCollection = sourceFolder.GetContents();
 
                                         if (ProgBar.InvokeRequired)
                                         {
@@ -1639,7 +1635,7 @@ namespace CaldeBex
                                             {
                                                 ProgBar.Maximum = messageInfoCollection.Count + 1;
                                                 SavedLabel.Text = Program.RM.GetString("ExOpeningMessagesLabel");
-                                                SavedLabel.Text = Program.RM.GetString("ExOpeningMessageLabel") + folderInfo2.RetrieveFullPath().ToString() + Program.RM.GetString("ExPath");
+                                                SavedLabel.Text = Program.RM.GetString("ExOpeningMessageLabel") + sourceFolder.RetrieveFullPath() + Program.RM.GetString("ExPath");
                                                 if (currentProgress != null)
                                                 {
                                                     lstProgressBar.AddObject(currentProgress);
@@ -1652,7 +1648,7 @@ namespace CaldeBex
                                         {
                                             ProgBar.Maximum = messageInfoCollection.Count + 1;
                                             SavedLabel.Text = Program.RM.GetString("ExOpeningMessagesLabel");
-                                            SavedLabel.Text = Program.RM.GetString("ExOpeningMessageLabel") + folderInfo2.RetrieveFullPath().ToString() + Program.RM.GetString("ExPath");
+                                            SavedLabel.Text = Program.RM.GetString("ExOpeningMessageLabel") + sourceFolder.RetrieveFullPath() + Program.RM.GetString("ExPath");
                                             if (currentProgress != null)
                                             {
                                                 lstProgressBar.AddObject(currentProgress);
@@ -1675,31 +1671,31 @@ namespace CaldeBex
                                                 currentProgress.saved_message_count = iCount;
                                                 try
                                                 {
-                                                    MapiMessage message2 = pstFromOST.ExtractMessage(info);
-                                                    if (!message2.MessageClass.ToLower().Contains(Program.RM.GetString("ExContactKeyword")) && !message2.MessageClass.ToLower().Contains(Program.RM.GetString("ExNoteKeyword")) && !message2.MessageClass.ToLower().Contains(Program.RM.GetString("ExJournalKeyword")) && !message2.MessageClass.ToLower().Contains(Program.RM.GetString("ExAppointmentKeyword")) && !message2.MessageClass.ToLower().Contains(Program.RM.GetString("ExTaskKeyword")))
+                                                    MapiMessage message = pstFromOST.ExtractMessage(info);
+                                                    if (!message.MessageClass.ToLower().Contains(Program.RM.GetString("ExContactKeyword")) && !message.MessageClass.ToLower().Contains(Program.RM.GetString("ExNoteKeyword")) && !message.MessageClass.ToLower().Contains(Program.RM.GetString("ExJournalKeyword")) && !message.MessageClass.ToLower().Contains(Program.RM.GetString("ExAppointmentKeyword")) && !message.MessageClass.ToLower().Contains(Program.RM.GetString("ExTaskKeyword")))
                                                     {
-                                                        var CleanMsg = message2.Subject;
-                                                        if (string.IsNullOrEmpty(CleanMsg))
+                                                        var fileName = message.Subject;
+                                                        if (string.IsNullOrEmpty(fileName))
                                                         {
-                                                            CleanMsg = "";
+                                                            fileName = "";
                                                         }
-                                                        CleanMsg = CleanMsg.Replace("\r", "");
-                                                        CleanMsg = CleanMsg.Replace("<", "");
-                                                        CleanMsg = CleanMsg.Replace(">", "");
-                                                        CleanMsg = CleanMsg.Replace("\r", "");
-                                                        CleanMsg = CleanMsg.Replace("#", "");
-                                                        CleanMsg = CleanMsg.Replace("/", "");
-                                                        CleanMsg = CleanMsg.Replace("\\", "");
-                                                        CleanMsg = CleanMsg.Replace("'", "");
-                                                        CleanMsg = CleanMsg.Replace(":", "");
-                                                        CleanMsg = CleanMsg.Replace("?", "");
-                                                        CleanMsg = System.Text.RegularExpressions.Regex.Replace(CleanMsg, "[\\x00-\\x1f\"*|]", "");
-                                                        CleanMsg += iCount.ToString();
-                                                        if (rlength(detpath + "\\" + CleanMsg) > 250)
+                                                        fileName = fileName.Replace("\r", "");
+                                                        fileName = fileName.Replace("<", "");
+                                                        fileName = fileName.Replace(">", "");
+                                                        fileName = fileName.Replace("\r", "");
+                                                        fileName = fileName.Replace("#", "");
+                                                        fileName = fileName.Replace("/", "");
+                                                        fileName = fileName.Replace("\\", "");
+                                                        fileName = fileName.Replace("'", "");
+                                                        fileName = fileName.Replace(":", "");
+                                                        fileName = fileName.Replace("?", "");
+                                                        fileName = System.Text.RegularExpressions.Regex.Replace(fileName, "[\\x00-\\x1f\"*|]", "");
+                                                        fileName += iCount.ToString();
+                                                        if (SafeLength(outputFolder + "\\" + fileName) > 250)
                                                         {
-                                                            CleanMsg = CleanMsg.Substring(0, Math.Min(25, CleanMsg.Length));
+                                                            fileName = fileName.Substring(0, Math.Min(25, fileName.Length));
                                                         }
-                                                        message2.Save(String.Concat(detpath, "\\", CleanMsg, Program.RM.GetString("ExEMLFileExt")), Aspose.Email.SaveOptions.DefaultEml);
+                                                        message.Save(String.Concat(outputFolder, "\\", fileName, Program.RM.GetString("ExEMLFileExt")), Aspose.Email.SaveOptions.DefaultEml);
 
                                                     }
                                                     if (SavedLabel.InvokeRequired)
@@ -1708,9 +1704,9 @@ namespace CaldeBex
                                                         SavedLabel.Invoke(new MethodInvoker(delegate
                                                         {
                                                             ProgBar.Value = progressValue;
-                                                            if (message2.Subject != null)
+                                                            if (message.Subject != null)
                                                             {
-                                                                SavedLabel.Text = Program.RM.GetString("ExSavingMessageLabel") + progressValue.ToString() + Program.RM.GetString("ExOf") + maxCount.ToString() + Program.RM.GetString("ExToLabel") + message2.Subject.ToString() + Program.RM.GetString("ExPath");
+                                                                SavedLabel.Text = Program.RM.GetString("ExSavingMessageLabel") + progressValue.ToString() + Program.RM.GetString("ExOf") + maxCount.ToString() + Program.RM.GetString("ExToLabel") + message.Subject + Program.RM.GetString("ExPath");
                                                             }
                                                             if (currentProgress != null)
                                                             {
@@ -1720,9 +1716,9 @@ namespace CaldeBex
                                                     }
                                                     else
                                                     {
-                                                        if (message2.Subject != null)
+                                                        if (message.Subject != null)
                                                         {
-                                                            SavedLabel.Text = Program.RM.GetString("ExSavingMessageLabel") + iCount.ToString() + Program.RM.GetString("ExOf") + maxCount.ToString() + Program.RM.GetString("ExToLabel") + message2.Subject.ToString() + Program.RM.GetString("ExPath");
+                                                            SavedLabel.Text = Program.RM.GetString("ExSavingMessageLabel") + iCount.ToString() + Program.RM.GetString("ExOf") + maxCount.ToString() + Program.RM.GetString("ExToLabel") + message.Subject + Program.RM.GetString("ExPath");
                                                         }
                                                         if (currentProgress != null)
                                                         {
@@ -1749,34 +1745,34 @@ namespace CaldeBex
                             }
                         }
                     }
-                    else if (formatmbox == 6)
+                    else if (saveFormat == 6)
                     {
-                        foreach (clsFolderList clist in _FolderList)
+                        foreach (clsFolderList folderItem in _FolderList)
                         {
                             if (other_ost)
                             {
                                 break;//User clicked stop button.
                             }
-                            if (clist.TreeNode.Checked)
+                            if (folderItem.TreeNode.Checked)
                             {
                                 try
                                 {
-                                    FolderInfo folderInfo2 = pstFromOST.GetFolderById(clist.folderInfo.EntryId);
-                                    String detpath = String.Concat(selectedPath, "\\", getDir(folderInfo2.RetrieveFullPath().ToString()));
+                                    FolderInfo sourceFolder = pstFromOST.GetFolderById(folderItem.folderInfo.EntryId);
+                                    String outputFolder = String.Concat(selectedPath, "\\", getDir(sourceFolder.RetrieveFullPath()));
                                     currentProgress = new savingLogProgress();
                                     currentProgress.mailbox_name = DestinationStoreName;
-                                    currentProgress.folder_path = folderInfo2.RetrieveFullPath().ToString();
-                                    currentProgress.loaded_message_count = folderInfo2.ContentCount;
+                                    currentProgress.folder_path = sourceFolder.RetrieveFullPath();
+                                    currentProgress.loaded_message_count = sourceFolder.ContentCount;
                                     currentProgress.saved_message_count = 0;
-                                    System.IO.Directory.CreateDirectory(detpath);
+                                    System.IO.Directory.CreateDirectory(outputFolder);
 
-                                    if (!folderInfo2.ContainerClass.ToLower().Contains(Program.RM.GetString("ExContactKeyword")) && !folderInfo2.ContainerClass.ToLower().Contains(Program.RM.GetString("ExNoteKeyword")) && !folderInfo2.ContainerClass.ToLower().Contains(Program.RM.GetString("ExJournalKeyword")) && !folderInfo2.ContainerClass.ToLower().Contains(Program.RM.GetString("ExAppointmentKeyword")) && !folderInfo2.ContainerClass.ToLower().Contains(Program.RM.GetString("ExTaskKeyword")))
+                                    if (!sourceFolder.ContainerClass.ToLower().Contains(Program.RM.GetString("ExContactKeyword")) && !sourceFolder.ContainerClass.ToLower().Contains(Program.RM.GetString("ExNoteKeyword")) && !sourceFolder.ContainerClass.ToLower().Contains(Program.RM.GetString("ExJournalKeyword")) && !sourceFolder.ContainerClass.ToLower().Contains(Program.RM.GetString("ExAppointmentKeyword")) && !sourceFolder.ContainerClass.ToLower().Contains(Program.RM.GetString("ExTaskKeyword")))
                                     {
-                                        string FolderPath = folderInfo2.DisplayName.Replace(">", "-").Replace("<", "-").Replace(":", "-").Replace("\\", "-");
+                                        string mboxName = sourceFolder.DisplayName.Replace(">", "-").Replace("<", "-").Replace(":", "-").Replace("\\", "-");
 
-                                        string filepath = detpath + "\\" + FolderPath + ".mbox";
+                                        string mboxPath = outputFolder + "\\" + mboxName + ".mbox";
 
-                                        mboxWriter = new StreamWriter(filepath);
+                                        mboxWriter = new StreamWriter(mboxPath);
 
                                         try
                                         {
@@ -1785,7 +1781,7 @@ namespace CaldeBex
                                                 ProgBar.Invoke(new MethodInvoker(delegate
                                                 {
                                                     SavedLabel.Text = Program.RM.GetString("ExOpeningMessagesLabel");
-                                                    SavedLabel.Text = Program.RM.GetString("ExOpeningMessageLabel") + folderInfo2.RetrieveFullPath().ToString() + Program.RM.GetString("ExPath");
+                                                    SavedLabel.Text = Program.RM.GetString("ExOpeningMessageLabel") + sourceFolder.RetrieveFullPath() + Program.RM.GetString("ExPath");
                                                     if (currentProgress != null)
                                                     {
                                                         lstProgressBar.AddObject(currentProgress);
@@ -1797,7 +1793,7 @@ namespace CaldeBex
                                             else
                                             {
                                                 SavedLabel.Text = Program.RM.GetString("ExOpeningMessagesLabel");
-                                                SavedLabel.Text = Program.RM.GetString("ExOpeningMessageLabel") + folderInfo2.RetrieveFullPath().ToString() + Program.RM.GetString("ExPath");
+                                                SavedLabel.Text = Program.RM.GetString("ExOpeningMessageLabel") + sourceFolder.RetrieveFullPath() + Program.RM.GetString("ExPath");
                                                 if (currentProgress != null)
                                                 {
                                                     lstProgressBar.AddObject(currentProgress);
@@ -1806,7 +1802,7 @@ namespace CaldeBex
                                                 }
                                             }
 
-                                            MessageInfoCollection messageInfoCollection = folderInfo2.GetContents();
+                                            MessageInfoCollection messageInfoCollection = sourceFolder.GetContents();
 
                                             if (ProgBar.InvokeRequired)
                                             {
@@ -1814,14 +1810,14 @@ namespace CaldeBex
                                                 {
                                                     ProgBar.Maximum = messageInfoCollection.Count + 1;
                                                     SavedLabel.Text = Program.RM.GetString("ExOpeningMessagesLabel");
-                                                    SavedLabel.Text = Program.RM.GetString("ExOpeningMessageLabel") + folderInfo2.RetrieveFullPath().ToString() + Program.RM.GetString("ExPath");
+                                                    SavedLabel.Text = Program.RM.GetString("ExOpeningMessageLabel") + sourceFolder.RetrieveFullPath() + Program.RM.GetString("ExPath");
                                                 }));
                                             }
                                             else
                                             {
                                                 ProgBar.Maximum = messageInfoCollection.Count + 1;
                                                 SavedLabel.Text = Program.RM.GetString("ExOpeningMessagesLabel");
-                                                SavedLabel.Text = Program.RM.GetString("ExOpeningMessageLabel") + folderInfo2.RetrieveFullPath().ToString() + Program.RM.GetString("ExPath");
+                                                SavedLabel.Text = Program.RM.GetString("ExOpeningMessageLabel") + sourceFolder.RetrieveFullPath() + Program.RM.GetString("ExPath");
                                             }
 
                                             if (messageInfoCollection.Count > 0)
@@ -1838,51 +1834,50 @@ namespace CaldeBex
                                                     currentProgress.saved_message_count = iCount;
                                                     try
                                                     {
-                                                        MapiMessage message2 = pstFromOST.ExtractMessage(info);
-                                                        if (!message2.MessageClass.ToLower().Contains(Program.RM.GetString("ExContactKeyword")) && !message2.MessageClass.ToLower().Contains(Program.RM.GetString("ExNoteKeyword")) && !message2.MessageClass.ToLower().Contains(Program.RM.GetString("ExJournalKeyword")) && !message2.MessageClass.ToLower().Contains(Program.RM.GetString("ExAppointmentKeyword")) && !message2.MessageClass.ToLower().Contains(Program.RM.GetString("ExTaskKeyword")))
+                                                        MapiMessage message = pstFromOST.ExtractMessage(info);
+                                                        if (!message.MessageClass.ToLower().Contains(Program.RM.GetString("ExContactKeyword")) && !message.MessageClass.ToLower().Contains(Program.RM.GetString("ExNoteKeyword")) && !message.MessageClass.ToLower().Contains(Program.RM.GetString("ExJournalKeyword")) && !message.MessageClass.ToLower().Contains(Program.RM.GetString("ExAppointmentKeyword")) && !message.MessageClass.ToLower().Contains(Program.RM.GetString("ExTaskKeyword")))
                                                         {
-                                                            var CleanMsg = message2.Subject;
+                                                            var fileName = message.Subject;
 
-                                                            if (string.IsNullOrEmpty(CleanMsg))
+                                                            if (string.IsNullOrEmpty(fileName))
                                                             {
-                                                                CleanMsg = "";
+                                                                fileName = "";
                                                             }
-                                                            CleanMsg = CleanMsg.Replace("\r", "");
-                                                            CleanMsg = CleanMsg.Replace("<", "");
-                                                            CleanMsg = CleanMsg.Replace(">", "");
-                                                            CleanMsg = CleanMsg.Replace("\r", "");
-                                                            CleanMsg = CleanMsg.Replace("#", "");
-                                                            CleanMsg = CleanMsg.Replace("/", "");
-                                                            CleanMsg = CleanMsg.Replace("\\", "");
-                                                            CleanMsg = CleanMsg.Replace("'", "");
-                                                            CleanMsg = CleanMsg.Replace(":", "");
-                                                            CleanMsg = CleanMsg.Replace("?", "");
-                                                            CleanMsg = System.Text.RegularExpressions.Regex.Replace(CleanMsg, "[\\x00-\\x1f\"*|]", "");
-                                                            CleanMsg += iCount.ToString();
-                                                            if (rlength(detpath + "\\" + CleanMsg) > 250)
+                                                            fileName = fileName.Replace("\r", "");
+                                                            fileName = fileName.Replace("<", "");
+                                                            fileName = fileName.Replace(">", "");
+                                                            fileName = fileName.Replace("\r", "");
+                                                            fileName = fileName.Replace("#", "");
+                                                            fileName = fileName.Replace("/", "");
+                                                            fileName = fileName.Replace("\\", "");
+                                                            fileName = fileName.Replace("'", "");
+                                                            fileName = fileName.Replace(":", "");
+                                                            fileName = fileName.Replace("?", "");
+                                                            fileName = System.Text.RegularExpressions.Regex.Replace(fileName, "[\\x00-\\x1f\"*|]", "");
+                                                            fileName += iCount.ToString();
+                                                            if (SafeLength(outputFolder + "\\" + fileName) > 250)
                                                             {
-                                                                CleanMsg = CleanMsg.Substring(0, Math.Min(25, CleanMsg.Length));
+                                                                fileName = fileName.Substring(0, Math.Min(25, fileName.Length));
                                                             }
 
-                                                            string filedetail = detpath + "\\" + CleanMsg + Program.RM.GetString("ExEMLFileExt");
-                                                            message2.Save(filedetail, Aspose.Email.SaveOptions.DefaultEml);
+                                                            string emlPath = outputFolder + "\\" + fileName + Program.RM.GetString("ExEMLFileExt");
+                                                            message.Save(emlPath, Aspose.Email.SaveOptions.DefaultEml);
 
                                                             try
                                                             {
                                                                 #region MBOX format
 
-                                                                if (File.Exists(filedetail))
+                                                                if (File.Exists(emlPath))
                                                                 {
-                                                                    String Fromtxt = Program.RM.GetString("ExMboxFormat");
-                                                                    String path1 = filedetail;
-                                                                    StreamReader writer = new StreamReader(filedetail);
-                                                                    string content = writer.ReadToEnd();
-                                                                    writer.Close();
-                                                                    mboxWriter.Write(Fromtxt);
+                                                                    String fromLine = Program.RM.GetString("ExMboxFormat");
+                                                                    StreamReader reader = new StreamReader(emlPath);
+                                                                    string content = reader.ReadToEnd();
+                                                                    reader.Close();
+                                                                    mboxWriter.Write(fromLine);
                                                                     mboxWriter.Write(Environment.NewLine);
                                                                     mboxWriter.Write(content);
                                                                     mboxWriter.Write(Environment.NewLine);
-                                                                    File.Delete(path1);
+                                                                    File.Delete(emlPath);
                                                                 }
                                                                 #endregion
                                                             }
@@ -1894,9 +1889,9 @@ namespace CaldeBex
                                                             SavedLabel.Invoke(new MethodInvoker(delegate
                                                             {
                                                                 ProgBar.Value = progressValue;
-                                                                if (message2.Subject != null)
+                                                                if (message.Subject != null)
                                                                 {
-                                                                    SavedLabel.Text = Program.RM.GetString("ExSavingMessageLabel") + progressValue.ToString() + Program.RM.GetString("ExOf") + maxCount.ToString() + Program.RM.GetString("ExToLabel") + message2.Subject.ToString() + Program.RM.GetString("ExPath");
+                                                                    SavedLabel.Text = Program.RM.GetString("ExSavingMessageLabel") + progressValue.ToString() + Program.RM.GetString("ExOf") + maxCount.ToString() + Program.RM.GetString("ExToLabel") + message.Subject + Program.RM.GetString("ExPath");
                                                                 }
                                                                 if (currentProgress != null)
                                                                 {
@@ -1906,9 +1901,9 @@ namespace CaldeBex
                                                         }
                                                         else
                                                         {
-                                                            if (message2.Subject != null)
+                                                            if (message.Subject != null)
                                                             {
-                                                                SavedLabel.Text = Program.RM.GetString("ExSavingMessageLabel") + iCount.ToString() + Program.RM.GetString("ExOf") + maxCount.ToString() + Program.RM.GetString("ExToLabel") + message2.Subject.ToString() + Program.RM.GetString("ExPath");
+                                                                SavedLabel.Text = Program.RM.GetString("ExSavingMessageLabel") + iCount.ToString() + Program.RM.GetString("ExOf") + maxCount.ToString() + Program.RM.GetString("ExToLabel") + message.Subject + Program.RM.GetString("ExPath");
                                                             }
                                                             if (currentProgress != null)
                                                             {
@@ -1937,25 +1932,25 @@ namespace CaldeBex
                             }
                         }
                     }
-                    else if (formatmbox == 8)
+                    else if (saveFormat == 8)
                     {
-                        foreach (clsFolderList clist in _FolderList)
+                        foreach (clsFolderList folderItem in _FolderList)
                         {
                             if (other_ost)
                             {
                                 break;//User clicked stop button.
                             }
-                            if (clist.TreeNode.Checked)
+                            if (folderItem.TreeNode.Checked)
                             {
                                 try
                                 {
-                                    FolderInfo folderInfo2 = pstFromOST.GetFolderById(clist.folderInfo.EntryId);
-                                    String detpath = String.Concat(selectedPath, "\\", getDir(folderInfo2.RetrieveFullPath().ToString()));
-                                    System.IO.Directory.CreateDirectory(detpath);
+                                    FolderInfo sourceFolder = pstFromOST.GetFolderById(folderItem.folderInfo.EntryId);
+                                    String outputFolder = String.Concat(selectedPath, "\\", getDir(sourceFolder.RetrieveFullPath()));
+                                    System.IO.Directory.CreateDirectory(outputFolder);
                                     currentProgress = new savingLogProgress();
                                     currentProgress.mailbox_name = DestinationStoreName;
-                                    currentProgress.folder_path = folderInfo2.RetrieveFullPath().ToString();
-                                    currentProgress.loaded_message_count = folderInfo2.ContentCount;
+                                    currentProgress.folder_path = sourceFolder.RetrieveFullPath();
+                                    currentProgress.loaded_message_count = sourceFolder.ContentCount;
                                     currentProgress.saved_message_count = 0;
 
                                     try
@@ -1965,7 +1960,7 @@ namespace CaldeBex
                                             ProgBar.Invoke(new MethodInvoker(delegate
                                             {
                                                 SavedLabel.Text = Program.RM.GetString("ExOpeningMessagesLabel");
-                                                SavedLabel.Text = Program.RM.GetString("ExOpeningMessageLabel") + folderInfo2.RetrieveFullPath().ToString() + Program.RM.GetString("ExPath");
+                                                SavedLabel.Text = Program.RM.GetString("ExOpeningMessageLabel") + sourceFolder.RetrieveFullPath() + Program.RM.GetString("ExPath");
                                                 if (currentProgress != null)
                                                 {
                                                     lstProgressBar.AddObject(currentProgress);
@@ -1977,7 +1972,7 @@ namespace CaldeBex
                                         else
                                         {
                                             SavedLabel.Text = Program.RM.GetString("ExOpeningMessagesLabel");
-                                            SavedLabel.Text = Program.RM.GetString("ExOpeningMessageLabel") + folderInfo2.RetrieveFullPath().ToString() + Program.RM.GetString("ExPath");
+                                            SavedLabel.Text = Program.RM.GetString("ExOpeningMessageLabel") + sourceFolder.RetrieveFullPath() + Program.RM.GetString("ExPath");
                                             if (currentProgress != null)
                                             {
                                                 lstProgressBar.AddObject(currentProgress);
@@ -1986,7 +1981,7 @@ namespace CaldeBex
                                             }
                                         }
 
-                                        MessageInfoCollection messageInfoCollection = folderInfo2.GetContents();
+                                        MessageInfoCollection messageInfoCollection = sourceFolder.GetContents();
 
                                         if (ProgBar.InvokeRequired)
                                         {
@@ -1994,14 +1989,14 @@ namespace CaldeBex
                                             {
                                                 ProgBar.Maximum = messageInfoCollection.Count + 1;
                                                 SavedLabel.Text = Program.RM.GetString("ExOpeningMessagesLabel");
-                                                SavedLabel.Text = Program.RM.GetString("ExOpeningMessageLabel") + folderInfo2.RetrieveFullPath().ToString() + Program.RM.GetString("ExPath");
+                                                SavedLabel.Text = Program.RM.GetString("ExOpeningMessageLabel") + sourceFolder.RetrieveFullPath() + Program.RM.GetString("ExPath");
                                             }));
                                         }
                                         else
                                         {
                                             ProgBar.Maximum = messageInfoCollection.Count + 1;
                                             SavedLabel.Text = Program.RM.GetString("ExOpeningMessagesLabel");
-                                            SavedLabel.Text = Program.RM.GetString("ExOpeningMessageLabel") + folderInfo2.RetrieveFullPath().ToString() + Program.RM.GetString("ExPath");
+                                            SavedLabel.Text = Program.RM.GetString("ExOpeningMessageLabel") + sourceFolder.RetrieveFullPath() + Program.RM.GetString("ExPath");
                                         }
 
                                         if (messageInfoCollection.Count > 0)
@@ -2022,31 +2017,31 @@ namespace CaldeBex
                                                 currentProgress.saved_message_count = iCount;
                                                 try
                                                 {
-                                                    MapiMessage message2 = pstFromOST.ExtractMessage(info);
-                                                    if (!message2.MessageClass.ToLower().Contains(Program.RM.GetString("ExContactKeyword")) && !message2.MessageClass.ToLower().Contains(Program.RM.GetString("ExNoteKeyword")) && !message2.MessageClass.ToLower().Contains(Program.RM.GetString("ExJournalKeyword")) && !message2.MessageClass.ToLower().Contains(Program.RM.GetString("ExAppointmentKeyword")) && !message2.MessageClass.ToLower().Contains(Program.RM.GetString("ExTaskKeyword")))
+                                                    MapiMessage message = pstFromOST.ExtractMessage(info);
+                                                    if (!message.MessageClass.ToLower().Contains(Program.RM.GetString("ExContactKeyword")) && !message.MessageClass.ToLower().Contains(Program.RM.GetString("ExNoteKeyword")) && !message.MessageClass.ToLower().Contains(Program.RM.GetString("ExJournalKeyword")) && !message.MessageClass.ToLower().Contains(Program.RM.GetString("ExAppointmentKeyword")) && !message.MessageClass.ToLower().Contains(Program.RM.GetString("ExTaskKeyword")))
                                                     {
-                                                        var CleanMsg = message2.Subject;
-                                                        if (string.IsNullOrEmpty(CleanMsg))
+                                                        var fileName = message.Subject;
+                                                        if (string.IsNullOrEmpty(fileName))
                                                         {
-                                                            CleanMsg = "";
+                                                            fileName = "";
                                                         }
-                                                        CleanMsg = CleanMsg.Replace("\r", "");
-                                                        CleanMsg = CleanMsg.Replace("<", "");
-                                                        CleanMsg = CleanMsg.Replace(">", "");
-                                                        CleanMsg = CleanMsg.Replace("\r", "");
-                                                        CleanMsg = CleanMsg.Replace("#", "");
-                                                        CleanMsg = CleanMsg.Replace("/", "");
-                                                        CleanMsg = CleanMsg.Replace("\\", "");
-                                                        CleanMsg = CleanMsg.Replace("'", "");
-                                                        CleanMsg = CleanMsg.Replace(":", "");
-                                                        CleanMsg = CleanMsg.Replace("?", "");
-                                                        CleanMsg = System.Text.RegularExpressions.Regex.Replace(CleanMsg, "[\\x00-\\x1f\"*|]", "");
-                                                        CleanMsg += iCount.ToString();
-                                                        if (rlength(detpath + "\\" + CleanMsg) > 250)
+                                                        fileName = fileName.Replace("\r", "");
+                                                        fileName = fileName.Replace("<", "");
+                                                        fileName = fileName.Replace(">", "");
+                                                        fileName = fileName.Replace("\r", "");
+                                                        fileName = fileName.Replace("#", "");
+                                                        fileName = fileName.Replace("/", "");
+                                                        fileName = fileName.Replace("\\", "");
+                                                        fileName = fileName.Replace("'", "");
+                                                        fileName = fileName.Replace(":", "");
+                                                        fileName = fileName.Replace("?", "");
+                                                        fileName = System.Text.RegularExpressions.Regex.Replace(fileName, "[\\x00-\\x1f\"*|]", "");
+                                                        fileName += iCount.ToString();
+                                                        if (SafeLength(outputFolder + "\\" + fileName) > 250)
                                                         {
-                                                            CleanMsg = CleanMsg.Substring(0, Math.Min(25, CleanMsg.Length));
+                                                            fileName = fileName.Substring(0, Math.Min(25, fileName.Length));
                                                         }
-                                                        message2.Save(String.Concat(detpath, "\\", CleanMsg, Program.RM.GetString("ExEMLXFileExt")), Aspose.Email.SaveOptions.CreateSaveOptions(Aspose.Email.MailMessageSaveType.EmlxFormat));
+                                                        message.Save(String.Concat(outputFolder, "\\", fileName, Program.RM.GetString("ExEMLXFileExt")), Aspose.Email.SaveOptions.CreateSaveOptions(Aspose.Email.MailMessageSaveType.EmlxFormat));
                                                     }
                                                     if (SavedLabel.InvokeRequired)
                                                     {
@@ -2054,9 +2049,9 @@ namespace CaldeBex
                                                         SavedLabel.Invoke(new MethodInvoker(delegate
                                                         {
                                                             ProgBar.Value = progressValue;
-                                                            if (message2.Subject != null)
+                                                            if (message.Subject != null)
                                                             {
-                                                                SavedLabel.Text = Program.RM.GetString("ExSavingMessageLabel") + progressValue.ToString() + Program.RM.GetString("ExOf") + maxCount.ToString() + Program.RM.GetString("ExToLabel") + message2.Subject.ToString() + Program.RM.GetString("ExPath");
+                                                                SavedLabel.Text = Program.RM.GetString("ExSavingMessageLabel") + progressValue.ToString() + Program.RM.GetString("ExOf") + maxCount.ToString() + Program.RM.GetString("ExToLabel") + message.Subject + Program.RM.GetString("ExPath");
                                                             }
                                                             if (currentProgress != null)
                                                             {
@@ -2066,9 +2061,9 @@ namespace CaldeBex
                                                     }
                                                     else
                                                     {
-                                                        if (message2.Subject != null)
+                                                        if (message.Subject != null)
                                                         {
-                                                            SavedLabel.Text = Program.RM.GetString("ExSavingMessageLabel") + iCount.ToString() + Program.RM.GetString("ExOf") + maxCount.ToString() + Program.RM.GetString("ExToLabel") + message2.Subject.ToString() + Program.RM.GetString("ExPath");
+                                                            SavedLabel.Text = Program.RM.GetString("ExSavingMessageLabel") + iCount.ToString() + Program.RM.GetString("ExOf") + maxCount.ToString() + Program.RM.GetString("ExToLabel") + message.Subject + Program.RM.GetString("ExPath");
                                                         }
                                                         if (currentProgress != null)
                                                         {
@@ -2095,25 +2090,25 @@ namespace CaldeBex
                             }
                         }
                     }
-                    else if (formatmbox == 7)
+                    else if (saveFormat == 7)
                     {
-                        foreach (clsFolderList clist in _FolderList)
+                        foreach (clsFolderList folderItem in _FolderList)
                         {
                             if (other_ost)
                             {
                                 break;//User clicked stop button.
                             }
-                            if (clist.TreeNode.Checked)
+                            if (folderItem.TreeNode.Checked)
                             {
                                 try
                                 {
-                                    FolderInfo folderInfo2 = pstFromOST.GetFolderById(clist.folderInfo.EntryId);
-                                    String detpath = String.Concat(selectedPath, "\\", getDir(folderInfo2.RetrieveFullPath().ToString()));
-                                    System.IO.Directory.CreateDirectory(detpath);
+                                    FolderInfo sourceFolder = pstFromOST.GetFolderById(folderItem.folderInfo.EntryId);
+                                    String outputFolder = String.Concat(selectedPath, "\\", getDir(sourceFolder.RetrieveFullPath()));
+                                    System.IO.Directory.CreateDirectory(outputFolder);
                                     currentProgress = new savingLogProgress();
                                     currentProgress.mailbox_name = DestinationStoreName;
-                                    currentProgress.folder_path = folderInfo2.RetrieveFullPath().ToString();
-                                    currentProgress.loaded_message_count = folderInfo2.ContentCount;
+                                    currentProgress.folder_path = sourceFolder.RetrieveFullPath();
+                                    currentProgress.loaded_message_count = sourceFolder.ContentCount;
                                     currentProgress.saved_message_count = 0;
 
                                     try
@@ -2123,7 +2118,7 @@ namespace CaldeBex
                                             ProgBar.Invoke(new MethodInvoker(delegate
                                             {
                                                 LoadedLabel.Text = Program.RM.GetString("ExOpeningMessagesLabel");
-                                                SavedLabel.Text = Program.RM.GetString("ExOpeningMessageLabel") + folderInfo2.RetrieveFullPath().ToString() + Program.RM.GetString("ExPath");
+                                                SavedLabel.Text = Program.RM.GetString("ExOpeningMessageLabel") + sourceFolder.RetrieveFullPath() + Program.RM.GetString("ExPath");
                                                 if (currentProgress != null)
                                                 {
                                                     lstProgressBar.AddObject(currentProgress);
@@ -2135,7 +2130,7 @@ namespace CaldeBex
                                         else
                                         {
                                             LoadedLabel.Text = Program.RM.GetString("ExOpeningMessagesLabel");
-                                            SavedLabel.Text = Program.RM.GetString("ExOpeningMessageLabel") + folderInfo2.RetrieveFullPath().ToString() + Program.RM.GetString("ExPath");
+                                            SavedLabel.Text = Program.RM.GetString("ExOpeningMessageLabel") + sourceFolder.RetrieveFullPath() + Program.RM.GetString("ExPath");
                                             if (currentProgress != null)
                                             {
                                                 lstProgressBar.AddObject(currentProgress);
@@ -2144,14 +2139,14 @@ namespace CaldeBex
                                             }
                                         }
 
-                                        MessageInfoCollection messageInfoCollection = folderInfo2.GetContents();
+                                        MessageInfoCollection messageInfoCollection = sourceFolder.GetContents();
 
                                         if (ProgBar.InvokeRequired)
                                         {
                                             ProgBar.Invoke(new MethodInvoker(delegate
                                             {
                                                 ProgBar.Maximum = messageInfoCollection.Count + 1;
-                                                SavedLabel.Text = Program.RM.GetString("ExOpeningMessageLabel") + folderInfo2.RetrieveFullPath().ToString() + Program.RM.GetString("ExPath");
+                                                SavedLabel.Text = Program.RM.GetString("ExOpeningMessageLabel") + sourceFolder.RetrieveFullPath() + Program.RM.GetString("ExPath");
                                                 LoadedLabel.Text = Program.RM.GetString("ExOpeningMessagesLabel");
                                             }));
                                         }
@@ -2159,7 +2154,7 @@ namespace CaldeBex
                                         {
                                             ProgBar.Maximum = messageInfoCollection.Count + 1;
                                             LoadedLabel.Text = Program.RM.GetString("ExOpeningMessagesLabel");
-                                            SavedLabel.Text = Program.RM.GetString("ExOpeningMessageLabel") + folderInfo2.RetrieveFullPath().ToString() + Program.RM.GetString("ExPath");
+                                            SavedLabel.Text = Program.RM.GetString("ExOpeningMessageLabel") + sourceFolder.RetrieveFullPath() + Program.RM.GetString("ExPath");
                                         }
 
                                         if (messageInfoCollection.Count > 0)
@@ -2180,31 +2175,31 @@ namespace CaldeBex
                                                 currentProgress.saved_message_count = iCount;
                                                 try
                                                 {
-                                                    MapiMessage message2 = pstFromOST.ExtractMessage(info);
-                                                    if (!message2.MessageClass.ToLower().Contains(Program.RM.GetString("ExContactKeyword")) && !message2.MessageClass.ToLower().Contains(Program.RM.GetString("ExNoteKeyword")) && !message2.MessageClass.ToLower().Contains(Program.RM.GetString("ExJournalKeyword")) && !message2.MessageClass.ToLower().Contains(Program.RM.GetString("ExAppointmentKeyword")) && !message2.MessageClass.ToLower().Contains(Program.RM.GetString("ExTaskKeyword")))
+                                                    MapiMessage message = pstFromOST.ExtractMessage(info);
+                                                    if (!message.MessageClass.ToLower().Contains(Program.RM.GetString("ExContactKeyword")) && !message.MessageClass.ToLower().Contains(Program.RM.GetString("ExNoteKeyword")) && !message.MessageClass.ToLower().Contains(Program.RM.GetString("ExJournalKeyword")) && !message.MessageClass.ToLower().Contains(Program.RM.GetString("ExAppointmentKeyword")) && !message.MessageClass.ToLower().Contains(Program.RM.GetString("ExTaskKeyword")))
                                                     {
-                                                        var CleanMsg = message2.Subject;
-                                                        if (string.IsNullOrEmpty(CleanMsg))
+                                                        var fileName = message.Subject;
+                                                        if (string.IsNullOrEmpty(fileName))
                                                         {
-                                                            CleanMsg = "";
+                                                            fileName = "";
                                                         }
-                                                        CleanMsg = CleanMsg.Replace("\r", "");
-                                                        CleanMsg = CleanMsg.Replace("<", "");
-                                                        CleanMsg = CleanMsg.Replace(">", "");
-                                                        CleanMsg = CleanMsg.Replace("\r", "");
-                                                        CleanMsg = CleanMsg.Replace("#", "");
-                                                        CleanMsg = CleanMsg.Replace("/", "");
-                                                        CleanMsg = CleanMsg.Replace("\\", "");
-                                                        CleanMsg = CleanMsg.Replace("'", "");
-                                                        CleanMsg = CleanMsg.Replace(":", "");
-                                                        CleanMsg = CleanMsg.Replace("?", "");
-                                                        CleanMsg = System.Text.RegularExpressions.Regex.Replace(CleanMsg, "[\\x00-\\x1f\"*|]", "");
-                                                        CleanMsg += iCount.ToString();
-                                                        if (rlength(detpath + "\\" + CleanMsg) > 250)
+                                                        fileName = fileName.Replace("\r", "");
+                                                        fileName = fileName.Replace("<", "");
+                                                        fileName = fileName.Replace(">", "");
+                                                        fileName = fileName.Replace("\r", "");
+                                                        fileName = fileName.Replace("#", "");
+                                                        fileName = fileName.Replace("/", "");
+                                                        fileName = fileName.Replace("\\", "");
+                                                        fileName = fileName.Replace("'", "");
+                                                        fileName = fileName.Replace(":", "");
+                                                        fileName = fileName.Replace("?", "");
+                                                        fileName = System.Text.RegularExpressions.Regex.Replace(fileName, "[\\x00-\\x1f\"*|]", "");
+                                                        fileName += iCount.ToString();
+                                                        if (SafeLength(outputFolder + "\\" + fileName) > 250)
                                                         {
-                                                            CleanMsg = CleanMsg.Substring(0, Math.Min(25, CleanMsg.Length));
+                                                            fileName = fileName.Substring(0, Math.Min(25, fileName.Length));
                                                         }
-                                                        message2.Save(String.Concat(detpath, "\\", CleanMsg, Program.RM.GetString("ExHTMLFileExt")), Aspose.Email.SaveOptions.DefaultHtml);
+                                                        message.Save(String.Concat(outputFolder, "\\", fileName, Program.RM.GetString("ExHTMLFileExt")), Aspose.Email.SaveOptions.DefaultHtml);
                                                     }
                                                     if (SavedLabel.InvokeRequired)
                                                     {
@@ -2212,9 +2207,9 @@ namespace CaldeBex
                                                         SavedLabel.Invoke(new MethodInvoker(delegate
                                                         {
                                                             ProgBar.Value = progressValue;
-                                                            if (message2.Subject != null)
+                                                            if (message.Subject != null)
                                                             {
-                                                                SavedLabel.Text = Program.RM.GetString("ExSavingMessageLabel") + progressValue.ToString() + Program.RM.GetString("ExOf") + maxCount.ToString() + Program.RM.GetString("ExToLabel") + message2.Subject.ToString() + Program.RM.GetString("ExPath");
+                                                                SavedLabel.Text = Program.RM.GetString("ExSavingMessageLabel") + progressValue.ToString() + Program.RM.GetString("ExOf") + maxCount.ToString() + Program.RM.GetString("ExToLabel") + message.Subject + Program.RM.GetString("ExPath");
                                                             }
                                                             if (currentProgress != null)
                                                             {
@@ -2224,9 +2219,9 @@ namespace CaldeBex
                                                     }
                                                     else
                                                     {
-                                                        if (message2.Subject != null)
+                                                        if (message.Subject != null)
                                                         {
-                                                            SavedLabel.Text = Program.RM.GetString("ExSavingMessageLabel") + iCount.ToString() + Program.RM.GetString("ExOf") + maxCount.ToString() + Program.RM.GetString("ExToLabel") + message2.Subject.ToString() + Program.RM.GetString("ExPath");
+                                                            SavedLabel.Text = Program.RM.GetString("ExSavingMessageLabel") + iCount.ToString() + Program.RM.GetString("ExOf") + maxCount.ToString() + Program.RM.GetString("ExToLabel") + message.Subject + Program.RM.GetString("ExPath");
                                                         }
                                                         if (currentProgress != null)
                                                         {
@@ -2258,11 +2253,11 @@ namespace CaldeBex
                 {
                     if (ost != null)
                     {
-                        ((IDisposable)ost).Dispose();
+                        ost.Dispose();
                     }
                 }
 
-                if (formatmbox == 0)
+                if (saveFormat == 0)
                 {
                     CloseCreate();
                 }
@@ -2306,7 +2301,7 @@ namespace CaldeBex
             }
         }
 
-        private int rlength(string str)
+        private int SafeLength(string str)
         {
             int len = 0;
             try
@@ -2350,62 +2345,62 @@ namespace CaldeBex
 
         }
 
-        private void btnClear_Click(object sender, EventArgs e)
+        private void lblSaveAs_Click(object sender, EventArgs e)
         {
 
         }
 
         private void radioPST_CheckedChanged(object sender, EventArgs e)
         {
-            formatmbox = 0;
+            saveFormat = 0;
             UpdatePanel.Enabled = true;
         }
 
         private void radioEML_CheckedChanged(object sender, EventArgs e)
         {
-            formatmbox = 4;
+            saveFormat = 4;
             UpdatePanel.Enabled = false;
         }
 
         private void radioMBOX_CheckedChanged(object sender, EventArgs e)
         {
-            formatmbox = 6;
+            saveFormat = 6;
             UpdatePanel.Enabled = false;
         }
 
         private void radioMSG_CheckedChanged(object sender, EventArgs e)
         {
-            formatmbox = 5;
+            saveFormat = 5;
             UpdatePanel.Enabled = false;
         }
 
         private void radioICS_CheckedChanged(object sender, EventArgs e)
         {
-            formatmbox = 1;
+            saveFormat = 1;
             UpdatePanel.Enabled = false;
         }
 
         private void radioEMLX_CheckedChanged(object sender, EventArgs e)
         {
-            formatmbox = 8;
+            saveFormat = 8;
             UpdatePanel.Enabled = false;
         }
 
         private void radioVCF_CheckedChanged(object sender, EventArgs e)
         {
-            formatmbox = 2;
+            saveFormat = 2;
             UpdatePanel.Enabled = false;
         }
 
         private void radioHTML_CheckedChanged(object sender, EventArgs e)
         {
-            formatmbox = 7;
+            saveFormat = 7;
             UpdatePanel.Enabled = false;
         }
 
         private void radioPDF_CheckedChanged(object sender, EventArgs e)
         {
-            formatmbox = 3;
+            saveFormat = 3;
             UpdatePanel.Enabled = false;
         }
 
@@ -2503,7 +2498,7 @@ namespace CaldeBex
             this.lblSaveAs.Size = new Size(91, 14);
             this.lblSaveAs.TabIndex = 4;
             this.lblSaveAs.Text = Program.RM.GetString("ExSaveAsLabel");
-            this.lblSaveAs.Click += new EventHandler(this.btnClear_Click);
+            this.lblSaveAs.Click += new EventHandler(this.lblSaveAs_Click);
             // 
             // lstProgressBar
             // 
@@ -2581,7 +2576,7 @@ namespace CaldeBex
             this.bntCancel.Text = Program.RM.GetString("ExNextButton");
             this.bntCancel.TextImageRelation = TextImageRelation.ImageBeforeText;
             this.bntCancel.UseVisualStyleBackColor = false;
-            this.bntCancel.Click += new EventHandler(this.btnOk_Click);
+            this.bntCancel.Click += new EventHandler(this.btnCancel_Click);
             // 
             // bntSave
             // 
