@@ -21,8 +21,8 @@ namespace CaldeBex
         private bool _Cancel;
         public bool CancelProcess { get { return _Cancel; } set { _Cancel = value; } }
 
-        private string _fload;
-        public string OSTFilePath { get { return _fload; } set { _fload = value; } }
+        private string _ostFilePath;
+        public string OSTFilePath { get { return _ostFilePath; } set { _ostFilePath = value; } }
 
         private string _tempPath;
         public string tempPath { get { return _tempPath; } set { _tempPath = value; } }
@@ -50,10 +50,10 @@ namespace CaldeBex
 
         private void btnBrowsTempPath_Click(object sender, EventArgs e)
         {
-            FolderBrowserDialog ofd = new FolderBrowserDialog();
-            if (ofd.ShowDialog() == DialogResult.OK)
+            FolderBrowserDialog fbd = new FolderBrowserDialog();
+            if (fbd.ShowDialog() == DialogResult.OK)
             {
-                tempPath = ofd.SelectedPath;
+                tempPath = fbd.SelectedPath;
                 txtTemp.Text = tempPath;
             }
         }

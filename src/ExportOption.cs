@@ -72,13 +72,13 @@ namespace CaldeBex
 
 		#region function
 
-		private void cancel_Click(object o, EventArgs e)
+		private void cancel_Click(object sender, EventArgs e)
 		{
 			this.CancelProcess = true;
 			this.Close();
 		}
 
-		private void convert_Click(object o, EventArgs e)
+		private void convert_Click(object sender, EventArgs e)
 		{
 			if (string.IsNullOrEmpty(this.destinationPath))
 			{
@@ -92,7 +92,7 @@ namespace CaldeBex
 			}
 		}
 
-		private void combo_export_type_SelectedIndexChanged(object o, EventArgs e)
+		private void combo_export_type_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			if (combo_export_type.SelectedIndex != -1)
 			{
@@ -131,12 +131,12 @@ namespace CaldeBex
             }
         }
 
-        private void Browse_Dest_Folder(object o, EventArgs e)
+        private void Browse_Dest_Folder(object sender, EventArgs e)
 		{
 			FolderBrowserDialog fbd = new FolderBrowserDialog();
 			if (fbd.ShowDialog() == DialogResult.OK)
 			{
-				this.destinationPath = fbd.SelectedPath.ToString();
+				this.destinationPath = fbd.SelectedPath;
 				if (this.destinationPath != "")
 				{
 					txt_dest_path.Text = this.destinationPath;
@@ -144,11 +144,10 @@ namespace CaldeBex
 			}
 		}
 
-		private void ExportOption_Load(object o, EventArgs e)
+		private void ExportOption_Load(object sender, EventArgs e)
 		{
 			CancelProcess = false;
-			int index = combo_export_type.FindString("PST");
-			combo_export_type.SelectedIndex = index;
+			combo_export_type.SelectedIndex = combo_export_type.FindString("PST");
 		}
 		#endregion
 

@@ -35,7 +35,7 @@ namespace CaldeBex
         Boolean _connecting_thread;
         PersonalStorage pst;
         PersonalStorage pre_pst;
-        ImapFolderInfo fii;
+        ImapFolderInfo imapFolder;
         FolderInfo pre_fi;
         TreeView _treeView;
         string _tempPath;
@@ -226,12 +226,12 @@ namespace CaldeBex
                 string path = "";
                 try
                 {
-                    string lstpath = GetLastPathSegment(FolderPath);
+                    string lastSegment = GetLastPathSegment(FolderPath);
                     if (imapclientservices.Host == "outlook.office365.com")
                     {
                         foreach (Aspose.Email.Clients.Imap.ImapFolderInfo info in imapclientservices.ListFolders())
                         {
-                            if ((lstpath.ToLower() == "inbox") && info.Name.ToLower().Contains("inbox"))
+                            if ((lastSegment.ToLower() == "inbox") && info.Name.ToLower().Contains("inbox"))
                             {
                                 _exist_folder = info;
                                 break;
@@ -240,7 +240,7 @@ namespace CaldeBex
                             {
                                 foreach (Aspose.Email.Clients.Imap.ImapFolderInfo ch_info in imapclientservices.ListFolders(info.Name))
                                 {
-                                    if ((lstpath.ToLower() == "archive") && ch_info.Name.ToLower().Contains("archive"))
+                                    if ((lastSegment.ToLower() == "archive") && ch_info.Name.ToLower().Contains("archive"))
                                     {
                                         _exist_folder = ch_info;
                                         break;
@@ -380,13 +380,13 @@ namespace CaldeBex
                                     int count = fi.ContentCount;
                                     if (count > 0)
                                     {
-                                        string spath = fi.RetrieveFullPath().ToString();
+                                        string spath = fi.RetrieveFullPath();
                                         spath = spath.Replace("Top of Outlook data file//" , "");
                                         spath = spath.Replace("Top of Outlook data file//", "");
-                                        fii = Get_Inbox(spath, fi.ContainerClass);
+                                        imapFolder = Get_Inbox(spath, fi.ContainerClass);
                                         try
                                         {
-                                            imapclientservices.SelectFolder(fii.Name);
+                                            imapclientservices.SelectFolder(imapFolder.Name);
                                             imapclientservices.SubscribeFolder(imapclientservices.CurrentFolder.Name);
                                         }
                                         catch(Exception) { }
@@ -396,16 +396,16 @@ namespace CaldeBex
                                             {
                                                 btnexport.Invoke((System.Windows.Forms.MethodInvoker)delegate ()
                                                 {
-                                                    lblfoldername.Text = "Folder Name : " + fi.RetrieveFullPath().ToString();
+                                                    lblfoldername.Text = "Folder Name : " + fi.RetrieveFullPath();
                                                     lblfoldername.Refresh();
-                                                    lblcount.Text = "Processing : " + fi.RetrieveFullPath().ToString() + ".";
+                                                    lblcount.Text = "Processing : " + fi.RetrieveFullPath() + ".";
                                                 });
                                             }
                                             else
                                             {
-                                                lblfoldername.Text = "Folder Name : " + fi.RetrieveFullPath().ToString();
+                                                lblfoldername.Text = "Folder Name : " + fi.RetrieveFullPath();
                                                 lblfoldername.Refresh();
-                                                lblcount.Text = "Processing : " + fi.RetrieveFullPath().ToString() + ".";
+                                                lblcount.Text = "Processing : " + fi.RetrieveFullPath() + ".";
                                             }
                                             IEnumerable<MessageInfo> messages = fi.EnumerateMessages();
                                             if (btnexport.InvokeRequired)
@@ -458,13 +458,13 @@ namespace CaldeBex
                                                             progressBar1.Value = icount;
                                                             if (msg.Subject != null)
                                                             {
-                                                                lblcount.Text = "Exproting : " + icount.ToString() + "/" + count.ToString() + ". Subject : " + msg.Subject.ToString() + ".";
+                                                                lblcount.Text = "Exproting : " + icount.ToString() + "/" + count.ToString() + ". Subject : " + msg.Subject + ".";
                                                             }
                                                         });
                                                     }
                                                      else if (msg.Subject != null)
                                                     {
-                                                        lblcount.Text = "Exproting : " + icount.ToString() + "/" + count.ToString() + ". Subject : " + msg.Subject.ToString() + ".";
+                                                        lblcount.Text = "Exproting : " + icount.ToString() + "/" + count.ToString() + ". Subject : " + msg.Subject + ".";
                                                     }
                                                 }
                                                 catch { _failed++; }
@@ -540,11 +540,11 @@ namespace CaldeBex
         {
             try
             {
-                if (this.fii != null)
+                if (this.imapFolder != null)
                 {
                     try
                     {
-                        Load_Appointmets_To_exchange(msg);
+                        Append_Message_ToImap(msg);
                     }
                     catch (Exception) { }
 
@@ -559,7 +559,7 @@ namespace CaldeBex
             }
         }
 
-        private void Load_Appointmets_To_exchange(MapiMessage msg)
+        private void Append_Message_ToImap(MapiMessage msg)
         {
             try
             {
@@ -567,7 +567,7 @@ namespace CaldeBex
                 msg.Save(fname, SaveOptions.DefaultEml);
                 try
                 {
-                    imapclientservices.AppendMessage(fii.Name, fname);
+                    imapclientservices.AppendMessage(imapFolder.Name, fname);
                     File.Delete(fname);
                 }
                 catch (Exception) { _failed++; }

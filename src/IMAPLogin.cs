@@ -22,11 +22,11 @@ namespace CaldeBex
         private List<string> _MailBoxList;
         private string _box_title;
 
-        private BackgroundWorker BackGroundImapCcnn;
+        private BackgroundWorker BackGroundImapConnection;
         private ImapFolderInfoCollection folders;
 
         private string ServerError = "";
-        private string ServerLogo = "";
+        private string InboxFolderName = "";
         private Color ActiveColor = Color.FromArgb(0,112,186);
         private Color InActiveColor = Color.FromArgb(202, 206, 219);
         private string IMAP_setting_file = StringManager.Convert(__StringIndexes.IMAP_Settings_File);
@@ -103,7 +103,7 @@ namespace CaldeBex
         public IMAPLogin()
         {
             ServerError = "";
-            ServerLogo = StringManager.Convert(__StringIndexes.ServerLogo);
+            InboxFolderName = StringManager.Convert(__StringIndexes.ServerLogo);
             ActiveColor = Color.FromArgb(0, 112, 186);
             InActiveColor = Color.FromArgb(202, 206, 219);
             IMAP_setting_file = StringManager.Convert(__StringIndexes.IMAP_Settings_File);
@@ -125,21 +125,21 @@ namespace CaldeBex
             {
                 if (File.Exists(IMAP_setting_file))
                 {
-                    foreach (string result in File.ReadAllLines(IMAP_setting_file))
+                    foreach (string line in File.ReadAllLines(IMAP_setting_file))
                     {
-                        if (!String.IsNullOrEmpty(result))
+                        if (!String.IsNullOrEmpty(line))
                         {
-                            if (result.Contains(StringManager.Convert(__StringIndexes.EmailBox)))
+                            if (line.Contains(StringManager.Convert(__StringIndexes.EmailBox)))
                             {
-                                UserID_TextBox.Text = result.Replace(StringManager.Convert(__StringIndexes.Email_Address_Logs), "").Trim();
+                                UserID_TextBox.Text = line.Replace(StringManager.Convert(__StringIndexes.Email_Address_Logs), "").Trim();
                             }
-                            if (result.Contains(StringManager.Convert(__StringIndexes.Password)))
+                            if (line.Contains(StringManager.Convert(__StringIndexes.Password)))
                             {
-                                Pwd_TextBox.Text = Encoding.UTF8.GetString(ProtectedData.Unprotect(Convert.FromBase64String(result.Replace(StringManager.Convert(__StringIndexes.Pwd), "").Trim()), null, DataProtectionScope.CurrentUser));
+                                Pwd_TextBox.Text = Encoding.UTF8.GetString(ProtectedData.Unprotect(Convert.FromBase64String(line.Replace(StringManager.Convert(__StringIndexes.Pwd), "").Trim()), null, DataProtectionScope.CurrentUser));
                             }
-                            if (result.Contains(StringManager.Convert(__StringIndexes.HostBox)))
+                            if (line.Contains(StringManager.Convert(__StringIndexes.HostBox)))
                             {
-                                SetServers.Text = result.Replace(StringManager.Convert(__StringIndexes.Host), "").Trim();
+                                SetServers.Text = line.Replace(StringManager.Convert(__StringIndexes.Host), "").Trim();
                                 if (SetServers.Text == StringManager.Convert(__StringIndexes.MailServer0))
                                 {
                                     ButtonColorActive(btnYahooMail);
@@ -225,14 +225,14 @@ namespace CaldeBex
             email_address = UserID_TextBox.Text;
             ServerError = "";
 
-            BackGroundImapCcnn = new BackgroundWorker();
-            BackGroundImapCcnn.WorkerReportsProgress = true;
-            BackGroundImapCcnn.WorkerSupportsCancellation = true;
-            BackGroundImapCcnn.DoWork += new DoWorkEventHandler(backgroundWorker_ConnectNow);
+            BackGroundImapConnection = new BackgroundWorker();
+            BackGroundImapConnection.WorkerReportsProgress = true;
+            BackGroundImapConnection.WorkerSupportsCancellation = true;
+            BackGroundImapConnection.DoWork += new DoWorkEventHandler(backgroundWorker_ConnectNow);
 
-            if (BackGroundImapCcnn.IsBusy != true)
+            if (BackGroundImapConnection.IsBusy != true)
             {
-                BackGroundImapCcnn.RunWorkerAsync();
+                BackGroundImapConnection.RunWorkerAsync();
             }
 
             while (!(connecting_thread))
@@ -332,7 +332,7 @@ namespace CaldeBex
                         {
                             if (folder.Name.ToLower() == StringManager.Convert(__StringIndexes.Inbox))
                             {
-                                ServerLogo = folder.Name;
+                                InboxFolderName = folder.Name;
                             }
                         }
                     }
