@@ -45,7 +45,7 @@ namespace CaldeBex
                     if (exportFormat == KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(9842))
                     {
                         CreatePST(getPSTPath(destinationFolder), destinationStoreName);
-                        foreach (clsFolderList fl in folderList)
+                        foreach (clsFolderList folderItem in folderList)
                         {
                             if (treeView1.InvokeRequired)
                             {
@@ -62,14 +62,14 @@ namespace CaldeBex
                             {
                                 break;
                             }
-                            if (fl.TreeNode.Checked)
+                            if (folderItem.TreeNode.Checked)
                             {
 
                                 try
                                 {
-                                    FolderInfo pstFolder = this.ostStore.GetFolderById(fl.folderInfo.EntryId);
-                                    CreateSubFoldersInPST(pstFolder.RetrieveFullPath().ToString(), pstFolder.ContainerClass);
-                                    CreateFoldersInPST(pstFolder.RetrieveFullPath().ToString());
+                                    FolderInfo sourceFolder = this.ostStore.GetFolderById(folderItem.folderInfo.EntryId);
+                                    CreateSubFoldersInPST(sourceFolder.RetrieveFullPath(), sourceFolder.ContainerClass);
+                                    CreateFoldersInPST(sourceFolder.RetrieveFullPath());
                                     try
                                     {
                                         if (treeView1.InvokeRequired)
@@ -77,33 +77,33 @@ namespace CaldeBex
                                             treeView1.Invoke(new MethodInvoker(delegate
                                             {
                                                 pgsForm.prStatus = "";
-                                                pgsForm.prStatus = "Folder Proccessing :" + pstFolder.RetrieveFullPath().ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
+                                                pgsForm.prStatus = "Folder Proccessing :" + sourceFolder.RetrieveFullPath() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
                                             }));
                                         }
                                         else
                                         {
                                             pgsForm.prStatus = "";
-                                            pgsForm.prStatus = "Folder Proccessing :" + pstFolder.RetrieveFullPath().ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
+                                            pgsForm.prStatus = "Folder Proccessing :" + sourceFolder.RetrieveFullPath() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
                                         }
-                                        var objOstItems = pstFolder.GetContents();
+                                        var messages = sourceFolder.GetContents();
                                         if (treeView1.InvokeRequired)
                                         {
                                             treeView1.Invoke(new MethodInvoker(delegate
                                             {
-                                                pgsForm.ProgressMaximumValue = objOstItems.Count + 1;
-                                                pgsForm.prStatus = "Folder Proccessing :" + pstFolder.RetrieveFullPath().ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
+                                                pgsForm.ProgressMaximumValue = messages.Count + 1;
+                                                pgsForm.prStatus = "Folder Proccessing :" + sourceFolder.RetrieveFullPath() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
                                             }));
                                         }
                                         else
                                         {
-                                            pgsForm.ProgressMaximumValue = objOstItems.Count + 1;
-                                            pgsForm.prStatus = "Folder Proccessing :" + pstFolder.RetrieveFullPath().ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
+                                            pgsForm.ProgressMaximumValue = messages.Count + 1;
+                                            pgsForm.prStatus = "Folder Proccessing :" + sourceFolder.RetrieveFullPath() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
                                         }
-                                        if (objOstItems.Count > 0)
+                                        if (messages.Count > 0)
                                         {
                                             int i = 0;
-                                            int grandTotal = objOstItems.Count;
-                                            foreach (MessageInfo item in objOstItems)
+                                            int grandTotal = messages.Count;
+                                            foreach (MessageInfo item in messages)
                                             {
                                                 if (stopRequested)
                                                 {
@@ -114,26 +114,26 @@ namespace CaldeBex
                                                     break;
                                                 try
                                                 {
-                                                    var objMailItem = personalStorage.ExtractMessage(item);
-                                                    targetPSTFolder.AddMessage(objMailItem);
+                                                    var message = personalStorage.ExtractMessage(item);
+                                                    targetPSTFolder.AddMessage(message);
 
                                                     if (treeView1.InvokeRequired)
                                                     {
                                                         treeView1.Invoke(new MethodInvoker(delegate
                                                         {
                                                             pgsForm.ProgressValue = i;
-                                                            if (objMailItem.Subject != null)
+                                                            if (message.Subject != null)
                                                             {
-                                                                pgsForm.prStatus = "MailItem " + i.ToString() + "/" + grandTotal.ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(11110) + objMailItem.Subject.ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
+                                                                pgsForm.prStatus = "MailItem " + i.ToString() + "/" + grandTotal.ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(11110) + message.Subject + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
                                                             }
                                                         }));
                                                     }
                                                     else
                                                     {
                                                         pgsForm.ProgressValue = i;
-                                                        if (objMailItem.Subject != null)
+                                                        if (message.Subject != null)
                                                         {
-                                                            pgsForm.prStatus = "MailItem " + i.ToString() + "/" + grandTotal.ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(11110) + objMailItem.Subject.ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
+                                                            pgsForm.prStatus = "MailItem " + i.ToString() + "/" + grandTotal.ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(11110) + message.Subject + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
                                                         }
                                                     }
 
@@ -156,16 +156,16 @@ namespace CaldeBex
                     }
                     else if (exportFormat == KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(9918) || exportFormat == KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10072) || exportFormat == KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(9992))
                     {
-                        foreach (clsFolderList fl in folderList)
+                        foreach (clsFolderList folderItem in folderList)
                         {
-                            if (fl.TreeNode.Checked)
+                            if (folderItem.TreeNode.Checked)
                             {
                                 try
                                 {
-                                    FolderInfo pstFolder = this.ostStore.GetFolderById(fl.folderInfo.EntryId);
+                                    FolderInfo sourceFolder = this.ostStore.GetFolderById(folderItem.folderInfo.EntryId);
 
-                                    string foldername = this.destinationFolder + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10690) + this.getDir(pstFolder.RetrieveFullPath().ToString());
-                                    Directory.CreateDirectory(foldername);
+                                    string outputFolder = this.destinationFolder + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10690) + this.getDir(sourceFolder.RetrieveFullPath());
+                                    Directory.CreateDirectory(outputFolder);
 
                                     try
                                     {
@@ -173,33 +173,33 @@ namespace CaldeBex
                                         {
                                             treeView1.Invoke(new MethodInvoker(delegate
                                             {
-                                                pgsForm.prStatus = "Folder Proccessing :" + pstFolder.RetrieveFullPath().ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
+                                                pgsForm.prStatus = "Folder Proccessing :" + sourceFolder.RetrieveFullPath() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
                                             }));
                                         }
                                         else
                                         {
-                                            pgsForm.prStatus = "Folder Proccessing :" + pstFolder.RetrieveFullPath().ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
+                                            pgsForm.prStatus = "Folder Proccessing :" + sourceFolder.RetrieveFullPath() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
                                         }
-                                        var objOstItems = pstFolder.GetContents();
+                                        var messages = sourceFolder.GetContents();
                                         if (treeView1.InvokeRequired)
                                         {
                                             treeView1.Invoke(new MethodInvoker(delegate
                                             {
-                                                pgsForm.ProgressMaximumValue = objOstItems.Count + 1;
+                                                pgsForm.ProgressMaximumValue = messages.Count + 1;
 
-                                                pgsForm.prStatus = "Folder Proccessing :" + pstFolder.RetrieveFullPath().ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
+                                                pgsForm.prStatus = "Folder Proccessing :" + sourceFolder.RetrieveFullPath() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
                                             }));
                                         }
                                         else
                                         {
-                                            pgsForm.ProgressMaximumValue = objOstItems.Count + 1;
-                                            pgsForm.prStatus = "Folder Proccessing :" + pstFolder.RetrieveFullPath().ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
+                                            pgsForm.ProgressMaximumValue = messages.Count + 1;
+                                            pgsForm.prStatus = "Folder Proccessing :" + sourceFolder.RetrieveFullPath() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
                                         }
-                                        if (objOstItems.Count > 0)
+                                        if (messages.Count > 0)
                                         {
                                             int i = 0;
-                                            int grandTotal = objOstItems.Count;
-                                            foreach (MessageInfo item in objOstItems)
+                                            int grandTotal = messages.Count;
+                                            foreach (MessageInfo item in messages)
                                             {
                                                 if (stopRequested)
                                                 {
@@ -210,17 +210,17 @@ namespace CaldeBex
                                                     break;
                                                 try
                                                 {
-                                                    var objMailItem = personalStorage.ExtractMessage(item);
-                                                    string strMailItemName = (objMailItem.Subject ?? "").Replace(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(17624), KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(3350)).Replace(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10690), KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(3350)).Replace(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(24986), KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(3350)).Replace(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10696), KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(3350));
-                                                    strMailItemName = System.Text.RegularExpressions.Regex.Replace(strMailItemName, "[\\x00-\\x1f\"*|<>]", "") + i.ToString();
+                                                    var message = personalStorage.ExtractMessage(item);
+                                                    string fileName = (message.Subject ?? "").Replace(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(17624), KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(3350)).Replace(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10690), KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(3350)).Replace(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(24986), KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(3350)).Replace(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10696), KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(3350));
+                                                    fileName = System.Text.RegularExpressions.Regex.Replace(fileName, "[\\x00-\\x1f\"*|<>]", "") + i.ToString();
 
                                                     if (exportFormat == KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10072))
                                                     {
                                                         try
                                                         {
                                                             MapiContact contact = new MapiContact();
-                                                            contact = (MapiContact)objMailItem.ToMapiMessageItem();
-                                                            contact.Save(foldername + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10690) + strMailItemName + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(25410), ContactSaveFormat.VCard);
+                                                            contact = (MapiContact)message.ToMapiMessageItem();
+                                                            contact.Save(outputFolder + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10690) + fileName + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(25410), ContactSaveFormat.VCard);
                                                         }
                                                         catch
                                                         {
@@ -232,8 +232,8 @@ namespace CaldeBex
                                                         try
                                                         {
                                                             MapiCalendar calendar = new MapiCalendar();
-                                                            calendar = (MapiCalendar)objMailItem.ToMapiMessageItem();
-                                                            calendar.Save(foldername + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10690) + strMailItemName + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(25422), AppointmentSaveFormat.Ics);
+                                                            calendar = (MapiCalendar)message.ToMapiMessageItem();
+                                                            calendar.Save(outputFolder + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10690) + fileName + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(25422), AppointmentSaveFormat.Ics);
                                                         }
                                                         catch
                                                         {
@@ -243,7 +243,7 @@ namespace CaldeBex
                                                     {
                                                         try
                                                         {
-                                                            objMailItem.Save(foldername + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10690) + strMailItemName + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(25434));
+                                                            message.Save(outputFolder + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10690) + fileName + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(25434));
                                                         }
                                                         catch
                                                         {
@@ -254,18 +254,18 @@ namespace CaldeBex
                                                         treeView1.Invoke(new MethodInvoker(delegate
                                                         {
                                                             pgsForm.ProgressValue = i;
-                                                            if (objMailItem.Subject != null)
+                                                            if (message.Subject != null)
                                                             {
-                                                                pgsForm.prStatus = "MailItem " + i.ToString() + "/" + grandTotal.ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(11110) + objMailItem.Subject.ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
+                                                                pgsForm.prStatus = "MailItem " + i.ToString() + "/" + grandTotal.ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(11110) + message.Subject + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
                                                             }
                                                         }));
                                                     }
                                                     else
                                                     {
                                                         pgsForm.ProgressValue = i;
-                                                        if (objMailItem.Subject != null)
+                                                        if (message.Subject != null)
                                                         {
-                                                            pgsForm.prStatus = "MailItem " + i.ToString() + "/" + grandTotal.ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(11110) + objMailItem.Subject.ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
+                                                            pgsForm.prStatus = "MailItem " + i.ToString() + "/" + grandTotal.ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(11110) + message.Subject + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
                                                         }
                                                     }
                                                 }
@@ -287,49 +287,49 @@ namespace CaldeBex
                     }
                     else if (exportFormat == KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(9954))
                     {
-                        foreach (clsFolderList fl in folderList)
+                        foreach (clsFolderList folderItem in folderList)
                         {
-                            if (fl.TreeNode.Checked)
+                            if (folderItem.TreeNode.Checked)
                             {
                                 try
                                 {
-                                    FolderInfo pstFolder = this.ostStore.GetFolderById(fl.folderInfo.EntryId);
+                                    FolderInfo sourceFolder = this.ostStore.GetFolderById(folderItem.folderInfo.EntryId);
 
-                                    string foldername = this.destinationFolder + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10690) + this.getDir(pstFolder.RetrieveFullPath().ToString());
-                                    Directory.CreateDirectory(foldername);
+                                    string outputFolder = this.destinationFolder + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10690) + this.getDir(sourceFolder.RetrieveFullPath());
+                                    Directory.CreateDirectory(outputFolder);
                                     try
                                     {
                                         if (treeView1.InvokeRequired)
                                         {
                                             treeView1.Invoke(new MethodInvoker(delegate
                                             {
-                                                pgsForm.prStatus = "Folder Proccessing :" + pstFolder.RetrieveFullPath().ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
+                                                pgsForm.prStatus = "Folder Proccessing :" + sourceFolder.RetrieveFullPath() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
                                             }));
                                         }
                                         else
                                         {
-                                            pgsForm.prStatus = "Folder Proccessing :" + pstFolder.RetrieveFullPath().ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
+                                            pgsForm.prStatus = "Folder Proccessing :" + sourceFolder.RetrieveFullPath() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
                                         }
-                                        var objOstItems = pstFolder.GetContents();
+                                        var messages = sourceFolder.GetContents();
                                         if (treeView1.InvokeRequired)
                                         {
                                             treeView1.Invoke(new MethodInvoker(delegate
                                             {
-                                                pgsForm.ProgressMaximumValue = objOstItems.Count + 1;
+                                                pgsForm.ProgressMaximumValue = messages.Count + 1;
 
-                                                pgsForm.prStatus = "Folder Proccessing :" + pstFolder.RetrieveFullPath().ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
+                                                pgsForm.prStatus = "Folder Proccessing :" + sourceFolder.RetrieveFullPath() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
                                             }));
                                         }
                                         else
                                         {
-                                            pgsForm.ProgressMaximumValue = objOstItems.Count + 1;
-                                            pgsForm.prStatus = "Folder Proccessing :" + pstFolder.RetrieveFullPath().ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
+                                            pgsForm.ProgressMaximumValue = messages.Count + 1;
+                                            pgsForm.prStatus = "Folder Proccessing :" + sourceFolder.RetrieveFullPath() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
                                         }
-                                        if (objOstItems.Count > 0)
+                                        if (messages.Count > 0)
                                         {
                                             int i = 0;
-                                            int grandTotal = objOstItems.Count;
-                                            foreach (MessageInfo item in objOstItems)
+                                            int grandTotal = messages.Count;
+                                            foreach (MessageInfo item in messages)
                                             {
                                                 if (stopRequested)
                                                 {
@@ -340,30 +340,30 @@ namespace CaldeBex
                                                     break;
                                                 try
                                                 {
-                                                    var objMailItem = personalStorage.ExtractMessage(item);
-                                                    if (!objMailItem.MessageClass.ToLower().Contains(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10976)) && !objMailItem.MessageClass.ToLower().Contains(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(11020)) && !objMailItem.MessageClass.ToLower().Contains(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(11032)) && !objMailItem.MessageClass.ToLower().Contains(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10994)) && !objMailItem.MessageClass.ToLower().Contains(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10956)))
+                                                    var message = personalStorage.ExtractMessage(item);
+                                                    if (!message.MessageClass.ToLower().Contains(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10976)) && !message.MessageClass.ToLower().Contains(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(11020)) && !message.MessageClass.ToLower().Contains(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(11032)) && !message.MessageClass.ToLower().Contains(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10994)) && !message.MessageClass.ToLower().Contains(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10956)))
                                                     {
-                                                        string strMailItemName = (objMailItem.Subject ?? "").Replace(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(17624), KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(3350)).Replace(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10690), KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(3350)).Replace(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(24986), KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(3350)).Replace(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10696), KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(3350));
-                                                        strMailItemName = System.Text.RegularExpressions.Regex.Replace(strMailItemName, "[\\x00-\\x1f\"*|<>]", "") + i.ToString();
-                                                        objMailItem.Save(foldername + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10690) + strMailItemName + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(11318), SaveOptions.DefaultEml);
+                                                        string fileName = (message.Subject ?? "").Replace(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(17624), KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(3350)).Replace(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10690), KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(3350)).Replace(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(24986), KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(3350)).Replace(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10696), KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(3350));
+                                                        fileName = System.Text.RegularExpressions.Regex.Replace(fileName, "[\\x00-\\x1f\"*|<>]", "") + i.ToString();
+                                                        message.Save(outputFolder + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10690) + fileName + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(11318), SaveOptions.DefaultEml);
                                                     }
                                                     if (treeView1.InvokeRequired)
                                                     {
                                                         treeView1.Invoke(new MethodInvoker(delegate
                                                         {
                                                             pgsForm.ProgressValue = i;
-                                                            if (objMailItem.Subject != null)
+                                                            if (message.Subject != null)
                                                             {
-                                                                pgsForm.prStatus = "MailItem " + i.ToString() + "/" + grandTotal.ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(11110) + objMailItem.Subject.ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
+                                                                pgsForm.prStatus = "MailItem " + i.ToString() + "/" + grandTotal.ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(11110) + message.Subject + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
                                                             }
                                                         }));
                                                     }
                                                     else
                                                     {
                                                         pgsForm.ProgressValue = i;
-                                                        if (objMailItem.Subject != null)
+                                                        if (message.Subject != null)
                                                         {
-                                                            pgsForm.prStatus = "MailItem " + i.ToString() + "/" + grandTotal.ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(11110) + objMailItem.Subject.ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
+                                                            pgsForm.prStatus = "MailItem " + i.ToString() + "/" + grandTotal.ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(11110) + message.Subject + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
                                                         }
                                                     }
                                                 }
@@ -387,25 +387,25 @@ namespace CaldeBex
                     {
                         System.IO.StreamWriter objWriter = null;
 
-                        foreach (clsFolderList fl in folderList)
+                        foreach (clsFolderList folderItem in folderList)
                         {
-                            if (fl.TreeNode.Checked)
+                            if (folderItem.TreeNode.Checked)
                             {
                                 try
                                 {
-                                    FolderInfo pstFolder = this.ostStore.GetFolderById(fl.folderInfo.EntryId);
+                                    FolderInfo sourceFolder = this.ostStore.GetFolderById(folderItem.folderInfo.EntryId);
 
-                                    string foldername = this.destinationFolder + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10690) + this.getDir(pstFolder.RetrieveFullPath().ToString());
-                                    foldername = foldername.Replace(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10696), KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(3350));
+                                    string outputFolder = this.destinationFolder + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10690) + this.getDir(sourceFolder.RetrieveFullPath());
+                                    outputFolder = outputFolder.Replace(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10696), KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(3350));
 
-                                    Directory.CreateDirectory(foldername);
+                                    Directory.CreateDirectory(outputFolder);
 
 
-                                    if (!pstFolder.ContainerClass.ToLower().Contains(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10976)) && !pstFolder.ContainerClass.ToLower().Contains(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(11020)) && !pstFolder.ContainerClass.ToLower().Contains(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(11032)) && !pstFolder.ContainerClass.ToLower().Contains(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10994)) && !pstFolder.ContainerClass.ToLower().Contains(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10956)))
+                                    if (!sourceFolder.ContainerClass.ToLower().Contains(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10976)) && !sourceFolder.ContainerClass.ToLower().Contains(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(11020)) && !sourceFolder.ContainerClass.ToLower().Contains(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(11032)) && !sourceFolder.ContainerClass.ToLower().Contains(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10994)) && !sourceFolder.ContainerClass.ToLower().Contains(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10956)))
                                     {
-                                        string strFolderName = pstFolder.DisplayName.Replace(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(17624), KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(3350)).Replace(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10690), KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(3350)).Replace(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(24986), KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(3350)).Replace(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10696), KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(3350));
+                                        string strFolderName = sourceFolder.DisplayName.Replace(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(17624), KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(3350)).Replace(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10690), KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(3350)).Replace(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(24986), KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(3350)).Replace(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10696), KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(3350));
 
-                                        objWriter = new System.IO.StreamWriter(foldername + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10690) + strFolderName + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(25446));
+                                        objWriter = new System.IO.StreamWriter(outputFolder + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10690) + strFolderName + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(25446));
 
                                         try
                                         {
@@ -413,33 +413,33 @@ namespace CaldeBex
                                             {
                                                 treeView1.Invoke(new MethodInvoker(delegate
                                                 {
-                                                    pgsForm.prStatus = "Folder Proccessing :" + pstFolder.RetrieveFullPath().ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
+                                                    pgsForm.prStatus = "Folder Proccessing :" + sourceFolder.RetrieveFullPath() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
                                                 }));
                                             }
                                             else
                                             {
-                                                pgsForm.prStatus = "Folder Proccessing :" + pstFolder.RetrieveFullPath().ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
+                                                pgsForm.prStatus = "Folder Proccessing :" + sourceFolder.RetrieveFullPath() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
                                             }
-                                            var objOstItems = pstFolder.GetContents();
+                                            var messages = sourceFolder.GetContents();
                                             if (treeView1.InvokeRequired)
                                             {
                                                 treeView1.Invoke(new MethodInvoker(delegate
                                                 {
-                                                    pgsForm.ProgressMaximumValue = objOstItems.Count + 1;
+                                                    pgsForm.ProgressMaximumValue = messages.Count + 1;
 
-                                                    pgsForm.prStatus = "Folder Proccessing :" + pstFolder.RetrieveFullPath().ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
+                                                    pgsForm.prStatus = "Folder Proccessing :" + sourceFolder.RetrieveFullPath() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
                                                 }));
                                             }
                                             else
                                             {
-                                                pgsForm.ProgressMaximumValue = objOstItems.Count + 1;
-                                                pgsForm.prStatus = "Folder Proccessing :" + pstFolder.RetrieveFullPath().ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
+                                                pgsForm.ProgressMaximumValue = messages.Count + 1;
+                                                pgsForm.prStatus = "Folder Proccessing :" + sourceFolder.RetrieveFullPath() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
                                             }
-                                            if (objOstItems.Count > 0)
+                                            if (messages.Count > 0)
                                             {
                                                 int i = 0;
-                                                int grandTotal = objOstItems.Count;
-                                                foreach (MessageInfo item in objOstItems)
+                                                int grandTotal = messages.Count;
+                                                foreach (MessageInfo item in messages)
                                                 {
                                                     if (stopRequested)
                                                     {
@@ -450,14 +450,14 @@ namespace CaldeBex
                                                         break;
                                                     try
                                                     {
-                                                        var objMailItem = personalStorage.ExtractMessage(item);
-                                                        if (!objMailItem.MessageClass.ToLower().Contains(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10976)) && !objMailItem.MessageClass.ToLower().Contains(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(11020)) && !objMailItem.MessageClass.ToLower().Contains(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(11032)) && !objMailItem.MessageClass.ToLower().Contains(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10994)) && !objMailItem.MessageClass.ToLower().Contains(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10956)))
+                                                        var message = personalStorage.ExtractMessage(item);
+                                                        if (!message.MessageClass.ToLower().Contains(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10976)) && !message.MessageClass.ToLower().Contains(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(11020)) && !message.MessageClass.ToLower().Contains(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(11032)) && !message.MessageClass.ToLower().Contains(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10994)) && !message.MessageClass.ToLower().Contains(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10956)))
                                                         {
-                                                            string strMailItemName = (objMailItem.Subject ?? "").Replace(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(17624), KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(3350)).Replace(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10690), KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(3350)).Replace(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(24986), KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(3350)).Replace(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10696), KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(3350));
-                                                            strMailItemName = System.Text.RegularExpressions.Regex.Replace(strMailItemName, "[\\x00-\\x1f\"*|<>]", "");
+                                                            string fileName = (message.Subject ?? "").Replace(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(17624), KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(3350)).Replace(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10690), KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(3350)).Replace(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(24986), KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(3350)).Replace(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10696), KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(3350));
+                                                            fileName = System.Text.RegularExpressions.Regex.Replace(fileName, "[\\x00-\\x1f\"*|<>]", "");
 
-                                                            string strDirFile = foldername + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10690) + strMailItemName + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(11318);
-                                                            objMailItem.Save(strDirFile, SaveOptions.DefaultEml);
+                                                            string strDirFile = outputFolder + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10690) + fileName + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(11318);
+                                                            message.Save(strDirFile, SaveOptions.DefaultEml);
                                                             try
                                                             {
                                                                 if (File.Exists(strDirFile))
@@ -487,18 +487,18 @@ namespace CaldeBex
                                                             treeView1.Invoke(new MethodInvoker(delegate
                                                             {
                                                                 pgsForm.ProgressValue = i;
-                                                                if (objMailItem.Subject != null)
+                                                                if (message.Subject != null)
                                                                 {
-                                                                    pgsForm.prStatus = "MailItem " + i.ToString() + "/" + grandTotal.ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(11110) + objMailItem.Subject.ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
+                                                                    pgsForm.prStatus = "MailItem " + i.ToString() + "/" + grandTotal.ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(11110) + message.Subject + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
                                                                 }
                                                             }));
                                                         }
                                                         else
                                                         {
                                                             pgsForm.ProgressValue = i;
-                                                            if (objMailItem.Subject != null)
+                                                            if (message.Subject != null)
                                                             {
-                                                                pgsForm.prStatus = "MailItem " + i.ToString() + "/" + grandTotal.ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(11110) + objMailItem.Subject.ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
+                                                                pgsForm.prStatus = "MailItem " + i.ToString() + "/" + grandTotal.ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(11110) + message.Subject + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
                                                             }
                                                         }
                                                     }
@@ -524,49 +524,49 @@ namespace CaldeBex
                     else if (exportFormat == KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10030))
                     {
 
-                        foreach (clsFolderList fl in this.folderList)
+                        foreach (clsFolderList folderItem in this.folderList)
                         {
-                            if (fl.TreeNode.Checked)
+                            if (folderItem.TreeNode.Checked)
                             {
                                 try
                                 {
-                                    FolderInfo pstFolder = this.ostStore.GetFolderById(fl.folderInfo.EntryId);
+                                    FolderInfo sourceFolder = this.ostStore.GetFolderById(folderItem.folderInfo.EntryId);
 
-                                    string foldername = this.destinationFolder + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10690) + this.getDir(pstFolder.RetrieveFullPath().ToString());
-                                    Directory.CreateDirectory(foldername);
+                                    string outputFolder = this.destinationFolder + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10690) + this.getDir(sourceFolder.RetrieveFullPath());
+                                    Directory.CreateDirectory(outputFolder);
                                     try
                                     {
                                         if (treeView1.InvokeRequired)
                                         {
                                             treeView1.Invoke(new MethodInvoker(delegate
                                             {
-                                                pgsForm.prStatus = "Folder Proccessing :" + pstFolder.RetrieveFullPath().ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
+                                                pgsForm.prStatus = "Folder Proccessing :" + sourceFolder.RetrieveFullPath() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
                                             }));
                                         }
                                         else
                                         {
-                                            pgsForm.prStatus = "Folder Proccessing :" + pstFolder.RetrieveFullPath().ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
+                                            pgsForm.prStatus = "Folder Proccessing :" + sourceFolder.RetrieveFullPath() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
                                         }
-                                        var objOstItems = pstFolder.GetContents();
+                                        var messages = sourceFolder.GetContents();
                                         if (treeView1.InvokeRequired)
                                         {
                                             treeView1.Invoke(new MethodInvoker(delegate
                                             {
-                                                pgsForm.ProgressMaximumValue = objOstItems.Count + 1;
+                                                pgsForm.ProgressMaximumValue = messages.Count + 1;
 
-                                                pgsForm.prStatus = "Folder Proccessing :" + pstFolder.RetrieveFullPath().ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
+                                                pgsForm.prStatus = "Folder Proccessing :" + sourceFolder.RetrieveFullPath() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
                                             }));
                                         }
                                         else
                                         {
-                                            pgsForm.ProgressMaximumValue = objOstItems.Count + 1;
-                                            pgsForm.prStatus = "Folder Proccessing :" + pstFolder.RetrieveFullPath().ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
+                                            pgsForm.ProgressMaximumValue = messages.Count + 1;
+                                            pgsForm.prStatus = "Folder Proccessing :" + sourceFolder.RetrieveFullPath() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
                                         }
-                                        if (objOstItems.Count > 0)
+                                        if (messages.Count > 0)
                                         {
                                             int i = 0;
-                                            int grandTotal = objOstItems.Count;
-                                            foreach (MessageInfo item in objOstItems)
+                                            int grandTotal = messages.Count;
+                                            foreach (MessageInfo item in messages)
                                             {
                                                 if (stopRequested)
                                                 {
@@ -577,29 +577,29 @@ namespace CaldeBex
                                                     break;
                                                 try
                                                 {
-                                                    var objMailItem = personalStorage.ExtractMessage(item);
-                                                    if (!objMailItem.MessageClass.ToLower().Contains(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10976)) && !objMailItem.MessageClass.ToLower().Contains(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(11020)) && !objMailItem.MessageClass.ToLower().Contains(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(11032)) && !objMailItem.MessageClass.ToLower().Contains(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10994)) && !objMailItem.MessageClass.ToLower().Contains(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10956)))
+                                                    var message = personalStorage.ExtractMessage(item);
+                                                    if (!message.MessageClass.ToLower().Contains(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10976)) && !message.MessageClass.ToLower().Contains(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(11020)) && !message.MessageClass.ToLower().Contains(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(11032)) && !message.MessageClass.ToLower().Contains(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10994)) && !message.MessageClass.ToLower().Contains(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10956)))
                                                     {
-                                                        string strMailItemName = (objMailItem.Subject ?? "").Replace(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(17624), KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(3350)).Replace(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10690), KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(3350)).Replace(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(24986), KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(3350)).Replace(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10696), KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(3350));
-                                                        strMailItemName = System.Text.RegularExpressions.Regex.Replace(strMailItemName, "[\\x00-\\x1f\"*|<>]", "") + i.ToString();
-                                                        objMailItem.Save(foldername + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10690) + strMailItemName + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(25486), SaveOptions.CreateSaveOptions(MailMessageSaveType.EmlxFormat));
+                                                        string fileName = (message.Subject ?? "").Replace(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(17624), KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(3350)).Replace(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10690), KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(3350)).Replace(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(24986), KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(3350)).Replace(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10696), KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(3350));
+                                                        fileName = System.Text.RegularExpressions.Regex.Replace(fileName, "[\\x00-\\x1f\"*|<>]", "") + i.ToString();
+                                                        message.Save(outputFolder + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10690) + fileName + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(25486), SaveOptions.CreateSaveOptions(MailMessageSaveType.EmlxFormat));
                                                     }
                                                     if (treeView1.InvokeRequired)
                                                     {
                                                         treeView1.Invoke(new MethodInvoker(delegate
                                                         {
                                                             pgsForm.ProgressValue = i;
-                                                            if (objMailItem.Subject != null)
+                                                            if (message.Subject != null)
                                                             {
-                                                                pgsForm.prStatus = "MailItem " + i.ToString() + "/" + grandTotal.ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(11110) + objMailItem.Subject.ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
+                                                                pgsForm.prStatus = "MailItem " + i.ToString() + "/" + grandTotal.ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(11110) + message.Subject + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
                                                             }
                                                         }));
                                                     }
                                                     else
                                                     {
-                                                        if (objMailItem.Subject != null)
+                                                        if (message.Subject != null)
                                                         {
-                                                            pgsForm.prStatus = "MailItem " + i.ToString() + "/" + grandTotal.ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(11110) + objMailItem.Subject.ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
+                                                            pgsForm.prStatus = "MailItem " + i.ToString() + "/" + grandTotal.ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(11110) + message.Subject + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
                                                         }
                                                     }
                                                 }
@@ -621,16 +621,16 @@ namespace CaldeBex
                     }
                     else if (exportFormat == KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(25500))
                     {
-                        foreach (clsFolderList fl in this.folderList)
+                        foreach (clsFolderList folderItem in this.folderList)
                         {
-                            if (fl.TreeNode.Checked)
+                            if (folderItem.TreeNode.Checked)
                             {
                                 try
                                 {
-                                    FolderInfo pstFolder = this.ostStore.GetFolderById(fl.folderInfo.EntryId);
+                                    FolderInfo sourceFolder = this.ostStore.GetFolderById(folderItem.folderInfo.EntryId);
 
-                                    string foldername = this.destinationFolder + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10690) + this.getDir(pstFolder.RetrieveFullPath().ToString());
-                                    Directory.CreateDirectory(foldername);
+                                    string outputFolder = this.destinationFolder + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10690) + this.getDir(sourceFolder.RetrieveFullPath());
+                                    Directory.CreateDirectory(outputFolder);
 
                                     try
                                     {
@@ -638,32 +638,32 @@ namespace CaldeBex
                                         {
                                             treeView1.Invoke(new MethodInvoker(delegate
                                             {
-                                                pgsForm.prStatus = "Folder Proccessing :" + pstFolder.RetrieveFullPath().ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
+                                                pgsForm.prStatus = "Folder Proccessing :" + sourceFolder.RetrieveFullPath() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
                                             }));
                                         }
                                         else
                                         {
-                                            pgsForm.prStatus = "Folder Proccessing :" + pstFolder.RetrieveFullPath().ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
+                                            pgsForm.prStatus = "Folder Proccessing :" + sourceFolder.RetrieveFullPath() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
                                         }
-                                        var objOstItems = pstFolder.GetContents();
+                                        var messages = sourceFolder.GetContents();
                                         if (treeView1.InvokeRequired)
                                         {
                                             treeView1.Invoke(new MethodInvoker(delegate
                                             {
-                                                pgsForm.ProgressMaximumValue = objOstItems.Count + 1;
-                                                pgsForm.prStatus = "Folder Proccessing :" + pstFolder.RetrieveFullPath().ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
+                                                pgsForm.ProgressMaximumValue = messages.Count + 1;
+                                                pgsForm.prStatus = "Folder Proccessing :" + sourceFolder.RetrieveFullPath() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
                                             }));
                                         }
                                         else
                                         {
-                                            pgsForm.ProgressMaximumValue = objOstItems.Count + 1;
-                                            pgsForm.prStatus = "Folder Proccessing :" + pstFolder.RetrieveFullPath().ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
+                                            pgsForm.ProgressMaximumValue = messages.Count + 1;
+                                            pgsForm.prStatus = "Folder Proccessing :" + sourceFolder.RetrieveFullPath() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
                                         }
-                                        if (objOstItems.Count > 0)
+                                        if (messages.Count > 0)
                                         {
                                             int i = 0;
-                                            int grandTotal = objOstItems.Count;
-                                            foreach (MessageInfo item in objOstItems)
+                                            int grandTotal = messages.Count;
+                                            foreach (MessageInfo item in messages)
                                             {
                                                 if (stopRequested)
                                                 {
@@ -674,30 +674,30 @@ namespace CaldeBex
                                                     break;
                                                 try
                                                 {
-                                                    var objMailItem = personalStorage.ExtractMessage(item);
-                                                    if (!objMailItem.MessageClass.ToLower().Contains(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10976)) && !objMailItem.MessageClass.ToLower().Contains(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(11020)) && !objMailItem.MessageClass.ToLower().Contains(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(11032)) && !objMailItem.MessageClass.ToLower().Contains(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10994)) && !objMailItem.MessageClass.ToLower().Contains(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10956)))
+                                                    var message = personalStorage.ExtractMessage(item);
+                                                    if (!message.MessageClass.ToLower().Contains(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10976)) && !message.MessageClass.ToLower().Contains(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(11020)) && !message.MessageClass.ToLower().Contains(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(11032)) && !message.MessageClass.ToLower().Contains(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10994)) && !message.MessageClass.ToLower().Contains(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10956)))
                                                     {
-                                                        string strMailItemName = (objMailItem.Subject ?? "").Replace(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(17624), KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(3350)).Replace(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10690), KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(3350)).Replace(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(24986), KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(3350)).Replace(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10696), KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(3350));
-                                                        strMailItemName = System.Text.RegularExpressions.Regex.Replace(strMailItemName, "[\\x00-\\x1f\"*|<>]", "") + i.ToString();
-                                                        objMailItem.Save(foldername + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10690) + strMailItemName + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(26), SaveOptions.DefaultHtml);
+                                                        string fileName = (message.Subject ?? "").Replace(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(17624), KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(3350)).Replace(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10690), KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(3350)).Replace(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(24986), KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(3350)).Replace(KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10696), KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(3350));
+                                                        fileName = System.Text.RegularExpressions.Regex.Replace(fileName, "[\\x00-\\x1f\"*|<>]", "") + i.ToString();
+                                                        message.Save(outputFolder + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10690) + fileName + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(26), SaveOptions.DefaultHtml);
                                                     }
                                                     if (treeView1.InvokeRequired)
                                                     {
                                                         treeView1.Invoke(new MethodInvoker(delegate
                                                         {
                                                             pgsForm.ProgressValue = i;
-                                                            if (objMailItem.Subject != null)
+                                                            if (message.Subject != null)
                                                             {
-                                                                pgsForm.prStatus = "MailItem " + i.ToString() + "/" + grandTotal.ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(11110) + objMailItem.Subject.ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
+                                                                pgsForm.prStatus = "MailItem " + i.ToString() + "/" + grandTotal.ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(11110) + message.Subject + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
                                                             }
                                                         }));
                                                     }
                                                     else
                                                     {
                                                         pgsForm.ProgressValue = i;
-                                                        if (objMailItem.Subject != null)
+                                                        if (message.Subject != null)
                                                         {
-                                                            pgsForm.prStatus = "MailItem " + i.ToString() + "/" + grandTotal.ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(11110) + objMailItem.Subject.ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
+                                                            pgsForm.prStatus = "MailItem " + i.ToString() + "/" + grandTotal.ToString() + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(11110) + message.Subject + KhAtGmmqmds5mmhq2c.gNLQsEEYGG8ZbAMIk5.zQZl6Savx0(10936);
                                                         }
                                                     }
                                                 }
