@@ -37,7 +37,7 @@ namespace CaldeBex
         private string defaultusername;
         private OSTExportToOffice365 ewsUploader;
 
-        private clsFolderList currentStore;
+        private clsFolderList selectedFolder;
         private List<MapiMessage> loadedMessages = new List<MapiMessage>();
         private FileIcons fileIcons = new FileIcons();
         private SaveostpstOptions pstWriter;
@@ -73,11 +73,6 @@ namespace CaldeBex
             return RtfPipe.Rtf.ToHtml(rtf);
         }
 
-        private string RtfToHtml(string rtf)
-        {
-            return ConvertRTFToHTML(rtf);
-        }
-
         private void SaveBytesToFile(string filePath, byte[] data)
         {
             File.WriteAllBytes(filePath, data);
@@ -99,7 +94,7 @@ namespace CaldeBex
             treeView1.Nodes.Clear();
             lstItems.Items.Clear();
             folderList = new List<clsFolderList>();
-            currentStore = null;
+            selectedFolder = null;
 
             List<TreeNode> topNodes = new List<TreeNode>();
             pgsForm = new AlertForm();
@@ -135,19 +130,19 @@ namespace CaldeBex
 
         private void treeView1_AfterSelect(object sender, TreeViewEventArgs e)
         {
-            currentStore = folderList.Find(entry => entry.TreeNode == e.Node);
+            selectedFolder = folderList.Find(entry => entry.TreeNode == e.Node);
             lstItems.Items.Clear();
-            if (currentStore == null)
+            if (selectedFolder == null)
             {
                 return;
             }
-            if (currentStore.MessageList == null)
+            if (selectedFolder.MessageList == null)
             {
                 List<MapiMessage> messages = new List<MapiMessage>();
                 List<ExMailHeaderClass> headers = new List<ExMailHeaderClass>();
                 using (PersonalStorage store = PersonalStorage.FromFile(ostFilePath))
                 {
-                    foreach (MessageInfo info in store.GetFolderById(currentStore.folderInfo.EntryId).GetContents())
+                    foreach (MessageInfo info in store.GetFolderById(selectedFolder.folderInfo.EntryId).GetContents())
                     {
                         MapiMessage message = store.ExtractMessage(info);
                         ExMailHeaderClass header = new ExMailHeaderClass();
@@ -160,10 +155,10 @@ namespace CaldeBex
                         headers.Add(header);
                     }
                 }
-                currentStore.MessageList = messages;
-                currentStore.MessageHeaderList = headers;
+                selectedFolder.MessageList = messages;
+                selectedFolder.MessageHeaderList = headers;
             }
-            foreach (ExMailHeaderClass header in currentStore.MessageHeaderList)
+            foreach (ExMailHeaderClass header in selectedFolder.MessageHeaderList)
             {
                 ListViewItem row = new ListViewItem(new string[] { (header.szNo + 1).ToString(), header.szFrom, header.szSubject, header.szDate, header.szATTSTAT });
                 row.Tag = header;

@@ -18,13 +18,13 @@ namespace CaldeBex
                 {
                     int index = int.Parse(number);
                     MapiMessage mapiMessage = null;
-                    if (currentStore.MessageList == null)
+                    if (selectedFolder.MessageList == null)
                     {
                         mapiMessage = loadedMessages[index];
                     }
                     else
                     {
-                        mapiMessage = currentStore.MessageList[index];
+                        mapiMessage = selectedFolder.MessageList[index];
                     }
                     if (mapiMessage != null)
                     {
@@ -91,7 +91,7 @@ namespace CaldeBex
                         else
                         {
                             bodyPath += "tempBody.htm";
-                            File.WriteAllText(bodyPath, RtfToHtml(mapiMessage.BodyRtf));
+                            File.WriteAllText(bodyPath, ConvertRTFToHTML(mapiMessage.BodyRtf));
                         }
 
                         if (mapiMessage.MessageClass.ToLower().Contains("contact"))
